@@ -1,0 +1,24 @@
+using AutoMapper;
+using AutoMapper.Configuration;
+
+using Newtonsoft.Json.Linq;
+
+using MoDel.DataLayer.Data;
+using MoDel.Security;
+using MoDel.Server.Entities.MobileMembership;
+using www.ralrador.com.MoDel.Cases.Behaviours.Vehicles;
+
+
+namespace MoDel.Automapper
+{
+    public class MobileUserProfile : Profile
+    {
+        public MobileUserProfile()
+        {
+            // Identity and view are mapped in both directions by matching member names only.
+            CreateMap<MobileUserView, MobileUserIdentity>();
+            CreateMap<MobileUserIdentity, MobileUserView>();
+
+        }
+    }
+}

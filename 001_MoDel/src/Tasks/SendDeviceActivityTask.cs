@@ -1,0 +1,66 @@
+using MoDel.ApiClient;
+using MoDel.Helpers;
+using System;
+using System.Threading.Tasks;
+using ww2w = www.ralrador.com.MoDel.Entities;
+
+namespace MoDel.Tasks
+{
+    public class SendDeviceActivityTask
+        : TaskBase
+    {
+        readonly ww2w.DeviceActivityType _activityType;
+        readonly string? _userName;
+        readonly Guid _userGuid;
+        readonly string? _regNo;
+        readonly string? _orderNo;
+        public SendDeviceActivityTask(ww2w.DeviceActivityType activityType, string? userName, Guid userGuid, string? regNo, string? orderNo)
+            : base("Send device activity task")
+        {
+			_activityType = activityType;
+			_userName = userName;
+			_userGuid = userGuid;
+			_regNo = regNo;
+			_orderNo = orderNo;
+        }
+
+		/// <summary>
+		/// A one-shot send. The task is re-enqueued only on error, and it then retries every 5
+		/// minutes with the values captured here.
+		/// </summary>
+		public override bool ReEnqueueOnSuccess => false;
+
+		public override bool ReEnqueueOnError => true;
+
+		public override TimeSpan ReEnqueueDelay => SEND_INTERVAL;
+
+		private static readonly TimeSpan SEND_INTERVAL = TimeSpan.FromMinutes(5);
+
+		protected override async Task<bool> DoInBackground(params object[] args)
+        {
+            var result = await Send();
+            return result;
+        }
+
+        async Task<bool> Send()
+        {
+			await ServiceHelper.Using<XamarinServiceClient>(async client =>
+			{
+				// No exception is caught here. ActivityTime is the local time of each attempt, so
+				// a retried activity carries the retry time, not the original one.
+				await client.AddDeviceActivityAsync(new ww2w.DeviceActivity
+                {
+                    ActivityTime = DateTime.Now,
+                    DeviceNo = App.DeviceId,
+    					ActivityType = _activityType,
+                    UserGuid = _userGuid,
+                    RegNo = _regNo,
+                    OrderNo = _orderNo,
+                    DriverName = _userName
+				});
+			});
+			// This reaches true only when the call completed without throwing.
+			return true;
+		}
+	}
+}

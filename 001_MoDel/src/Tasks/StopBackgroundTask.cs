@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace MoDel.Tasks
+{
+	public class StopBackgroundTask
+	{
+		public StopBackgroundTask()
+		{
+		}
+	}
+}

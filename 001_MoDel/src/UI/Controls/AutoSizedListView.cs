@@ -1,0 +1,89 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+
+using Xamarin.Forms;
+
+namespace MoDel.UI.Controls
+{
+    /// <summary>
+    /// A ListView whose requested height is row count times RowHeight, so it grows with its rows
+    /// instead of scrolling.
+    /// </summary>
+    public class AutoSizedListView : ListView
+    {
+        public Action<bool> ScrollToTopAction;
+        
+        public bool IsAutoSizeDisabled { get; set; }
+
+        /// <summary>
+        /// Runs on the main thread; does nothing if no scroll action has been assigned.
+        /// </summary>
+        public void ScrollToTop(bool animate = false)
+        {
+            App.BeginInvokeOnMainThread(() =>
+            {
+                ScrollToTopAction?.Invoke(animate);
+            });
+        }
+
+        protected override void OnPropertyChanged(string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == ItemsView<Cell>.ItemsSourceProperty.PropertyName)
+            {
+                InvalidateMeasure();
+                if (ItemsSource is INotifyCollectionChanged collManager)
+                {
+                    // Removing before adding keeps one subscription when the same collection is
+                    // assigned again.
+                    collManager.CollectionChanged -= OnItemsSourceCollectionChanged;
+                    collManager.CollectionChanged += OnItemsSourceCollectionChanged;
+                }
+            }
+        }
+
+        void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            InvalidateMeasure();
+        }
+
+        protected override SizeRequest OnMeasure(double widthConstraint, double heightConstraint)
+        {
+            // Width and minimum come from the base measurement; only the height is replaced.
+            var restOfTheRequest = base.OnMeasure(widthConstraint, heightConstraint);
+            if (IsAutoSizeDisabled)
+            {
+                return restOfTheRequest;
+            }
+
+            var heightRequest = MeasureHeight();
+            var measure = new SizeRequest(new Size(restOfTheRequest.Request.Width, heightRequest),
+                restOfTheRequest.Minimum);
+            return measure;
+        }
+
+        /// <summary>
+        /// Example: 3 rows at RowHeight 50 request 150. Grouping headers and footers are not
+        /// counted.
+        /// </summary>
+        private int MeasureHeight()
+        {
+            var rowHeight = RowHeight;
+            var cellCount = 0;
+            if (ItemsSource is ICollection coll)
+            {
+                cellCount = coll.Count;
+            }
+            else if (ItemsSource is IEnumerable<object> lazyCollection)
+            {
+                // Enumerates the whole sequence each time the view is measured.
+                cellCount = lazyCollection.Count();
+            }
+
+            return cellCount * rowHeight;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using MoDel.Device;
+using MoDel.Localization;
+using MoDel.Shared.Enums;
+using MoDel.Shared.Services;
+using MoDel.Shared.Extensions;
+using MoDel.Utils;
+using MoDel.UI.Controls;
+using MoDel.UI.ModalViews;
+using MoDel.Shared.Models;
+
+namespace MoDel.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class HomeView : CarouselContentViewBase
+    {
+        public HomeView()
+        {
+            InitializeComponent();
+        }
+
+        private DataTemplate CreateGroupHeaderTemplate()
+        {
+            // The factory runs once per header, so each header gets its own label and repeats the
+            // lookup.
+            return new DataTemplate(() =>
+            {
+                var grid = new Grid();
+
+                var label = new Label
+                {
+                    Margin = new Thickness(15, 10, 0, 0),
+                    FontSize = Xamarin.Forms.Device.GetNamedSize(NamedSize.Medium, typeof(Label)),
+                    HorizontalOptions = LayoutOptions.StartAndExpand,
+                    TextColor = (Color)FindStaticResource("LightTextColor"),
+                    VerticalOptions = LayoutOptions.Start
+                };
+                // Each group must expose a Key property to supply the header text.
+                label.SetBinding(Label.TextProperty, "Key");
+
+                grid.Children.Add(label);
+                return grid;
+            });
+        }
+
+        private object FindStaticResource(string key)
+        {
+            // View resources take precedence over app-wide ones; a key missing from both makes the
+            // app-level indexer throw.
+            if (Resources != null && Resources.TryGetValue(key, out var value))
+                return value;
+            return Application.Current.Resources[key];
+        }
+    }
+}

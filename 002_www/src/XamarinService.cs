@@ -1,0 +1,2125 @@
+using System;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.Threading;
+using System.Threading.Tasks;
+using Nito.AsyncEx;
+using www.ralrador.com.MoDel.Entities;
+
+[ServiceContract (Namespace = "http://tempuri.org", ConfigurationName = "XamarinService")]
+public interface XamarinService
+{
+	[OperationContract(Action = "http://tempuri.org/IMoDelXamarinService/GetVehicle", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetVehicleResponse")]
+    Vehicle2 GetVehicle(string regNo, string pinCode, DeviceType deviceType);
+	
+    [OperationContract(
+		Action = "http://tempuri.org/IMoDelXamarinService/GetVehicle", 
+		ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetVehicleResponse")]
+    Task<Vehicle2> GetVehicleAsync(string regNo, string pinCode, DeviceType deviceType);
+	
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuid", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidResponse")]
+    Vehicle2 GetVehicleByGuid(Guid guid, DeviceType deviceType);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuid", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidResponse")]
+    Task<Vehicle2> GetVehicleByGuidAsync(Guid guid, DeviceType deviceType);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetProfile", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetProfileResponse")]
+    Profile2 GetProfile(long profileId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetProfile", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetProfileResponse")]
+    Task<Profile2> GetProfileAsync(long profileId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetForm", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFormResponse")]
+    Form2 GetForm(long formId, Guid vehicleUid, string vehicleKey, int? versionCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetForm", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFormResponse")]
+    Task<Form2> GetFormAsync(long formId, Guid vehicleUid, string vehicleKey, int? versionCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetOrderedForm", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetOrderedFormResponse")]
+    Form2 GetOrderedForm(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetOrderedForm", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetOrderedFormResponse")]
+    Task<Form2> GetOrderedFormAsync(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetFlatCar", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFlatCarResponse")]
+    FlatCarOverall2 GetFlatCar(long flatCarId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetFlatCar", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFlatCarResponse")]
+    Task<FlatCarOverall2> GetFlatCarAsync(long flatCarId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectors", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectorsResponse")]
+    FlatCarSelector2[] GetFlatCarSelectors(string selectorName, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectors", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectorsResponse")]
+    Task<FlatCarSelector2[]> GetFlatCarSelectorsAsync(string selectorName, Guid vehicleUid, string vehicleKey);
+    
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDamageTree", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDamageTreeResponse")]
+    DamageTree2 GetDamageTree(long? damageTreeId, int? version);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDamageTree", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDamageTreeResponse")]
+    Task<DamageTree2> GetDamageTreeAsync(long? damageTreeId, int? version);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SubmitDocument", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SubmitDocumentResponse")]
+    SubmitResult SubmitDocument(
+        Guid vehicleUid,
+        string vehicleKey,
+        Document2 document,
+        string[] emailTo);
+
+    [OperationContract(
+        Action = "http://tempuri.org/IMoDelXamarinService/SubmitDocument",
+        ReplyAction = "http://tempuri.org/IMoDelXamarinService/SubmitDocumentResponse")]
+    Task<SubmitResult> SubmitDocumentAsync(
+        Guid vehicleUid,
+        string vehicleKey,
+        Document2 document,
+        string[] emailTo);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDocumentStatus", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDocumentStatusResponse")]
+    DocumentStatus GetDocumentStatus(Guid documentUid, string documentKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDocumentStatus", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDocumentStatusResponse")]
+    Task<DocumentStatus> GetDocumentStatusAsync(Guid documentUid, string documentKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinaries", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinariesResponse")]
+    Guid[] GetUnsubmittedBinaries(DocumentBinaryType binaryType, Guid documentUid, string documentKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinaries", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinariesResponse")]
+    Task<Guid[]> GetUnsubmittedBinariesAsync(DocumentBinaryType binaryType, Guid documentUid, string documentKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDocuments", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDocumentsResponse")]
+    Document2[] GetDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDocuments", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDocumentsResponse")]
+    Task<Document2[]> GetDocumentsAsync(long formId, long profileId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetAllDocuments", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetAllDocumentsResponse")]
+    Document2[] GetAllDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetAllDocuments", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetAllDocumentsResponse")]
+    Task<Document2[]> GetAllDocumentsAsync(long formId, long profileId, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+	    Action="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroup", 
+	    ReplyAction="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroupResponse")]
+	void SubmitDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids);
+
+    [OperationContract(
+	    Action="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroup", 
+	    ReplyAction="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroupResponse")]
+	Task SubmitDocumentGroupAsync(Guid vehicleUid, string vehicleKey, Guid[] documentGuids);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/CreateDocumentGroup", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/CreateDocumentGroupResponse")]
+    bool CreateDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/CreateDocumentGroup", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/CreateDocumentGroupResponse")]
+    Task<bool> CreateDocumentGroupAsync(Guid vehicleUid, string vehicleKey, Guid[] documentGuids);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetTranslations", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetTranslationsResponse")]
+    MobileLocaleEntry[] GetTranslations(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetTranslations", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetTranslationsResponse")]
+    Task<MobileLocaleEntry[]> GetTranslationsAsync(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetLatestVersion", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetLatestVersionResponse")]
+    string GetLatestVersion();
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetLatestVersion", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetLatestVersionResponse")]
+    Task<string> GetLatestVersionAsync();
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesForm", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesFormResponse")]
+    long GetDefaultExpensesForm(Guid vehicleUid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesForm", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesFormResponse")]
+    Task<long> GetDefaultExpensesFormAsync(Guid vehicleUid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistration", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistrationResponse")]
+    void UpdateFcmDeviceRegistration(string deviceNo, string token, PDAClientOSType osType, string userName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistration", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistrationResponse")]
+    Task UpdateFcmDeviceRegistrationAsync(string deviceNo, string token, PDAClientOSType osType, string userName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetPushRequests", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetPushRequestsResponse")]
+    DevicePushRequestInfo[] GetPushRequests(string deviceNo, PDAClientOSType osType, string[] requestNames);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetPushRequests", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetPushRequestsResponse")]
+    Task<DevicePushRequestInfo[]> GetPushRequestsAsync(string deviceNo, PDAClientOSType osType, string[] requestNames);    
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUserResponse")]
+    DevicePushRequestInfo[] GetPushRequestsForUser(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUserResponse")]
+    Task<DevicePushRequestInfo[]> GetPushRequestsForUserAsync(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid); 
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsRead", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsReadResponse")]
+    void NotifyNotificationsRead(Guid[] notificationIds);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsRead", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsReadResponse")]
+    Task NotifyNotificationsReadAsync(Guid[] notificationIds);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/AddDeviceActivity", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/AddDeviceActivityResponse")]
+    void AddDeviceActivity(DeviceActivity deviceActivity);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/AddDeviceActivity", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/AddDeviceActivityResponse")]
+    Task AddDeviceActivityAsync(DeviceActivity deviceActivity);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/AuthenticateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/AuthenticateUserResponse")]
+    MoDel.Server.Entities.MobileMembership.MobileUserView AuthenticateUser(string username, string password, string cultureName, PDAClientOSType osType, string osDescription);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/AuthenticateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/AuthenticateUserResponse")]
+    Task<MoDel.Server.Entities.MobileMembership.MobileUserView> AuthenticateUserAsync(string username, string password, string cultureName, PDAClientOSType osType, string osDescription);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailable", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailableResponse")]
+    bool CheckIsUsernameAvailable(string username);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailable", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailableResponse")]
+    Task<bool> CheckIsUsernameAvailableAsync(string username);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/CreateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/CreateUserResponse")]
+    MoDel.Server.Entities.MobileMembership.MobileUserView CreateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/CreateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/CreateUserResponse")]
+    Task<MoDel.Server.Entities.MobileMembership.MobileUserView> CreateUserAsync(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/RequestResetCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/RequestResetCodeResponse")]
+    void RequestResetCode(string email, string username, string cultureName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/RequestResetCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/RequestResetCodeResponse")]
+    Task RequestResetCodeAsync(string email, string username, string cultureName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ValidateResetCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ValidateResetCodeResponse")]
+    void ValidateResetCode(string username, string resetCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ValidateResetCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ValidateResetCodeResponse")]
+    Task ValidateResetCodeAsync(string username, string resetCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCodeResponse")]
+    void ValidatePasswordConfirmCode(Guid userGuid, string pinCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCodeResponse")]
+    Task ValidatePasswordConfirmCodeAsync(Guid userGuid, string pinCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ChangePassword", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ChangePasswordResponse")]
+    void ChangePassword(string username, string resetCode, string newPassword);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ChangePassword", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ChangePasswordResponse")]
+    Task ChangePasswordAsync(string username, string resetCode, string newPassword);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/UpdateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/UpdateUserResponse")]
+    MoDel.Server.Entities.MobileMembership.MobileUserView UpdateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/UpdateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/UpdateUserResponse")]
+    Task<MoDel.Server.Entities.MobileMembership.MobileUserView> UpdateUserAsync(MoDel.Server.Entities.MobileMembership.MobileUserView user);
+    
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SaveDriverSettings",
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SaveDriverSettingsResponse")]
+    void SaveDriverSettings(DriverSettings settings);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SaveDriverSettings",
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SaveDriverSettingsResponse")]
+    Task SaveDriverSettingsAsync(DriverSettings settings);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeResponse")]
+    void RequestPasswordConfirmationCode(Guid userGuid, string cultureName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCode", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeResponse")]
+    Task RequestPasswordConfirmationCodeAsync(Guid userGuid, string cultureName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeForUsername")]
+    void RequestPasswordConfirmationCodeForUsername(string username, string cultureName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeForUsername")]
+    Task RequestPasswordConfirmationCodeForUsernameAsync(string username, string cultureName);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ActivateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ActivateUserResponse")]
+    void ActivateUser(string username, string confirmationCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/ActivateUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/ActivateUserResponse")]
+    Task ActivateUserAsync(string username, string confirmationCode);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/UpdateVehicleForDocuments")]
+    void UpdateVehicleForDocuments(Guid oldGuid, Guid newGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/UpdateVehicleForDocuments")]
+    Task UpdateVehicleForDocumentsAsync(Guid oldGuid, Guid newGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobId", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobIdResponse")]
+    Guid? GetBaseGuidForJobId(Guid jobGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobId", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobIdResponse")]
+    Task<Guid?> GetBaseGuidForJobIdAsync(Guid jobGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloaded", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloadedResponse")]
+    void NotifyVehicleDownloaded(Guid guid, string deviceNo, bool automatically);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloaded", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloadedResponse")]
+    Task NotifyVehicleDownloadedAsync(Guid guid, string deviceNo, bool automatically);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemoved", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemovedResponse")]
+    void NotifyVehicleRemoved(Guid guid, string deviceNo);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemoved", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemovedResponse")]
+    Task NotifyVehicleRemovedAsync(Guid guid, string deviceNo);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetMessages", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetMessagesResponse")]
+    MobileMessageView[] GetMessages(Guid? vehicleGuid, DateTime? afterDate);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetMessages", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetMessagesResponse")]
+    Task<MobileMessageView[]> GetMessagesAsync(Guid? vehicleGuid, DateTime? afterDate);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SendMessage", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SendMessageResponse")]
+    MobileMessageView SendMessage(string message, Guid vehicleGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SendMessage", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SendMessageResponse")]
+    Task<MobileMessageView> SendMessageAsync(string message, Guid vehicleGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrdering", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrderingResponse")]
+    MobileAccountFormOrder[] GetAccountFormOrdering(long profileId, Guid vehicleGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrdering", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrderingResponse")]
+    Task<MobileAccountFormOrder[]> GetAccountFormOrderingAsync(long profileId, Guid vehicleGuid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SendJobActive", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SendJobActiveResponse")]
+    bool SendJobActive(long profileId, Guid vehicleUid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SendJobActive",
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SendJobActiveResponse")]
+    Task<bool> SendJobActiveAsync(long profileId, Guid vehicleUid);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SendUsernameSMS", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SendUsernameSMSResponse")]
+    void SendUsernameSMS(string firstName, string lastName, string phoneNumber, string email);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/SendUsernameSMS", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/SendUsernameSMSResponse")]
+    Task SendUsernameSMSAsync(string firstName, string lastName, string phoneNumber, string email);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOut", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOutResponse")]
+    bool AddMultipleCheckInOut(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOut", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOutResponse")]
+    Task<bool> AddMultipleCheckInOutAsync(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersion", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersionResponse")]
+    string GetMobileAppLatestVersion();
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersion", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersionResponse")]
+    Task<string> GetMobileAppLatestVersionAsync();
+
+    [OperationContract(
+	    Action="http://tempuri.org/IMoDelXamarinService/Ping", 
+	    ReplyAction="http://tempuri.org/IMoDelXamarinService/PingResponse")]
+	void Ping();
+
+    [OperationContract(
+	    Action="http://tempuri.org/IMoDelXamarinService/Ping", 
+	    ReplyAction="http://tempuri.org/IMoDelXamarinService/PingResponse")]
+	Task PingAsync();
+
+    [OperationContract(
+	    Action="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmed", 
+	    ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmedResponse")]
+    void NotifyUserDataConfirmed();
+
+    [OperationContract(
+	    Action="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmed", 
+	    ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmedResponse")]
+    Task NotifyUserDataConfirmedAsync();
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/DeleteMobileUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/DeleteMobileUserResponse")]
+    bool DeleteMobileUser(string email);
+
+    [OperationContract(
+        Action="http://tempuri.org/IMoDelXamarinService/DeleteMobileUser", 
+        ReplyAction="http://tempuri.org/IMoDelXamarinService/DeleteMobileUserResponse")]
+    Task<bool> DeleteMobileUserAsync(string email);
+}
+
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+public class XamarinServiceClient : System.ServiceModel.ClientBase<XamarinService>, XamarinService {
+    
+    public XamarinServiceClient() {
+    }
+
+    public XamarinServiceClient(string endpointConfigurationName) : 
+            base(endpointConfigurationName) {
+    }
+
+    public XamarinServiceClient(string endpointConfigurationName, string remoteAddress) : 
+            base(endpointConfigurationName, remoteAddress) {
+    }
+
+    public XamarinServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
+            base(endpointConfigurationName, remoteAddress) {
+    }
+
+    public XamarinServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+            base(binding, remoteAddress) {
+    }
+    
+    public Vehicle2 GetVehicle(string regNo, string pinCode, DeviceType deviceType) {
+        return base.Channel.GetVehicle(regNo, pinCode, deviceType);
+    }
+	
+    public Task<Vehicle2> GetVehicleAsync(string regNo, string pinCode, DeviceType deviceType) {
+        return base.Channel.GetVehicleAsync(regNo, pinCode, deviceType);
+    }
+    
+    public Vehicle2 GetVehicleByGuid(Guid guid, DeviceType deviceType) {
+        return base.Channel.GetVehicleByGuid(guid, deviceType);
+    }
+
+    public Task<Vehicle2> GetVehicleByGuidAsync(Guid guid, DeviceType deviceType) {
+        return base.Channel.GetVehicleByGuidAsync(guid, deviceType);
+    }
+
+    public Profile2 GetProfile(long profileId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetProfile(profileId, vehicleUid, vehicleKey);
+    }
+
+    public Task<Profile2> GetProfileAsync(long profileId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetProfileAsync(profileId, vehicleUid, vehicleKey);
+    }
+
+    public Form2 GetForm(long formId, Guid vehicleUid, string vehicleKey, int? versionCode) {
+        return base.Channel.GetForm(formId, vehicleUid, vehicleKey, versionCode);
+    }
+
+    public Task<Form2> GetFormAsync(long formId, Guid vehicleUid, string vehicleKey, int? versionCode) {
+        return base.Channel.GetFormAsync(formId, vehicleUid, vehicleKey, versionCode);
+    }
+
+    public Form2 GetOrderedForm(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode) {
+        return base.Channel.GetOrderedForm(formId, vehicleUid, vehicleKey, deviceType, versionCode);
+    }
+
+    public Task<Form2> GetOrderedFormAsync(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode) {
+        return base.Channel.GetOrderedFormAsync(formId, vehicleUid, vehicleKey, deviceType, versionCode);
+    }
+
+    public FlatCarOverall2 GetFlatCar(long flatCarId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetFlatCar(flatCarId, vehicleUid, vehicleKey);
+    }
+
+    public Task<FlatCarOverall2> GetFlatCarAsync(long flatCarId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetFlatCarAsync(flatCarId, vehicleUid, vehicleKey);
+    }
+
+    public FlatCarSelector2[] GetFlatCarSelectors(string selectorName, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetFlatCarSelectors(selectorName, vehicleUid, vehicleKey);
+    }
+
+    public Task<FlatCarSelector2[]> GetFlatCarSelectorsAsync(string selectorName, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetFlatCarSelectorsAsync(selectorName, vehicleUid, vehicleKey);
+    }
+
+    public DamageTree2 GetDamageTree(long? damageTreeId, int? version) {
+        return base.Channel.GetDamageTree(damageTreeId, version);
+    }
+
+    public Task<DamageTree2> GetDamageTreeAsync(long? damageTreeId, int? version) {
+        return base.Channel.GetDamageTreeAsync(damageTreeId, version);
+    }
+
+    public SubmitResult SubmitDocument(Guid vehicleUid, string vehicleKey, Document2 document, string[] emailTo) {
+        return base.Channel.SubmitDocument(vehicleUid, vehicleKey, document, emailTo);
+    }
+
+    public Task<SubmitResult> SubmitDocumentAsync(Guid vehicleUid, string vehicleKey, Document2 document, string[] emailTo) {
+        return base.Channel.SubmitDocumentAsync(vehicleUid, vehicleKey, document, emailTo);
+    }
+
+    public DocumentStatus GetDocumentStatus(Guid documentUid, string documentKey) {
+        return base.Channel.GetDocumentStatus(documentUid, documentKey);
+    }
+
+    public Task<DocumentStatus> GetDocumentStatusAsync(Guid documentUid, string documentKey) {
+        return base.Channel.GetDocumentStatusAsync(documentUid, documentKey);
+    }
+
+    public Guid[] GetUnsubmittedBinaries(DocumentBinaryType binaryType, Guid documentUid, string documentKey) {
+        return base.Channel.GetUnsubmittedBinaries(binaryType, documentUid, documentKey);
+    }
+
+    public Task<Guid[]> GetUnsubmittedBinariesAsync(DocumentBinaryType binaryType, Guid documentUid, string documentKey) {
+        return base.Channel.GetUnsubmittedBinariesAsync(binaryType, documentUid, documentKey);
+    }
+
+    public Document2[] GetDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetDocuments(formId, profileId, vehicleUid, vehicleKey);
+    }
+
+    public Task<Document2[]> GetDocumentsAsync(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetDocumentsAsync(formId, profileId, vehicleUid, vehicleKey);
+    }
+
+    public Document2[] GetAllDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetAllDocuments(formId, profileId, vehicleUid, vehicleKey);
+    }
+
+    public Task<Document2[]> GetAllDocumentsAsync(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetAllDocumentsAsync(formId, profileId, vehicleUid, vehicleKey);
+    }
+
+	public void SubmitDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+        base.Channel.SubmitDocumentGroup(vehicleUid, vehicleKey, documentGuids);
+    }
+
+	public Task SubmitDocumentGroupAsync(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+        return base.Channel.SubmitDocumentGroupAsync(vehicleUid, vehicleKey, documentGuids);
+    }
+
+    public bool CreateDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+        return base.Channel.CreateDocumentGroup(vehicleUid, vehicleKey, documentGuids);
+    }
+
+    public Task<bool> CreateDocumentGroupAsync(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+        return base.Channel.CreateDocumentGroupAsync(vehicleUid, vehicleKey, documentGuids);
+    }
+
+    public MobileLocaleEntry[] GetTranslations(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetTranslations(lastUpdated, versionCode, vehicleUid, vehicleKey);
+    }
+
+    public Task<MobileLocaleEntry[]> GetTranslationsAsync(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey) {
+        return base.Channel.GetTranslationsAsync(lastUpdated, versionCode, vehicleUid, vehicleKey);
+    }
+
+    public string GetLatestVersion() {
+        return base.Channel.GetLatestVersion();
+    }
+
+    public Task<string> GetLatestVersionAsync() {
+        return base.Channel.GetLatestVersionAsync();
+    }
+
+    public long GetDefaultExpensesForm(Guid vehicleUid) {
+        return base.Channel.GetDefaultExpensesForm(vehicleUid);
+    }
+
+    public Task<long> GetDefaultExpensesFormAsync(Guid vehicleUid) {
+        return base.Channel.GetDefaultExpensesFormAsync(vehicleUid);
+    }
+
+    public void UpdateFcmDeviceRegistration(string deviceNo, string token, PDAClientOSType osType, string userName) {
+        base.Channel.UpdateFcmDeviceRegistration(deviceNo, token, osType, userName);
+    }
+
+    public Task UpdateFcmDeviceRegistrationAsync(string deviceNo, string token, PDAClientOSType osType, string userName) {
+        return base.Channel.UpdateFcmDeviceRegistrationAsync(deviceNo, token, osType, userName);
+    }
+
+    public DevicePushRequestInfo[] GetPushRequests(string deviceNo, PDAClientOSType osType, string[] requestNames) {
+        return base.Channel.GetPushRequests(deviceNo, osType, requestNames);
+    }
+
+    public Task<DevicePushRequestInfo[]> GetPushRequestsAsync(string deviceNo, PDAClientOSType osType, string[] requestNames) {
+        return base.Channel.GetPushRequestsAsync(deviceNo, osType, requestNames);
+    }
+
+    public DevicePushRequestInfo[] GetPushRequestsForUser(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid) {
+        return base.Channel.GetPushRequestsForUser(osType, requestNames, startDate, jobGuid);
+    }
+
+    public Task<DevicePushRequestInfo[]> GetPushRequestsForUserAsync(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid) {
+        return base.Channel.GetPushRequestsForUserAsync(osType, requestNames, startDate, jobGuid);
+    }
+
+    public void NotifyNotificationsRead(Guid[] notificationIds) {
+        base.Channel.NotifyNotificationsRead(notificationIds);
+    }
+
+    public Task NotifyNotificationsReadAsync(Guid[] notificationIds) {
+        return base.Channel.NotifyNotificationsReadAsync(notificationIds);
+    }
+
+    public void AddDeviceActivity(DeviceActivity deviceActivity) {
+        base.Channel.AddDeviceActivity(deviceActivity);
+    }
+
+    public Task AddDeviceActivityAsync(DeviceActivity deviceActivity) {
+        return base.Channel.AddDeviceActivityAsync(deviceActivity);
+    }
+
+    public MoDel.Server.Entities.MobileMembership.MobileUserView AuthenticateUser(string username, string password, string cultureName, PDAClientOSType osType, string osDescription) {
+        return base.Channel.AuthenticateUser(username, password, cultureName, osType, osDescription);
+    }
+
+    public Task<MoDel.Server.Entities.MobileMembership.MobileUserView> AuthenticateUserAsync(string username, string password, string cultureName, PDAClientOSType osType, string osDescription) {
+        return base.Channel.AuthenticateUserAsync(username, password, cultureName, osType, osDescription);
+    }
+
+    public bool CheckIsUsernameAvailable(string username) {
+        return base.Channel.CheckIsUsernameAvailable(username);
+    }
+
+    public Task<bool> CheckIsUsernameAvailableAsync(string username) {
+        return base.Channel.CheckIsUsernameAvailableAsync(username);
+    }
+
+    public MoDel.Server.Entities.MobileMembership.MobileUserView CreateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password) {
+        return base.Channel.CreateUser(user, password);
+    }
+
+    public Task<MoDel.Server.Entities.MobileMembership.MobileUserView> CreateUserAsync(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password) {
+        return base.Channel.CreateUserAsync(user, password);
+    }
+
+    public void RequestResetCode(string email, string username, string cultureName) {
+        base.Channel.RequestResetCode(email, username, cultureName);
+    }
+
+    public Task RequestResetCodeAsync(string email, string username, string cultureName) {
+        return base.Channel.RequestResetCodeAsync(email, username, cultureName);
+    }
+
+    public void ValidateResetCode(string username, string resetCode) {
+        base.Channel.ValidateResetCode(username, resetCode);
+    }
+
+    public Task ValidateResetCodeAsync(string username, string resetCode) {
+        return base.Channel.ValidateResetCodeAsync(username, resetCode);
+    }
+
+    public void ValidatePasswordConfirmCode(Guid userGuid, string pinCode) {
+        base.Channel.ValidatePasswordConfirmCode(userGuid, pinCode);
+    }
+
+    public Task ValidatePasswordConfirmCodeAsync(Guid userGuid, string pinCode) {
+        return base.Channel.ValidatePasswordConfirmCodeAsync(userGuid, pinCode);
+    }
+
+    public void ChangePassword(string username, string resetCode, string newPassword) {
+        base.Channel.ChangePassword(username, resetCode, newPassword);
+    }
+
+    public Task ChangePasswordAsync(string username, string resetCode, string newPassword) {
+        return base.Channel.ChangePasswordAsync(username, resetCode, newPassword);
+    }
+
+    public MoDel.Server.Entities.MobileMembership.MobileUserView UpdateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user) {
+        return base.Channel.UpdateUser(user);
+    }
+
+    public Task<MoDel.Server.Entities.MobileMembership.MobileUserView> UpdateUserAsync(MoDel.Server.Entities.MobileMembership.MobileUserView user) {
+        return base.Channel.UpdateUserAsync(user);
+    }
+
+    public void SaveDriverSettings(DriverSettings settings) {
+        base.Channel.SaveDriverSettings(settings);
+    }
+
+    public Task SaveDriverSettingsAsync(DriverSettings settings) {
+        return base.Channel.SaveDriverSettingsAsync(settings);
+    }
+
+    public void RequestPasswordConfirmationCode(Guid userGuid, string cultureName) {
+        base.Channel.RequestPasswordConfirmationCode(userGuid, cultureName);
+    }
+
+    public Task RequestPasswordConfirmationCodeAsync(Guid userGuid, string cultureName) {
+        return base.Channel.RequestPasswordConfirmationCodeAsync(userGuid, cultureName);
+    }
+
+    public void RequestPasswordConfirmationCodeForUsername(string username, string cultureName) {
+        base.Channel.RequestPasswordConfirmationCodeForUsername(username, cultureName);
+    }
+
+    public Task RequestPasswordConfirmationCodeForUsernameAsync(string username, string cultureName) {
+        return base.Channel.RequestPasswordConfirmationCodeForUsernameAsync(username, cultureName);
+    }
+
+    public void ActivateUser(string username, string confirmationCode) {
+        base.Channel.ActivateUser(username, confirmationCode);
+    }
+
+    public Task ActivateUserAsync(string username, string confirmationCode) {
+        return base.Channel.ActivateUserAsync(username, confirmationCode);
+    }
+
+    public void UpdateVehicleForDocuments(Guid oldGuid, Guid newGuid) {
+        base.Channel.UpdateVehicleForDocuments(oldGuid, newGuid);
+    }
+
+    public Task UpdateVehicleForDocumentsAsync(Guid oldGuid, Guid newGuid) {
+        return base.Channel.UpdateVehicleForDocumentsAsync(oldGuid, newGuid);
+    }
+
+    public Guid? GetBaseGuidForJobId(Guid jobGuid) {
+        return base.Channel.GetBaseGuidForJobId(jobGuid);
+    }
+
+    public Task<Guid?> GetBaseGuidForJobIdAsync(Guid jobGuid) {
+        return base.Channel.GetBaseGuidForJobIdAsync(jobGuid);
+    }
+
+    public void NotifyVehicleDownloaded(Guid guid, string deviceNo, bool automatically) {
+        base.Channel.NotifyVehicleDownloaded(guid, deviceNo, automatically);
+    }
+
+    public Task NotifyVehicleDownloadedAsync(Guid guid, string deviceNo, bool automatically) {
+        return base.Channel.NotifyVehicleDownloadedAsync(guid, deviceNo, automatically);
+    }
+
+    public void NotifyVehicleRemoved(Guid guid, string deviceNo) {
+        base.Channel.NotifyVehicleRemoved(guid, deviceNo);
+    }
+
+    public Task NotifyVehicleRemovedAsync(Guid guid, string deviceNo) {
+        return base.Channel.NotifyVehicleRemovedAsync(guid, deviceNo);
+    }
+
+    public MobileMessageView[] GetMessages(Guid? vehicleGuid, DateTime? afterDate) {
+        return base.Channel.GetMessages(vehicleGuid, afterDate);
+    }
+
+    public Task<MobileMessageView[]> GetMessagesAsync(Guid? vehicleGuid, DateTime? afterDate) {
+        return base.Channel.GetMessagesAsync(vehicleGuid, afterDate);
+    }
+
+    public MobileMessageView SendMessage(string message, Guid vehicleGuid) {
+        return base.Channel.SendMessage(message, vehicleGuid);
+    }
+
+    public Task<MobileMessageView> SendMessageAsync(string message, Guid vehicleGuid) {
+        return base.Channel.SendMessageAsync(message, vehicleGuid);
+    }
+
+    public MobileAccountFormOrder[] GetAccountFormOrdering(long profileId, Guid vehicleGuid) {
+        return base.Channel.GetAccountFormOrdering(profileId, vehicleGuid);
+    }
+
+    public Task<MobileAccountFormOrder[]> GetAccountFormOrderingAsync(long profileId, Guid vehicleGuid) {
+        return base.Channel.GetAccountFormOrderingAsync(profileId, vehicleGuid);
+    }
+
+    public bool SendJobActive(long profileId, Guid vehicleUid) {
+        return base.Channel.SendJobActive(profileId, vehicleUid);
+    }
+
+    public Task<bool> SendJobActiveAsync(long profileId, Guid vehicleUid) {
+        return base.Channel.SendJobActiveAsync(profileId, vehicleUid);
+    }
+
+    public void SendUsernameSMS(string firstName, string lastName, string phoneNumber, string email) {
+        base.Channel.SendUsernameSMS(firstName, lastName, phoneNumber, email);
+    }
+
+    public Task SendUsernameSMSAsync(string firstName, string lastName, string phoneNumber, string email) {
+        return base.Channel.SendUsernameSMSAsync(firstName, lastName, phoneNumber, email);
+    }
+
+    public bool AddMultipleCheckInOut(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions) {
+        return base.Channel.AddMultipleCheckInOut(mobileUserGuid, actions);
+    }
+
+    public Task<bool> AddMultipleCheckInOutAsync(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions) {
+        return base.Channel.AddMultipleCheckInOutAsync(mobileUserGuid, actions);
+    }
+
+    public string GetMobileAppLatestVersion() {
+        return base.Channel.GetMobileAppLatestVersion();
+    }
+
+    public Task<string> GetMobileAppLatestVersionAsync() {
+        return base.Channel.GetMobileAppLatestVersionAsync();
+    }
+
+	public void Ping() {
+        base.Channel.Ping();
+    }
+
+	public Task PingAsync() {
+        return base.Channel.PingAsync();
+    }
+
+    public void NotifyUserDataConfirmed() {
+        base.Channel.NotifyUserDataConfirmed();
+    }
+
+    public Task NotifyUserDataConfirmedAsync() {
+        return base.Channel.NotifyUserDataConfirmedAsync();
+    }
+
+    public bool DeleteMobileUser(string email) {
+        return base.Channel.DeleteMobileUser(email);
+    }
+
+    public Task<bool> DeleteMobileUserAsync(string email) {
+        return base.Channel.DeleteMobileUserAsync(email);
+    }
+
+    public static async Task<XamarinServiceClient> CreateAsync(
+        IEndpointBehavior endpointBehaviour)
+    {
+        var routes = await XamarinBrokerServiceClient.GetCurrentRoutesAsync(endpointBehaviour, default(CancellationToken));
+        var uri = routes.ClientServiceURL;
+        var endpoint = new EndpointAddress(uri);
+        var binding = CreateBinding();
+
+        var client = new XamarinServiceClient(binding, endpoint);
+        client.Endpoint.EndpointBehaviors.Add(endpointBehaviour);
+        client.InnerChannel.OperationTimeout = TimeSpan.FromSeconds(90);
+        System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
+        System.Net.ServicePointManager.ServerCertificateValidationCallback +=
+        (sender, certificate, chain, sslPolicyErrors) =>
+        {
+            if (sslPolicyErrors == System.Net.Security.SslPolicyErrors.None)
+                return true;
+            return false;
+        };
+        return client;
+    }
+
+    private static BasicHttpBinding CreateBinding()
+    {
+        var binding = new BasicHttpBinding
+        {
+            Name = "basicHttpBinding",
+            MaxBufferSize = int.MaxValue,
+            MaxReceivedMessageSize = int.MaxValue
+        };
+        var time = new TimeSpan(0,0,30);
+        binding.SendTimeout = time;
+        binding.OpenTimeout = time;
+        binding.ReceiveTimeout = time;
+        return binding;
+    }
+
+    protected override XamarinService CreateChannel()
+    {
+        return new XamarinServiceChannel(this);
+    }
+    
+    private class XamarinServiceChannel : ChannelBase<XamarinService>, XamarinService
+    {
+
+        public async Task<Vehicle2> GetVehicleAsync(string regNo, string pinCode, DeviceType deviceType) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, string, DeviceType, AsyncCallback, object, IAsyncResult>(
+					BeginGetVehicle),
+				new Func<IAsyncResult, Vehicle2>(
+					EndGetVehicle),
+				regNo, pinCode, deviceType, TaskCreationOptions.None);
+        }
+
+        public async Task<Vehicle2> GetVehicleByGuidAsync(Guid guid, DeviceType deviceType) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, DeviceType, AsyncCallback, object, IAsyncResult>(
+					BeginGetVehicleByGuid),
+				new Func<IAsyncResult, Vehicle2>(
+					EndGetVehicleByGuid),
+				guid, deviceType, TaskCreationOptions.None);
+        }
+
+        public async Task<Profile2> GetProfileAsync(long profileId, Guid vehicleUid, string vehicleKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<long, Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginGetProfile),
+				new Func<IAsyncResult, Profile2>(
+					EndGetProfile),
+				profileId, vehicleUid, vehicleKey, TaskCreationOptions.None);
+        }
+
+        public async Task<Form2> GetFormAsync(long formId, Guid vehicleUid, string vehicleKey, int? versionCode) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginGetForm(formId, vehicleUid, vehicleKey, versionCode,
+					callback, asyncState),
+				new Func<IAsyncResult, Form2>(
+					EndGetForm),
+				null);
+        }
+
+        public async Task<Form2> GetOrderedFormAsync(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginGetOrderedForm(formId, vehicleUid, vehicleKey, deviceType, versionCode,
+					callback, asyncState),
+				new Func<IAsyncResult, Form2>(
+					EndGetOrderedForm),
+				null);
+        }
+
+        public async Task<FlatCarSelector2[]> GetFlatCarSelectorsAsync(string selectorName, Guid vehicleUid, string vehicleKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginGetFlatCarSelectors),
+				new Func<IAsyncResult, FlatCarSelector2[]>(
+					EndGetFlatCarSelectors),
+				selectorName, vehicleUid, vehicleKey, TaskCreationOptions.None);
+        }
+
+        public async Task<string> GetLatestVersionAsync() {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				BeginGetLatestVersion,
+				EndGetLatestVersion,
+				null,
+				TaskCreationOptions.None);
+        }
+
+        public async Task<long> GetDefaultExpensesFormAsync(Guid vehicleUid) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, AsyncCallback, object, IAsyncResult>(
+					BeginGetDefaultExpensesForm),
+				new Func<IAsyncResult, long>(
+					EndGetDefaultExpensesForm),
+				vehicleUid,
+				TaskCreationOptions.None);
+        }
+
+        public async Task<FlatCarOverall2> GetFlatCarAsync(long flatCarId, Guid vehicleUid, string vehicleKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<long, Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginGetFlatCar),
+				new Func<IAsyncResult, FlatCarOverall2>(
+					EndGetFlatCar),
+				flatCarId, vehicleUid, vehicleKey, TaskCreationOptions.None);
+        }
+
+        public async Task<MobileLocaleEntry[]> GetTranslationsAsync(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginGetTranslations(lastUpdated, versionCode, vehicleUid,
+					   vehicleKey, callback, asyncState),
+				new Func<IAsyncResult, MobileLocaleEntry[]>(
+					EndGetTranslations),
+					null);
+        }
+
+        public async Task<Document2[]> GetDocumentsAsync(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginGetDocuments(formId, profileId, vehicleUid, vehicleKey,
+					callback, asyncState),
+				new Func<IAsyncResult, Document2[]>(
+					EndGetDocuments),
+					null);
+        }
+
+        public async Task<Document2[]> GetAllDocumentsAsync(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginGetAllDocuments(formId, profileId, vehicleUid, vehicleKey,
+					callback, asyncState),
+				new Func<IAsyncResult, Document2[]>(
+					EndGetAllDocuments),
+					null);
+        }
+
+        public async Task<bool> CreateDocumentGroupAsync(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, string, Guid[], AsyncCallback, object, IAsyncResult>(
+					BeginCreateDocumentGroup),
+				new Func<IAsyncResult, bool>(
+					EndCreateDocumentGroup),
+				vehicleUid, vehicleKey, documentGuids, TaskCreationOptions.None);
+        }
+
+        public async Task SubmitDocumentGroupAsync(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, string, Guid[], AsyncCallback, object, IAsyncResult>(
+					BeginSubmitDocumentGroup),
+				new Action<IAsyncResult>(
+					EndSubmitDocumentGroup),
+				vehicleUid, vehicleKey, documentGuids, TaskCreationOptions.None);
+        }
+
+        public async Task<SubmitResult> SubmitDocumentAsync(Guid vehicleUid, string vehicleKey, Document2 document, string[] emailTo)
+        {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+                (callback, asyncState) => BeginSubmitDocument(vehicleUid, vehicleKey, document, emailTo,
+                    callback, asyncState),
+                new Func<IAsyncResult, SubmitResult>(
+                    EndSubmitDocument),
+                    TaskCreationOptions.None);
+        }
+
+        public async Task<DocumentStatus> GetDocumentStatusAsync(Guid documentGuid, string documentKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginGetDocumentStatus),
+				new Func<IAsyncResult, DocumentStatus>(
+					EndGetDocumentStatus),
+				documentGuid, documentKey, TaskCreationOptions.None);
+        }
+
+        public async Task<Guid[]> GetUnsubmittedBinariesAsync(DocumentBinaryType binaryType, Guid documentGuid, string documentKey) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<DocumentBinaryType, Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginGetUnsubmittedBinaries),
+				new Func<IAsyncResult, Guid[]>(
+					EndGetUnsubmittedBinaries),
+				binaryType, documentGuid, documentKey, TaskCreationOptions.None);
+        }
+
+        public async Task UpdateFcmDeviceRegistrationAsync(string deviceNo, string token, PDAClientOSType osType, string userName) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginUpdateFcmDeviceRegistration(deviceNo, token, osType, userName,
+					callback, asyncState),
+				new Action<IAsyncResult>(
+					EndUpdateFcmDeviceRegistration),
+				TaskCreationOptions.None);
+        }
+
+        public async Task<DevicePushRequestInfo[]> GetPushRequestsAsync(string deviceNo, PDAClientOSType osType, string[] requestNames) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, PDAClientOSType, string[], AsyncCallback, object, IAsyncResult>(
+					BeginGetPushRequests),
+				new Func<IAsyncResult, DevicePushRequestInfo[]>(
+					EndGetPushRequests),
+				deviceNo, osType, requestNames, TaskCreationOptions.None);
+        }
+
+        public async Task<DevicePushRequestInfo[]> GetPushRequestsForUserAsync(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginGetPushRequestsForUser(osType, requestNames, startDate, jobGuid,
+					callback, asyncState),
+				new Func<IAsyncResult, DevicePushRequestInfo[]>(
+					EndGetPushRequestsForUser),
+				TaskCreationOptions.None);
+        }
+
+        public async Task AddDeviceActivityAsync(DeviceActivity deviceActivity) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginAddDeviceActivity(deviceActivity,
+					callback, asyncState),
+				new Action<IAsyncResult>(
+					EndAddDeviceActivity),
+				TaskCreationOptions.None);
+        }
+
+        public async Task<MoDel.Server.Entities.MobileMembership.MobileUserView> AuthenticateUserAsync(string username, string password, string cultureName, PDAClientOSType osType, string osDescription) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginAuthenticateUser(username, password, cultureName, osType, osDescription,
+					callback, asyncState),
+				new Func<IAsyncResult, MoDel.Server.Entities.MobileMembership.MobileUserView>(
+					EndAuthenticateUser),
+				TaskCreationOptions.None);
+        }
+
+        public async Task<MoDel.Server.Entities.MobileMembership.MobileUserView> CreateUserAsync(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<MoDel.Server.Entities.MobileMembership.MobileUserView, string, AsyncCallback, object, IAsyncResult>(
+					BeginCreateUser),
+				new Func<IAsyncResult, MoDel.Server.Entities.MobileMembership.MobileUserView>(
+					EndCreateUser),
+				user, password, TaskCreationOptions.None);
+        }
+
+        public async Task RequestResetCodeAsync(string email, string username, string cultureName) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, string, string, AsyncCallback, object, IAsyncResult>(
+					BeginRequestResetCode),
+				new Action<IAsyncResult>(
+					EndRequestResetCode),
+				email, username, cultureName, TaskCreationOptions.None);
+        }
+
+        public async Task ValidateResetCodeAsync(string username, string resetCode) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, string, AsyncCallback, object, IAsyncResult>(
+					BeginValidateResetCode),
+				new Action<IAsyncResult>(
+					EndValidateResetCode),
+				username, resetCode, TaskCreationOptions.None);
+        }
+
+        public async Task ChangePasswordAsync(string username, string resetCode, string newPassword) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, string, string, AsyncCallback, object, IAsyncResult>(
+					BeginChangePassword),
+				new Action<IAsyncResult>(
+					EndChangePassword),
+				username, resetCode, newPassword, TaskCreationOptions.None);
+        }
+
+        public async Task<MoDel.Server.Entities.MobileMembership.MobileUserView> UpdateUserAsync(MoDel.Server.Entities.MobileMembership.MobileUserView user) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func< MoDel.Server.Entities.MobileMembership.MobileUserView, AsyncCallback, object, IAsyncResult>(
+					BeginUpdateUser),
+				new Func<IAsyncResult, MoDel.Server.Entities.MobileMembership.MobileUserView>(
+					EndUpdateUser),
+				user, TaskCreationOptions.None);
+        }
+
+        public async Task ValidatePasswordConfirmCodeAsync(Guid userGuid, string pinCode) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginValidatePasswordConfirmCode),
+				new Action<IAsyncResult>(
+					EndValidatePasswordConfirmCode),
+				userGuid, pinCode, TaskCreationOptions.None);
+        }
+
+        public async Task RequestPasswordConfirmationCodeAsync(Guid userGuid, string cultureName) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginRequestPasswordConfirmationCode),
+				new Action<IAsyncResult>(
+					EndRequestPasswordConfirmationCode),
+				userGuid, cultureName, TaskCreationOptions.None);
+        }
+
+        public async Task RequestPasswordConfirmationCodeForUsernameAsync(string username, string cultureName) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, string, AsyncCallback, object, IAsyncResult>(
+					BeginRequestPasswordConfirmationCodeForUsername),
+				new Action<IAsyncResult>(
+					EndRequestPasswordConfirmationCodeForUsername),
+				username, cultureName, TaskCreationOptions.None);
+        }
+
+        public async Task SaveDriverSettingsAsync(DriverSettings settings) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<DriverSettings, AsyncCallback, object, IAsyncResult>(
+					BeginSaveDriverSettings),
+				new Action<IAsyncResult>(
+					EndSaveDriverSettings),
+				settings, TaskCreationOptions.None);
+        }
+
+        public async Task ActivateUserAsync(string username, string confirmationCode) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, string, AsyncCallback, object, IAsyncResult>(
+					BeginActivateUser),
+				new Action<IAsyncResult>(
+					EndActivateUser),
+				username, confirmationCode, TaskCreationOptions.None);
+        }
+
+        public async Task UpdateVehicleForDocumentsAsync(Guid oldGuid, Guid newGuid) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, Guid, AsyncCallback, object, IAsyncResult>(
+					BeginUpdateVehicleForDocuments),
+				new Action<IAsyncResult>(
+					EndUpdateVehicleForDocuments),
+				oldGuid, newGuid, TaskCreationOptions.None);
+        }
+
+        public async Task<Guid?> GetBaseGuidForJobIdAsync(Guid jobGuid) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, AsyncCallback, object, IAsyncResult>(
+					BeginGetBaseGuidForJobId),
+				new Func<IAsyncResult, Guid?>(
+					EndGetBaseGuidForJobId),
+				jobGuid, TaskCreationOptions.None);
+        }
+
+        public async Task NotifyVehicleDownloadedAsync(Guid guid, string deviceNo, bool automatically) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, string, bool, AsyncCallback, object, IAsyncResult>(
+					BeginNotifyVehicleDownloaded),
+				new Action<IAsyncResult>(
+					EndNotifyVehicleDownloaded),
+				guid, deviceNo, automatically, TaskCreationOptions.None);
+        }
+
+        public async Task<MobileMessageView[]> GetMessagesAsync(Guid? vehicleGuid, DateTime? afterDate) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid?, DateTime?, AsyncCallback, object, IAsyncResult>(
+					BeginGetMessages),
+				new Func<IAsyncResult, MobileMessageView[]>(
+					EndGetMessages),
+				vehicleGuid, afterDate, TaskCreationOptions.None);
+        }
+
+        public async Task<MobileMessageView> SendMessageAsync(string message, Guid vehicleGuid) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, Guid, AsyncCallback, object, IAsyncResult>(
+					BeginSendMessage),
+				new Func <IAsyncResult, MobileMessageView>(
+					EndSendMessage),
+				message, vehicleGuid, TaskCreationOptions.None);
+        }
+
+        public async Task<MobileAccountFormOrder[]> GetAccountFormOrderingAsync(long profileId, Guid vehicleGuid) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<long, Guid, AsyncCallback, object, IAsyncResult>(
+					BeginGetAccountFormOrdering),
+				new Func<IAsyncResult, MobileAccountFormOrder[]>(
+					EndGetAccountFormOrdering),
+				profileId, vehicleGuid, TaskCreationOptions.None);
+        }
+
+        public async Task<bool> SendJobActiveAsync(long profileId, Guid vehicleUid) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<long, Guid, AsyncCallback, object, IAsyncResult>(
+					BeginSendJobActive),
+				new Func<IAsyncResult, bool>(
+					EndSendJobActive),
+				profileId, vehicleUid, TaskCreationOptions.None);
+        }
+
+        public async Task NotifyVehicleRemovedAsync(Guid guid, string deviceNo) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, string, AsyncCallback, object, IAsyncResult>(
+					BeginNotifyVehicleRemoved),
+				new Action<IAsyncResult>(
+					EndNotifyVehicleRemoved),
+				guid, deviceNo, TaskCreationOptions.None);
+        }
+
+        public async Task SendUsernameSMSAsync(string firstName, string lastName, string phoneNumber, string email) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				(callback, asyncState) => BeginSendUsernameSMS(firstName, lastName, phoneNumber, email,
+					callback, asyncState),
+				new Action<IAsyncResult>(
+					EndSendUsernameSMS),
+				null);
+        }
+
+        public async Task NotifyNotificationsReadAsync(Guid[] notificationIds) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid[], AsyncCallback, object, IAsyncResult>(
+					BeginNotifyNotificationsRead),
+				new Action<IAsyncResult>(
+					EndNotifyNotificationsRead),
+				notificationIds, TaskCreationOptions.None);
+        }
+
+        public async Task AddCheckInOutAsync(Guid mobileUserGuid, Guid vehicleGuid, CheckInOut action) {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, Guid, CheckInOut, AsyncCallback, object, IAsyncResult>(
+					BeginAddCheckInOut),
+				new Action<IAsyncResult>(
+					EndAddCheckInOut),
+				mobileUserGuid, vehicleGuid, action, TaskCreationOptions.None);
+        }
+
+        public async Task<bool> AddMultipleCheckInOutAsync(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<Guid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]>, AsyncCallback, object, IAsyncResult>(
+					BeginAddMultipleCheckInOut),
+				new Func<IAsyncResult, bool>(
+					EndAddMultipleCheckInOut),
+				mobileUserGuid, actions, TaskCreationOptions.None);
+        }
+
+        public async Task<bool> CheckIsUsernameAvailableAsync(string username) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, AsyncCallback, object, IAsyncResult>(
+					BeginCheckIsUsernameAvailable),
+				new Func<IAsyncResult, bool>(
+					EndCheckIsUsernameAvailable),
+				username, TaskCreationOptions.None);
+        }
+
+        public async Task<string> GetMobileAppLatestVersionAsync() {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<AsyncCallback, object, IAsyncResult>(
+					BeginGetMobileAppLatestVersion),
+				new Func<IAsyncResult, string>(
+					EndGetMobileAppLatestVersion),
+				null, TaskCreationOptions.None);
+        }
+
+        public async Task PingAsync() {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<AsyncCallback, object, IAsyncResult>(
+					BeginPing),
+				new Action<IAsyncResult>(
+					EndPing),
+				null, TaskCreationOptions.None);
+        }
+
+        public async Task NotifyUserDataConfirmedAsync() {
+            await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<AsyncCallback, object, IAsyncResult>(
+					BeginNotifyUserDataConfirmed),
+				new Action<IAsyncResult>(
+					EndNotifyUserDataConfirmed),
+				null, TaskCreationOptions.None);
+        }
+
+        public async Task<DamageTree2> GetDamageTreeAsync(long? damageTreeId, int? version) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<long?, int?, AsyncCallback, object, IAsyncResult>(
+					BeginGetDamageTree),
+				new Func<IAsyncResult, DamageTree2>(
+					EndGetDamageTree),
+				damageTreeId, version, TaskCreationOptions.None);
+        }
+
+        public async Task<bool> DeleteMobileUserAsync(string email) {
+            return await System.Threading.Tasks.Task.Factory.FromAsync(
+				new Func<string, AsyncCallback, object, IAsyncResult>(
+					BeginDeleteMobileUser),
+				new Func<IAsyncResult, bool>(
+					EndDeleteMobileUser),
+				email, TaskCreationOptions.None);
+        }
+
+        public XamarinServiceChannel(ClientBase<XamarinService> client) : base(client) {
+        }
+
+        public Vehicle2 GetVehicle(string regNo, string pinCode, DeviceType deviceType) {
+            var asyncResult = base.BeginInvoke("GetVehicle", new object[] { regNo, pinCode, deviceType }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Vehicle2)base.EndInvoke("GetVehicle", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginGetVehicle(string regNo, string pinCode, DeviceType deviceType, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetVehicle", new object[] { regNo, pinCode, deviceType }, callback, asyncState);
+        }
+
+        public Vehicle2 EndGetVehicle(IAsyncResult result) {
+            return (Vehicle2)base.EndInvoke("GetVehicle", new object[3], result);
+        }
+
+        public Vehicle2 GetVehicleByGuid(Guid guid, DeviceType deviceType) {
+            var asyncResult = base.BeginInvoke("GetVehicleByGuid", new object[] { guid, deviceType }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Vehicle2)base.EndInvoke("GetVehicleByGuid", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginGetVehicleByGuid(Guid guid, DeviceType deviceType, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetVehicleByGuid", new object[] { guid, deviceType }, callback, asyncState);
+        }
+
+        public Vehicle2 EndGetVehicleByGuid(IAsyncResult result) {
+            return (Vehicle2)base.EndInvoke("GetVehicleByGuid", new object[2], result);
+        }
+
+        public Profile2 GetProfile(long profileId, Guid vehicleUid, string vehicleKey) {
+            var asyncResult = base.BeginInvoke("GetProfile", new object[] { profileId, vehicleUid, vehicleKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Profile2)base.EndInvoke("GetProfile", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginGetProfile(long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetProfile", new object[] { profileId, vehicleUid, vehicleKey }, callback, asyncState);
+        }
+
+        public Profile2 EndGetProfile(IAsyncResult result) {
+            return (Profile2)base.EndInvoke("GetProfile", new object[3], result);
+        }
+
+        public Form2 GetForm(long formId, Guid vehicleUid, string vehicleKey, int? versionCode) {
+            var asyncResult = base.BeginInvoke("GetForm", new object[] { formId, vehicleUid, vehicleKey, versionCode }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Form2)base.EndInvoke("GetForm", new object[4], asyncResult);
+        }
+
+        public IAsyncResult BeginGetForm(long formId, Guid vehicleUid, string vehicleKey, int? versionCode, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetForm", new object[] { formId, vehicleUid, vehicleKey, versionCode }, callback, asyncState);
+        }
+
+        public Form2 EndGetForm(IAsyncResult result) {
+            return (Form2)base.EndInvoke("GetForm", new object[4], result);
+        }
+
+        public Form2 GetOrderedForm(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode) {
+            var asyncResult = base.BeginInvoke("GetOrderedForm", new object[] { formId, vehicleUid, vehicleKey, deviceType, versionCode }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Form2)base.EndInvoke("GetOrderedForm", new object[5], asyncResult);
+        }
+
+        public IAsyncResult BeginGetOrderedForm(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetOrderedForm", new object[] { formId, vehicleUid, vehicleKey, deviceType, versionCode }, callback, asyncState);
+        }
+
+        public Form2 EndGetOrderedForm(IAsyncResult result) {
+            return (Form2)base.EndInvoke("GetOrderedForm", new object[5], result);
+        }
+
+        public FlatCarOverall2 GetFlatCar(long flatCarId, Guid vehicleUid, string vehicleKey) {
+            var asyncResult = base.BeginInvoke("GetFlatCar", new object[] { flatCarId, vehicleUid, vehicleKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (FlatCarOverall2)base.EndInvoke("GetFlatCar", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginGetFlatCar(long flatCarId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetFlatCar", new object[] { flatCarId, vehicleUid, vehicleKey }, callback, asyncState);
+        }
+
+        public FlatCarOverall2 EndGetFlatCar(IAsyncResult result) {
+            return (FlatCarOverall2)base.EndInvoke("GetFlatCar", new object[3], result);
+        }
+
+        public FlatCarSelector2[] GetFlatCarSelectors(string selectorName, Guid vehicleUid, string vehicleKey) {
+            var asyncResult = base.BeginInvoke("GetFlatCarSelectors", new object[] { selectorName, vehicleUid, vehicleKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (FlatCarSelector2[])base.EndInvoke("GetFlatCarSelectors", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginGetFlatCarSelectors(string selectorName, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetFlatCarSelectors", new object[] { selectorName, vehicleUid, vehicleKey }, callback, asyncState);
+        }
+
+        public FlatCarSelector2[] EndGetFlatCarSelectors(IAsyncResult result) {
+            return (FlatCarSelector2[])base.EndInvoke("GetFlatCarSelectors", new object[3], result);
+        }
+
+        public SubmitResult SubmitDocument(Guid vehicleUid, string vehicleKey, Document2 document, string[] emailTo) {
+            var asyncResult = base.BeginInvoke("SubmitDocument", new object[] { vehicleUid, vehicleKey, document, emailTo }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (SubmitResult)base.EndInvoke("SubmitDocument", new object[4], asyncResult);
+        }
+
+        public IAsyncResult BeginSubmitDocument(Guid vehicleUid, string vehicleKey, Document2 document, string[] emailTo, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("SubmitDocument", new object[] { vehicleUid, vehicleKey, document, emailTo }, callback, asyncState);
+        }
+
+        public SubmitResult EndSubmitDocument(IAsyncResult result) {
+            return (SubmitResult)base.EndInvoke("SubmitDocument", new object[4], result);
+        }
+
+        public DocumentStatus GetDocumentStatus(Guid documentUid, string documentKey) {
+            var asyncResult = base.BeginInvoke("GetDocumentStatus", new object[] { documentUid, documentKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (DocumentStatus)base.EndInvoke("GetDocumentStatus", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginGetDocumentStatus(Guid documentUid, string documentKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetDocumentStatus", new object[] { documentUid, documentKey }, callback, asyncState);
+        }
+
+        public DocumentStatus EndGetDocumentStatus(IAsyncResult result) {
+            return (DocumentStatus)base.EndInvoke("GetDocumentStatus", new object[2], result);
+        }
+
+        public Guid[] GetUnsubmittedBinaries(DocumentBinaryType binaryType, Guid documentUid, string documentKey) {
+            var asyncResult = base.BeginInvoke("GetUnsubmittedBinaries", new object[] { binaryType, documentUid, documentKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Guid[])base.EndInvoke("GetUnsubmittedBinaries", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginGetUnsubmittedBinaries(DocumentBinaryType binaryType, Guid documentUid, string documentKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetUnsubmittedBinaries", new object[] { binaryType, documentUid, documentKey }, callback, asyncState);
+        }
+
+        public Guid[] EndGetUnsubmittedBinaries(IAsyncResult result) {
+            return (Guid[])base.EndInvoke("GetUnsubmittedBinaries", new object[3], result);
+        }
+
+        public Document2[] GetDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+            var asyncResult = base.BeginInvoke("GetDocuments", new object[] { formId, profileId, vehicleUid, vehicleKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Document2[])base.EndInvoke("GetDocuments", new object[4], asyncResult);
+        }
+
+        public IAsyncResult BeginGetDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetDocuments", new object[] { formId, profileId, vehicleUid, vehicleKey }, callback, asyncState);
+        }
+
+        public Document2[] EndGetDocuments(IAsyncResult result) {
+            return (Document2[])base.EndInvoke("GetDocuments", new object[4], result);
+        }
+
+        public Document2[] GetAllDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey) {
+            var asyncResult = base.BeginInvoke("GetAllDocuments", new object[] { formId, profileId, vehicleUid, vehicleKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Document2[])base.EndInvoke("GetAllDocuments", new object[4], asyncResult);
+        }
+
+        public IAsyncResult BeginGetAllDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetAllDocuments", new object[] { formId, profileId, vehicleUid, vehicleKey }, callback, asyncState);
+        }
+
+        public Document2[] EndGetAllDocuments(IAsyncResult result) {
+            return (Document2[])base.EndInvoke("GetAllDocuments", new object[4], result);
+        }
+
+        public void SubmitDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+            var asyncResult = base.BeginInvoke("SubmitDocumentGroup", new object[] { vehicleUid, vehicleKey, documentGuids }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("SubmitDocumentGroup", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginSubmitDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("SubmitDocumentGroup", new object[] { vehicleUid, vehicleKey, documentGuids }, callback, asyncState);
+        }
+
+        public void EndSubmitDocumentGroup(IAsyncResult result) {
+            base.EndInvoke("SubmitDocumentGroup", new object[3], result);
+        }
+
+        public bool CreateDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids) {
+            var asyncResult = base.BeginInvoke("CreateDocumentGroup", new object[] { vehicleUid, vehicleKey, documentGuids }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (bool)base.EndInvoke("CreateDocumentGroup", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginCreateDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("CreateDocumentGroup", new object[] { vehicleUid, vehicleKey, documentGuids }, callback, asyncState);
+        }
+
+        public bool EndCreateDocumentGroup(IAsyncResult result) {
+            return (bool)base.EndInvoke("CreateDocumentGroup", new object[3], result);
+        }
+
+        public MobileLocaleEntry[] GetTranslations(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey) {
+            var asyncResult = base.BeginInvoke("GetTranslations", new object[] { lastUpdated, versionCode, vehicleUid, vehicleKey }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (MobileLocaleEntry[])base.EndInvoke("GetTranslations", new object[0], asyncResult);
+        }
+
+        public IAsyncResult BeginGetTranslations(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetTranslations", new object[] { lastUpdated, versionCode, vehicleUid, vehicleKey }, callback, asyncState);
+        }
+
+        public MobileLocaleEntry[] EndGetTranslations(IAsyncResult result) {
+            return (MobileLocaleEntry[])base.EndInvoke("GetTranslations", new object[4], result);
+        }
+
+        public string GetLatestVersion() {
+            var asyncResult = base.BeginInvoke("GetLatestVersion", new object[0], null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (string)base.EndInvoke("GetLatestVersion", new object[0], asyncResult);
+        }
+
+        public IAsyncResult BeginGetLatestVersion(AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetLatestVersion", new object[0], callback, asyncState);
+        }
+
+        public string EndGetLatestVersion(IAsyncResult result) {
+            return (string)base.EndInvoke("GetLatestVersion", new object[0], result);
+        }
+
+        public long GetDefaultExpensesForm(Guid vehicleUid) {
+            var asyncResult = base.BeginInvoke("GetDefaultExpensesForm", new object[] { vehicleUid }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (long)base.EndInvoke("GetDefaultExpensesForm", new object[1], asyncResult);
+        }
+
+        public IAsyncResult BeginGetDefaultExpensesForm(Guid vehicleUid, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetDefaultExpensesForm", new object[] { vehicleUid }, callback, asyncState);
+        }
+
+        public long EndGetDefaultExpensesForm(IAsyncResult result) {
+            return (long)base.EndInvoke("GetDefaultExpensesForm", new object[1], result);
+        }
+
+        public void UpdateFcmDeviceRegistration(string deviceNo, string token, PDAClientOSType osType, string userName) {
+            var asyncResult = base.BeginInvoke("UpdateFcmDeviceRegistration", new object[] { deviceNo, token, osType, userName }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("UpdateFcmDeviceRegistration", new object[4], asyncResult);
+        }
+
+        public IAsyncResult BeginUpdateFcmDeviceRegistration(string deviceNo, string token, PDAClientOSType osType, string userName, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("UpdateFcmDeviceRegistration", new object[] { deviceNo, token, osType, userName }, callback, asyncState);
+        }
+
+        public void EndUpdateFcmDeviceRegistration(IAsyncResult result) {
+            base.EndInvoke("UpdateFcmDeviceRegistration", new object[4], result);
+        }
+
+        public DevicePushRequestInfo[] GetPushRequests(string deviceNo, PDAClientOSType osType, string[] requestNames) {
+            var asyncResult = base.BeginInvoke("GetPushRequests", new object[] { deviceNo, osType, requestNames }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (DevicePushRequestInfo[])base.EndInvoke("GetPushRequests", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginGetPushRequests(string deviceNo, PDAClientOSType osType, string[] requestNames, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetPushRequests", new object[] { deviceNo, osType, requestNames }, callback, asyncState);
+        }
+
+        public DevicePushRequestInfo[] EndGetPushRequests(IAsyncResult result) {
+            return (DevicePushRequestInfo[])base.EndInvoke("GetPushRequests", new object[3], result);
+        }
+
+        public MoDel.Server.Entities.MobileMembership.MobileUserView AuthenticateUser(string username, string password, string cultureName, PDAClientOSType osType, string osDescription) {
+            var asyncResult = base.BeginInvoke("AuthenticateUser", new object[] { username, password, cultureName, osType, osDescription }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (MoDel.Server.Entities.MobileMembership.MobileUserView)base.EndInvoke("AuthenticateUser", new object[5], asyncResult);
+        }
+
+        public IAsyncResult BeginAuthenticateUser(string username, string password, string cultureName, PDAClientOSType osType, string osDescription, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("AuthenticateUser", new object[] { username, password, cultureName, osType, osDescription }, callback, asyncState);
+        }
+
+        public MoDel.Server.Entities.MobileMembership.MobileUserView EndAuthenticateUser(IAsyncResult result) {
+            return (MoDel.Server.Entities.MobileMembership.MobileUserView)base.EndInvoke("AuthenticateUser", new object[5], result);
+        }
+
+        public MoDel.Server.Entities.MobileMembership.MobileUserView CreateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password) {
+            var asyncResult = base.BeginInvoke("CreateUser", new object[] { user, password }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (MoDel.Server.Entities.MobileMembership.MobileUserView)base.EndInvoke("CreateUser", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginCreateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("CreateUser", new object[] { user, password }, callback, asyncState);
+        }
+
+        public MoDel.Server.Entities.MobileMembership.MobileUserView EndCreateUser(IAsyncResult result) {
+            return (MoDel.Server.Entities.MobileMembership.MobileUserView)base.EndInvoke("CreateUser", new object[2], result);
+        }
+
+        public void RequestResetCode(string email, string username, string cultureName) {
+            var asyncResult = base.BeginInvoke("RequestResetCode", new object[] { email, username, cultureName }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("RequestResetCode", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginRequestResetCode(string email, string username, string cultureName, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("RequestResetCode", new object[] { email, username, cultureName }, callback, asyncState);
+        }
+
+        public void EndRequestResetCode(IAsyncResult result) {
+            base.EndInvoke("RequestResetCode", new object[3], result);
+        }
+
+        public void ValidateResetCode(string username, string resetCode) {
+            var asyncResult = base.BeginInvoke("ValidateResetCode", new object[] { username, resetCode }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("ValidateResetCode", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginValidateResetCode(string username, string resetCode, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("ValidateResetCode", new object[] { username, resetCode }, callback, asyncState);
+        }
+
+        public void EndValidateResetCode(IAsyncResult result) {
+            base.EndInvoke("ValidateResetCode", new object[2], result);
+        }
+
+        public void ChangePassword(string username, string resetCode, string newPassword) {
+            var asyncResult = base.BeginInvoke("ChangePassword", new object[] { username, resetCode, newPassword }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("ChangePassword", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginChangePassword(string username, string resetCode, string newPassword, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("ChangePassword", new object[] { username, resetCode, newPassword }, callback, asyncState);
+        }
+
+        public void EndChangePassword(IAsyncResult result) {
+            base.EndInvoke("ChangePassword", new object[3], result);
+        }
+
+        public MoDel.Server.Entities.MobileMembership.MobileUserView UpdateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user) {
+            var asyncResult = base.BeginInvoke("UpdateUser", new object[] { user }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (MoDel.Server.Entities.MobileMembership.MobileUserView)base.EndInvoke("UpdateUser", new object[1], asyncResult);
+        }
+
+        public IAsyncResult BeginUpdateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("UpdateUser", new object[] { user }, callback, asyncState);
+        }
+
+        public MoDel.Server.Entities.MobileMembership.MobileUserView EndUpdateUser(IAsyncResult result) {
+            return (MoDel.Server.Entities.MobileMembership.MobileUserView)base.EndInvoke("UpdateUser", new object[1], result);
+        }
+
+        public void ValidatePasswordConfirmCode(Guid userGuid, string pinCode) {
+            var asyncResult = base.BeginInvoke("ValidatePasswordConfirmCode", new object[] { userGuid, pinCode }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("ValidatePasswordConfirmCode", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginValidatePasswordConfirmCode(Guid userGuid, string pinCode, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("ValidatePasswordConfirmCode", new object[] { userGuid, pinCode }, callback, asyncState);
+        }
+
+        public void EndValidatePasswordConfirmCode(IAsyncResult result) {
+            base.EndInvoke("ValidatePasswordConfirmCode", new object[2], result);
+        }
+
+        public void RequestPasswordConfirmationCode(string userName, string cultureName) {
+            var asyncResult = base.BeginInvoke("RequestPasswordConfirmationCode", new object[] { userName, cultureName }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("RequestPasswordConfirmationCode", new object[2], asyncResult);
+        }
+
+        public void RequestPasswordConfirmationCode(Guid userGuid, string cultureName) {
+            var asyncResult = base.BeginInvoke("RequestPasswordConfirmationCode", new object[] { userGuid, cultureName }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("RequestPasswordConfirmationCode", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginRequestPasswordConfirmationCode(Guid userGuid, string cultureName, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("RequestPasswordConfirmationCode", new object[] { userGuid, cultureName }, callback, asyncState);
+        }
+
+        public void EndRequestPasswordConfirmationCode(IAsyncResult result) {
+            base.EndInvoke("RequestPasswordConfirmationCode", new object[2], result);
+        }
+
+        public void RequestPasswordConfirmationCodeForUsername(string username, string cultureName) {
+            var asyncResult = base.BeginInvoke("RequestPasswordConfirmationCodeForUsername", new object[] { username, cultureName }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("RequestPasswordConfirmationCodeForUsername", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginRequestPasswordConfirmationCodeForUsername(string username, string cultureName, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("RequestPasswordConfirmationCodeForUsername", new object[] { username, cultureName }, callback, asyncState);
+        }
+
+        public void EndRequestPasswordConfirmationCodeForUsername(IAsyncResult result) {
+            base.EndInvoke("RequestPasswordConfirmationCodeForUsername", new object[2], result);
+        }
+
+        public void AddDeviceActivity(DeviceActivity deviceActivity) {
+            var asyncResult = base.BeginInvoke("AddDeviceActivity", new object[] { deviceActivity }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("AddDeviceActivity", new object[1], asyncResult);
+        }
+
+        public IAsyncResult BeginAddDeviceActivity(DeviceActivity deviceActivity, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("AddDeviceActivity", new object[] { deviceActivity }, callback, asyncState);
+        }
+
+        public void EndAddDeviceActivity(IAsyncResult result) {
+            base.EndInvoke("AddDeviceActivity", new object[1], result);
+        }
+
+        public DevicePushRequestInfo[] GetPushRequestsForUser(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid) {
+            var asyncResult = base.BeginInvoke("GetPushRequestsForUser", new object[] { osType, requestNames, startDate, jobGuid }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (DevicePushRequestInfo[])base.EndInvoke("GetPushRequestsForUser", new object[4], asyncResult);
+        }
+
+        public IAsyncResult BeginGetPushRequestsForUser(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetPushRequestsForUser", new object[] { osType, requestNames, startDate, jobGuid }, callback, asyncState);
+        }
+
+        public DevicePushRequestInfo[] EndGetPushRequestsForUser(IAsyncResult result) {
+            return (DevicePushRequestInfo[])base.EndInvoke("GetPushRequestsForUser", new object[4], result);
+        }
+
+        public void SaveDriverSettings(DriverSettings settings) {
+            var asyncResult = base.BeginInvoke("SaveDriverSettings", new object[] { settings }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("SaveDriverSettings", new object[1], asyncResult);
+        }
+
+        public IAsyncResult BeginSaveDriverSettings(DriverSettings settings, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("SaveDriverSettings", new object[] { settings }, callback, asyncState);
+        }
+
+        public void EndSaveDriverSettings(IAsyncResult result) {
+            base.EndInvoke("SaveDriverSettings", new object[1], result);
+        }
+
+        public void ActivateUser(string username, string confirmationCode) {
+            var asyncResult = base.BeginInvoke("ActivateUser", new object[] { username, confirmationCode }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("ActivateUser", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginActivateUser(string username, string confirmationCode, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("ActivateUser", new object[] { username, confirmationCode }, callback, asyncState);
+        }
+
+        public void EndActivateUser(IAsyncResult result) {
+            base.EndInvoke("ActivateUser", new object[2], result);
+        }
+
+        public void UpdateVehicleForDocuments(Guid oldGuid, Guid newGuid) {
+            var asyncResult = base.BeginInvoke("UpdateVehicleForDocuments", new object[] { oldGuid, newGuid }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("UpdateVehicleForDocuments", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginUpdateVehicleForDocuments(Guid oldGuid, Guid newGuid, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("UpdateVehicleForDocuments", new object[] { oldGuid, newGuid }, callback, asyncState);
+        }
+
+        public void EndUpdateVehicleForDocuments(IAsyncResult result) {
+            base.EndInvoke("UpdateVehicleForDocuments", new object[2], result);
+        }
+
+        public Guid? GetBaseGuidForJobId(Guid jobGuid) {
+            var asyncResult = base.BeginInvoke("GetBaseGuidForJobId", new object[] { jobGuid }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (Guid?)base.EndInvoke("GetBaseGuidForJobId", new object[1], asyncResult);
+        }
+
+        public IAsyncResult BeginGetBaseGuidForJobId(Guid jobGuid, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetBaseGuidForJobId", new object[] { jobGuid }, callback, asyncState);
+        }
+
+        public Guid? EndGetBaseGuidForJobId(IAsyncResult result) {
+            return (Guid?)base.EndInvoke("GetBaseGuidForJobId", new object[1], result);
+        }
+
+        public void NotifyVehicleDownloaded(Guid guid, string deviceNo, bool automatically) {
+            var asyncResult = base.BeginInvoke("NotifyVehicleDownloaded", new object[] { guid, deviceNo, automatically }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("NotifyVehicleDownloaded", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginNotifyVehicleDownloaded(Guid guid, string deviceNo, bool automatically, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("NotifyVehicleDownloaded", new object[] { guid, deviceNo, automatically }, callback, asyncState);
+        }
+
+        public void EndNotifyVehicleDownloaded(IAsyncResult result) {
+            base.EndInvoke("NotifyVehicleDownloaded", new object[3], result);
+        }
+
+        public MobileMessageView[] GetMessages(Guid? vehicleGuid, DateTime? afterDate) {
+            var asyncResult = base.BeginInvoke("GetMessages", new object[] { vehicleGuid, afterDate }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (MobileMessageView[])base.EndInvoke("GetMessages", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginGetMessages(Guid? vehicleGuid, DateTime? afterDate, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetMessages", new object[] { vehicleGuid, afterDate }, callback, asyncState);
+        }
+
+        public MobileMessageView[] EndGetMessages(IAsyncResult result) {
+            return (MobileMessageView[])base.EndInvoke("GetMessages", new object[2], result);
+        }
+
+        public MobileMessageView SendMessage(string message, Guid vehicleGuid) {
+            var asyncResult = base.BeginInvoke("SendMessage", new object[] { message, vehicleGuid }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (MobileMessageView)base.EndInvoke("SendMessage", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginSendMessage(string message, Guid vehicleGuid, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("SendMessage", new object[] { message, vehicleGuid }, callback, asyncState);
+        }
+
+        public MobileMessageView EndSendMessage(IAsyncResult result) {
+            return (MobileMessageView)base.EndInvoke("SendMessage", new object[2], result);
+        }
+
+        public MobileAccountFormOrder[] GetAccountFormOrdering(long profileId, Guid vehicleGuid) {
+            var asyncResult = base.BeginInvoke("GetAccountFormOrdering", new object[] { profileId, vehicleGuid }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (MobileAccountFormOrder[])base.EndInvoke("GetAccountFormOrdering", new object[2], asyncResult);
+        }
+
+        public MobileAccountFormOrder[] EndGetAccountFormOrdering(IAsyncResult result) {
+            return (MobileAccountFormOrder[])base.EndInvoke("GetAccountFormOrdering", new object[2], result);
+        }
+
+        public IAsyncResult BeginGetAccountFormOrdering(long profileId, Guid vehicleGuid, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetAccountFormOrdering", new object[] { profileId, vehicleGuid }, callback, asyncState);
+        }
+
+        public bool SendJobActive(long profileId, Guid vehicleUid) {
+            var asyncResult = base.BeginInvoke("SendJobActive", new object[] { profileId, vehicleUid }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (bool)base.EndInvoke("SendJobActive", new object[2], asyncResult);
+        }
+
+        public bool EndSendJobActive(IAsyncResult result) {
+            return (bool)base.EndInvoke("SendJobActive", new object[2], result);
+        }
+
+        public IAsyncResult BeginSendJobActive(long profileId, Guid vehicleGuid, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("SendJobActive", new object[] { profileId, vehicleGuid }, callback, asyncState);
+        }
+
+        public void NotifyVehicleRemoved(Guid guid, string deviceNo) {
+            var asyncResult = base.BeginInvoke("NotifyVehicleRemoved", new object[] { guid, deviceNo }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("NotifyVehicleRemoved", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginNotifyVehicleRemoved(Guid guid, string deviceNo, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("NotifyVehicleRemoved", new object[] { guid, deviceNo }, callback, asyncState);
+        }
+
+        public void EndNotifyVehicleRemoved(IAsyncResult result) {
+            base.EndInvoke("NotifyVehicleRemoved", new object[2], result);
+        }
+
+        public void SendUsernameSMS(string firstName, string lastName, string phoneNumber, string email) {
+            var asyncResult = base.BeginInvoke("SendUsernameSMS", new object[] { firstName, lastName, phoneNumber, email }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("SendUsernameSMS", new object[4], asyncResult);
+        }
+
+        public IAsyncResult BeginSendUsernameSMS(string firstName, string lastName, string phoneNumber, string email, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("SendUsernameSMS", new object[] { firstName, lastName, phoneNumber, email }, callback, asyncState);
+        }
+
+        public void EndSendUsernameSMS(IAsyncResult result) {
+            base.EndInvoke("SendUsernameSMS", new object[4], result);
+        }
+
+        public void NotifyNotificationsRead(Guid[] notificationIds) {
+            var asyncResult = base.BeginInvoke("NotifyNotificationsRead", new object[] { notificationIds }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("NotifyNotificationsRead", new object[1], asyncResult);
+        }
+
+        public IAsyncResult BeginNotifyNotificationsRead(Guid[] notificationIds, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("NotifyNotificationsRead", new object[] { notificationIds }, callback, asyncState);
+        }
+
+        public void EndNotifyNotificationsRead(IAsyncResult result) {
+            base.EndInvoke("NotifyNotificationsRead", new object[1], result);
+        }
+
+        public IAsyncResult BeginAddCheckInOut(Guid mobileUserGuid, Guid vehicleGuid, CheckInOut action, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("AddCheckInOut", new object[] { mobileUserGuid, vehicleGuid, action }, callback, asyncState);
+        }
+
+        public void EndAddCheckInOut(IAsyncResult result) {
+            base.EndInvoke("AddCheckInOut", new object[3], result);
+        }
+
+        public void AddCheckInOut(Guid mobileUserGuid, Guid vehicleGuid, CheckInOut action) {
+            var asyncResult = base.BeginInvoke("AddCheckInOut", new object[] { mobileUserGuid, vehicleGuid, action }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("AddCheckInOut", new object[3], asyncResult);
+        }
+
+        public IAsyncResult BeginAddMultipleCheckInOut(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("AddMultipleCheckInOut", new object[] { mobileUserGuid, actions }, callback, asyncState);
+        }
+
+        public bool EndAddMultipleCheckInOut(IAsyncResult result) {
+            return (bool)base.EndInvoke("AddMultipleCheckInOut", new object[2], result);
+        }
+
+        public bool AddMultipleCheckInOut(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions) {
+            var asyncResult = base.BeginInvoke("AddMultipleCheckInOut", new object[] { mobileUserGuid, actions }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (bool)base.EndInvoke("AddMultipleCheckInOut", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginCheckIsUsernameAvailable(string username, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("CheckIsUsernameAvailable", new object[] { username }, callback, asyncState);
+        }
+
+        public bool EndCheckIsUsernameAvailable(IAsyncResult result) {
+            return (bool)base.EndInvoke("CheckIsUsernameAvailable", new object[1], result);
+        }
+
+        public bool CheckIsUsernameAvailable(string username) {
+            var asyncResult = base.BeginInvoke("CheckIsUsernameAvailable", new object[] { username }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (bool)base.EndInvoke("CheckIsUsernameAvailable", new object[1], asyncResult);
+        }
+
+        public string GetMobileAppLatestVersion() {
+            var asyncResult = base.BeginInvoke("GetMobileAppLatestVersion", new object[0], null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (string)base.EndInvoke("GetMobileAppLatestVersion", new object[0], asyncResult);
+        }
+
+        public IAsyncResult BeginGetMobileAppLatestVersion(AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetMobileAppLatestVersion", new object[0], callback, asyncState);
+        }
+
+        public string EndGetMobileAppLatestVersion(IAsyncResult result) {
+            return (string)base.EndInvoke("GetMobileAppLatestVersion", new object[0], result);
+        }
+
+        public void Ping() {
+            var asyncResult = base.BeginInvoke("Ping", new object[0], null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("Ping", new object[0], asyncResult);
+        }
+
+        public IAsyncResult BeginPing(AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("Ping", new object[0], callback, asyncState);
+        }
+
+        public void EndPing(IAsyncResult result) {
+            base.EndInvoke("Ping", new object[0], result);
+        }
+
+        public void NotifyUserDataConfirmed() {
+            var asyncResult = base.BeginInvoke("NotifyUserDataConfirmed", new object[0], null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            base.EndInvoke("NotifyUserDataConfirmed", new object[0], asyncResult);
+        }
+
+        public IAsyncResult BeginNotifyUserDataConfirmed(AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("NotifyUserDataConfirmed", new object[0], callback, asyncState);
+        }
+
+        public void EndNotifyUserDataConfirmed(IAsyncResult result) {
+            base.EndInvoke("NotifyUserDataConfirmed", new object[0], result);
+        }
+
+        public DamageTree2 GetDamageTree(long? dmageTreeId, int? version) {
+            var asyncResult = base.BeginInvoke("GetDamageTree", new object[] { dmageTreeId, version }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (DamageTree2)base.EndInvoke("GetDamageTree", new object[2], asyncResult);
+        }
+
+        public IAsyncResult BeginGetDamageTree(long? dmageTreeId, int? version, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("GetDamageTree", new object[] { dmageTreeId, version }, callback, asyncState);
+        }
+
+        public DamageTree2 EndGetDamageTree(IAsyncResult result) {
+            return (DamageTree2)base.EndInvoke("GetDamageTree", new object[2], result);
+        }
+
+        public bool DeleteMobileUser(string email) {
+            var asyncResult = base.BeginInvoke("DeleteMobileUser", new object[] { email }, null, null);
+            asyncResult.AsyncWaitHandle.WaitOne();
+            return (bool)base.EndInvoke("DeleteMobileUser", new object[1], asyncResult);
+        }
+
+        public IAsyncResult BeginDeleteMobileUser(string email, AsyncCallback callback, object asyncState) {
+            return base.BeginInvoke("DeleteMobileUser", new object[] { email }, callback, asyncState);
+        }
+
+        public bool EndDeleteMobileUser(IAsyncResult result) {
+            return (bool)base.EndInvoke("DeleteMobileUser", new object[1], result);
+        }
+	}
+}

@@ -1,0 +1,54 @@
+namespace www.ralrador.com.MoDel.Entities {
+    using System.Runtime.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="FormControlType", Namespace="http://www.welnetia-fleet.com/MoDel/Entities")]
+    public enum FormControlType : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DateBox = 1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TextBox = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CheckBox = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        RadioButton = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DropDownList = 5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InfoLabel = 6,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Numeric = 7,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Signature = 8,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        FlatCar = 9,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Picture = 10,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        EmailControl = 11,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Repeater = 12,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        WebView = 13,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CameraResponse = 14,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Json = 15,
+    }
+}

@@ -1,0 +1,13 @@
+namespace MoDel.DataLayer.Entities.Geolocation
+{
+    /// <summary>
+    /// Adds Error next to ServerError, unlike DataStatus.
+    /// </summary>
+    public enum TrackingDataStatus
+    {
+        Pending,
+        ServerError,
+        Error,
+        Sent
+    }
+}

@@ -1,0 +1,20 @@
+using MoDel.DataLayer.Entities.Geolocation;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using MoDel.DataLayer.Data;
+using MoDel.DataLayer.Extensions;
+using www.ralrador.com.MoDel.Entities;
+
+namespace MoDel.DataLayer.Entities.Mappings
+{
+	public class LocationDataMapping : IEntityTypeConfiguration<LocationData>
+	{
+		/// <summary>
+		/// The body is empty, so LocationData maps entirely by Entity Framework Core conventions.
+		/// </summary>
+		public void Configure(EntityTypeBuilder<LocationData> builder)
+		{
+
+		}
+	}
+}
