@@ -3,6 +3,7 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Threading;
 using System.Threading.Tasks;
+using MoDel.ApiClient;
 using Nito.AsyncEx;
 using www.ralrador.com.MoDel.Entities;
 
@@ -10,6 +11,14 @@ using www.ralrador.com.MoDel.Entities;
 public interface XamarinService
 {
 	[OperationContract(Action = "http://tempuri.org/IMoDelXamarinService/GetVehicle", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetVehicleResponse")]
+	[FaultContract(typeof(MoDel.Framework.Faults.BusinessValidationFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleBusinessValidationFaultFault", Name="BusinessValidationFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+	[FaultContract(typeof(MoDel.Framework.Faults.NoVehicleFoundFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleNoVehicleFoundFaultFault", Name="NoVehicleFoundFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+	[FaultContract(typeof(MoDel.Framework.Faults.InvalidRegNoFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleInvalidRegNoFaultFault", Name="InvalidRegNoFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+	[FaultContract(typeof(MoDel.Framework.Faults.AlreadyDeliveredFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleAlreadyDeliveredFaultFault", Name="AlreadyDeliveredFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+	[FaultContract(typeof(MoDel.Framework.Faults.VehicleCancelledFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleVehicleCancelledFaultFault", Name="VehicleCancelledFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+	[FaultContract(typeof(MoDel.Framework.Faults.VehicleAbortedFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleVehicleAbortedFaultFault", Name="VehicleAbortedFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+	[FaultContract(typeof(MoDel.Framework.Faults.ProfileNotFoundFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleProfileNotFoundFaultFault", Name="ProfileNotFoundFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+	[FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Vehicle2 GetVehicle(string regNo, string pinCode, DeviceType deviceType);
 	
     [OperationContract(
@@ -20,6 +29,15 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuid", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.BusinessValidationFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidBusinessValidationFaultFault", Name="BusinessValidationFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.NoVehicleFoundFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidNoVehicleFoundFaultFault", Name="NoVehicleFoundFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.InvalidRegNoFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidInvalidRegNoFaultFault", Name="InvalidRegNoFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.AlreadyDeliveredFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidAlreadyDeliveredFaultFault", Name="AlreadyDeliveredFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.VehicleCancelledFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidVehicleCancelledFaultFault", Name="VehicleCancelledFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.VehicleAbortedFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidVehicleAbortedFaultFault", Name="VehicleAbortedFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.ProfileNotFoundFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidProfileNotFoundFaultFault", Name="ProfileNotFoundFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Vehicle2 GetVehicleByGuid(Guid guid, DeviceType deviceType);
 
     [OperationContract(
@@ -30,6 +48,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetProfile", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetProfileResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.ProfileNotFoundFault), Action="http://tempuri.org/IMoDelXamarinService/GetProfileProfileNotFoundFaultFault", Name="ProfileNotFoundFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetProfileGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Profile2 GetProfile(long profileId, Guid vehicleUid, string vehicleKey);
 
     [OperationContract(
@@ -40,6 +60,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetForm", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFormResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetFormGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Form2 GetForm(long formId, Guid vehicleUid, string vehicleKey, int? versionCode);
 
     [OperationContract(
@@ -50,6 +71,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetOrderedForm", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetOrderedFormResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetOrderedFormGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Form2 GetOrderedForm(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode);
 
     [OperationContract(
@@ -60,6 +82,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetFlatCar", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFlatCarResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetFlatCarGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     FlatCarOverall2 GetFlatCar(long flatCarId, Guid vehicleUid, string vehicleKey);
 
     [OperationContract(
@@ -70,6 +93,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectors", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectorsResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectorsGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     FlatCarSelector2[] GetFlatCarSelectors(string selectorName, Guid vehicleUid, string vehicleKey);
 
     [OperationContract(
@@ -80,6 +104,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetDamageTree", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDamageTreeResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetDamageTreeGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     DamageTree2 GetDamageTree(long? damageTreeId, int? version);
 
     [OperationContract(
@@ -90,6 +115,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/SubmitDocument", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/SubmitDocumentResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SubmissionFault), Action="http://tempuri.org/IMoDelXamarinService/SubmitDocumentSubmissionFaultFault", Name="SubmissionFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     SubmitResult SubmitDocument(
         Guid vehicleUid,
         string vehicleKey,
@@ -108,6 +135,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetDocumentStatus", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDocumentStatusResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetDocumentStatusGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     DocumentStatus GetDocumentStatus(Guid documentUid, string documentKey);
 
     [OperationContract(
@@ -118,6 +146,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinaries", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinariesResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinariesGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Guid[] GetUnsubmittedBinaries(DocumentBinaryType binaryType, Guid documentUid, string documentKey);
 
     [OperationContract(
@@ -128,6 +157,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetDocuments", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDocumentsResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetDocumentsGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Document2[] GetDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey);
 
     [OperationContract(
@@ -138,6 +168,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetAllDocuments", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetAllDocumentsResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetAllDocumentsGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Document2[] GetAllDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey);
 
     [OperationContract(
@@ -148,6 +179,7 @@ public interface XamarinService
     [OperationContract(
 	    Action="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroup", 
 	    ReplyAction="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroupResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroupGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
 	void SubmitDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids);
 
     [OperationContract(
@@ -158,6 +190,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/CreateDocumentGroup", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/CreateDocumentGroupResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/CreateDocumentGroupGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     bool CreateDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids);
 
     [OperationContract(
@@ -168,6 +201,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetTranslations", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetTranslationsResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetTranslationsGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     MobileLocaleEntry[] GetTranslations(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey);
 
     [OperationContract(
@@ -178,6 +212,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetLatestVersion", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetLatestVersionResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetLatestVersionGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     string GetLatestVersion();
 
     [OperationContract(
@@ -188,6 +223,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesForm", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesFormResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesFormGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     long GetDefaultExpensesForm(Guid vehicleUid);
 
     [OperationContract(
@@ -198,6 +234,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistration", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistrationResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistrationGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void UpdateFcmDeviceRegistration(string deviceNo, string token, PDAClientOSType osType, string userName);
 
     [OperationContract(
@@ -208,6 +245,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetPushRequests", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetPushRequestsResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetPushRequestsGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     DevicePushRequestInfo[] GetPushRequests(string deviceNo, PDAClientOSType osType, string[] requestNames);
 
     [OperationContract(
@@ -218,6 +256,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUser", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUserResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUserGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUserSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     DevicePushRequestInfo[] GetPushRequestsForUser(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid);
 
     [OperationContract(
@@ -228,6 +268,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsRead", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsReadResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsReadGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyNotificationsReadSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void NotifyNotificationsRead(Guid[] notificationIds);
 
     [OperationContract(
@@ -238,6 +280,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/AddDeviceActivity", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/AddDeviceActivityResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/AddDeviceActivityGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/AddDeviceActivitySecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void AddDeviceActivity(DeviceActivity deviceActivity);
 
     [OperationContract(
@@ -248,6 +292,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/AuthenticateUser", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/AuthenticateUserResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/AuthenticateUserGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/AuthenticateUserSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     MoDel.Server.Entities.MobileMembership.MobileUserView AuthenticateUser(string username, string password, string cultureName, PDAClientOSType osType, string osDescription);
 
     [OperationContract(
@@ -258,6 +304,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailable", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailableResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailableGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailableSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     bool CheckIsUsernameAvailable(string username);
 
     [OperationContract(
@@ -268,6 +316,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/CreateUser", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/CreateUserResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/CreateUserGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/CreateUserSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     MoDel.Server.Entities.MobileMembership.MobileUserView CreateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password);
 
     [OperationContract(
@@ -278,6 +328,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/RequestResetCode", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/RequestResetCodeResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/RequestResetCodeSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void RequestResetCode(string email, string username, string cultureName);
 
     [OperationContract(
@@ -288,6 +339,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/ValidateResetCode", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/ValidateResetCodeResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/ValidateResetCodeSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void ValidateResetCode(string username, string resetCode);
 
     [OperationContract(
@@ -298,6 +350,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCode", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCodeResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCodeSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void ValidatePasswordConfirmCode(Guid userGuid, string pinCode);
 
     [OperationContract(
@@ -308,6 +361,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/ChangePassword", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/ChangePasswordResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/ChangePasswordSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void ChangePassword(string username, string resetCode, string newPassword);
 
     [OperationContract(
@@ -318,6 +372,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/UpdateUser", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/UpdateUserResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/UpdateUserGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/UpdateUserSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     MoDel.Server.Entities.MobileMembership.MobileUserView UpdateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user);
 
     [OperationContract(
@@ -328,6 +384,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/SaveDriverSettings",
         ReplyAction="http://tempuri.org/IMoDelXamarinService/SaveDriverSettingsResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/SaveDriverSettingsSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void SaveDriverSettings(DriverSettings settings);
 
     [OperationContract(
@@ -338,6 +395,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCode", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void RequestPasswordConfirmationCode(Guid userGuid, string cultureName);
 
     [OperationContract(
@@ -347,6 +406,8 @@ public interface XamarinService
 
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeForUsername")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeForUsernameGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeForUsernameSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void RequestPasswordConfirmationCodeForUsername(string username, string cultureName);
 
     [OperationContract(
@@ -356,6 +417,7 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/ActivateUser", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/ActivateUserResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/ActivateUserSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void ActivateUser(string username, string confirmationCode);
 
     [OperationContract(
@@ -365,6 +427,7 @@ public interface XamarinService
 
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/UpdateVehicleForDocuments")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/UpdateVehicleForDocumentsSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void UpdateVehicleForDocuments(Guid oldGuid, Guid newGuid);
 
     [OperationContract(
@@ -374,6 +437,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobId", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobIdResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobIdGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobIdSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     Guid? GetBaseGuidForJobId(Guid jobGuid);
 
     [OperationContract(
@@ -384,6 +449,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloaded", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloadedResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloadedGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloadedSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void NotifyVehicleDownloaded(Guid guid, string deviceNo, bool automatically);
 
     [OperationContract(
@@ -394,6 +461,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemoved", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemovedResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemovedGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemovedSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void NotifyVehicleRemoved(Guid guid, string deviceNo);
 
     [OperationContract(
@@ -404,6 +473,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetMessages", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetMessagesResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetMessagesGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/GetMessagesSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     MobileMessageView[] GetMessages(Guid? vehicleGuid, DateTime? afterDate);
 
     [OperationContract(
@@ -414,6 +485,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/SendMessage", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/SendMessageResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/SendMessageGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/SendMessageSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     MobileMessageView SendMessage(string message, Guid vehicleGuid);
 
     [OperationContract(
@@ -424,6 +497,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrdering", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrderingResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrderingGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/GetAccountFormOrderingSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     MobileAccountFormOrder[] GetAccountFormOrdering(long profileId, Guid vehicleGuid);
 
     [OperationContract(
@@ -434,6 +509,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/SendJobActive", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/SendJobActiveResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/SendJobActiveGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/SendJobActiveSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     bool SendJobActive(long profileId, Guid vehicleUid);
 
     [OperationContract(
@@ -444,6 +521,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/SendUsernameSMS", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/SendUsernameSMSResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/SendUsernameSMSGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/SendUsernameSMSSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void SendUsernameSMS(string firstName, string lastName, string phoneNumber, string email);
 
     [OperationContract(
@@ -454,6 +533,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOut", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOutResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOutGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOutSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     bool AddMultipleCheckInOut(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions);
 
     [OperationContract(
@@ -464,6 +545,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersion", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersionResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersionGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersionSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     string GetMobileAppLatestVersion();
 
     [OperationContract(
@@ -474,6 +557,7 @@ public interface XamarinService
     [OperationContract(
 	    Action="http://tempuri.org/IMoDelXamarinService/Ping", 
 	    ReplyAction="http://tempuri.org/IMoDelXamarinService/PingResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/PingGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
 	void Ping();
 
     [OperationContract(
@@ -484,6 +568,8 @@ public interface XamarinService
     [OperationContract(
 	    Action="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmed", 
 	    ReplyAction="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmedResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmedGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmedSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     void NotifyUserDataConfirmed();
 
     [OperationContract(
@@ -494,6 +580,8 @@ public interface XamarinService
     [OperationContract(
         Action="http://tempuri.org/IMoDelXamarinService/DeleteMobileUser", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/DeleteMobileUserResponse")]
+    [FaultContract(typeof(MoDel.Framework.Faults.GeneralFault), Action="http://tempuri.org/IMoDelXamarinService/DeleteMobileUserGeneralFaultFault", Name="GeneralFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
+    [FaultContract(typeof(MoDel.Framework.Faults.SecurityFault), Action="http://tempuri.org/IMoDelXamarinService/DeleteMobileUserSecurityFaultFault", Name="SecurityFault", Namespace="http://schemas.datacontract.org/2004/07/MoDel.Framework.Faults")]
     bool DeleteMobileUser(string email);
 
     [OperationContract(

@@ -6,10 +6,10 @@ using MoDel.DataLayer.Entities;
 using MoDel.DataLayer.Entities.Geolocation;
 using MoDel.DataLayer.Extensions;
 using MoDel.Shared;
-using MoDel.Shared.Entities;
 using MoDel.Shared.Security;
 using www.ralrador.com.MoDel.Entities;
 using DamageGroupFlatCar2 = www.ralrador.com.MoDel.Entities.DamageGroupFlatCar2;
+using CheckInOut = MoDel.DataLayer.Entities.CheckInOut;
 
 namespace MoDel.DataLayer.Data
 {

@@ -1,8 +1,8 @@
 using System.Linq;
 using MoDel.DataLayer.Entities;
 using MoDel.DataLayer.Entities.Geolocation;
-using MoDel.Shared.Entities;
 using www.ralrador.com.MoDel.Entities;
+using CheckInOut = MoDel.DataLayer.Entities.CheckInOut;
 
 namespace MoDel.DataLayer.Data
 {

@@ -1,7 +1,6 @@
 using System;
 using www.ralrador.com.MoDel.Entities;
 using MoDel.Shared.Security;
-using MoDel.Shared.Documents;
 
 namespace MoDel.DataLayer.Entities
 {

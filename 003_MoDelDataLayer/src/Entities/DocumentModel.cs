@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using www.ralrador.com.MoDel.Entities;
-using MoDel.DataLayer.Services;
 using MoDel.Shared.Extensions;
 using MoDel.Shared.Security;
-using MoDel.Shared.Services;
-using MoDel.Shared.Documents;
 
 namespace MoDel.DataLayer.Entities
 {

@@ -3,7 +3,6 @@ using System;
 using System.Runtime.Serialization;
 
 using www.ralrador.com.MoDel.Entities;
-using www.ralrador.com.MoDel.ApiSchemas;
 
 namespace MoDel.DataLayer.Entities
 {

@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 using www.ralrador.com.MoDel.Entities;
+using VehicleType = MoDel.DataLayer.Data.VehicleType;
 
 namespace MoDel.DataLayer.Entities
 {

@@ -7,8 +7,482 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace MoDel.DataLayer.Migrations
 {
+    /// <summary>
+    /// The first migration of DataContext. Its id orders it before VehicleAndDocumentEncryption,
+    /// so a new database gets these tables before any later migration alters them.
+    /// </summary>
+    [DbContext(typeof(DataContext))]
+    [Migration("20191208200000_Initial")]
     public partial class Initial : Migration
     {
+        /// <summary>
+        /// Creates every table, key, index and foreign key that BuildTargetModel below describes,
+        /// on an empty database. Tables without foreign keys come first, then the ones that point
+        /// at them, in the reverse of the order Down drops them.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(
+                name: "tAppInstance",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    Created = table.Column<DateTime>(nullable: false),
+                    Guid = table.Column<Guid>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tAppInstance", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tDocumentGroup",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    DocumentGuids = table.Column<string>(nullable: true),
+                    IsSubmitted = table.Column<bool>(nullable: false),
+                    IsVehicleFinished = table.Column<bool>(nullable: false),
+                    VehicleId = table.Column<long>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tDocumentGroup", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tDocumentModel",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    AuctionHouseEmail = table.Column<string>(nullable: true),
+                    CustomerEmail = table.Column<string>(nullable: true),
+                    CustomerEmailCC = table.Column<string>(nullable: true),
+                    DeliveryDriverName = table.Column<string>(nullable: true),
+                    EncryptedDataSet = table.Column<byte[]>(nullable: true),
+                    FillingFinished = table.Column<DateTime>(nullable: true),
+                    FillingStarted = table.Column<DateTime>(nullable: true),
+                    FlatCars = table.Column<string>(nullable: true),
+                    FormId = table.Column<long>(nullable: false),
+                    Guid = table.Column<Guid>(nullable: false),
+                    IsMandatory = table.Column<bool>(nullable: false),
+                    IsRejected = table.Column<bool>(nullable: false),
+                    NestedPictures = table.Column<string>(nullable: true),
+                    Notes = table.Column<string>(nullable: true),
+                    NotesHistory = table.Column<string>(nullable: true),
+                    ParentDocumentId = table.Column<long>(nullable: false),
+                    Pictures = table.Column<string>(nullable: true),
+                    ProfileId = table.Column<long>(nullable: false),
+                    SecurityKey = table.Column<string>(nullable: true),
+                    Sequence = table.Column<int>(nullable: false),
+                    SigningCount = table.Column<int>(nullable: false),
+                    Status = table.Column<int>(nullable: false),
+                    SubmitStatus = table.Column<int>(nullable: false),
+                    SubmittedAt = table.Column<DateTime>(nullable: true),
+                    UserName = table.Column<string>(nullable: true),
+                    UserPhone = table.Column<string>(nullable: true),
+                    VehicleId = table.Column<long>(nullable: false),
+                    VehicleUid = table.Column<Guid>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tDocumentModel", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tDriver",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    LoginDate = table.Column<DateTime>(nullable: false),
+                    Name = table.Column<string>(maxLength: 256, nullable: true),
+                    Telephone = table.Column<string>(unicode: false, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tDriver", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tFlatCarOverall2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    ImageGuid = table.Column<string>(nullable: true),
+                    ImageHash = table.Column<string>(nullable: true),
+                    ImageHashKey = table.Column<string>(nullable: true),
+                    ImageKey = table.Column<string>(nullable: true),
+                    ImageMaskName = table.Column<string>(nullable: true),
+                    ImageName = table.Column<string>(nullable: true),
+                    MaskGuid = table.Column<string>(nullable: true),
+                    MaskHash = table.Column<string>(nullable: true),
+                    MaskHashKey = table.Column<string>(nullable: true),
+                    MaskKey = table.Column<string>(nullable: true),
+                    Name = table.Column<string>(maxLength: 256, nullable: true),
+                    TranslationKey = table.Column<string>(nullable: true),
+                    Type = table.Column<string>(nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tFlatCarOverall2", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tFlatCarSelectorGroup",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    SelectorName = table.Column<string>(nullable: true),
+                    Selectors = table.Column<string>(nullable: true),
+                    VehicleUid = table.Column<Guid>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tFlatCarSelectorGroup", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tForm2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    ArePicturesReadonly = table.Column<bool>(nullable: false),
+                    Code = table.Column<string>(unicode: false, maxLength: 64, nullable: false),
+                    IsEmbedded = table.Column<bool>(nullable: false),
+                    Name = table.Column<string>(maxLength: 256, nullable: true),
+                    Sections = table.Column<string>(nullable: true),
+                    SortOrder = table.Column<int>(nullable: false),
+                    TypeName = table.Column<string>(nullable: true),
+                    VersionCode = table.Column<int>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tForm2", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tMobileLocaleEntry",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    Key = table.Column<string>(nullable: true),
+                    Language = table.Column<string>(nullable: true),
+                    LastUpdate = table.Column<DateTime>(nullable: true),
+                    Section = table.Column<string>(nullable: true),
+                    Value = table.Column<string>(nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tMobileLocaleEntry", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tProfile2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    AllFormsRequired = table.Column<bool>(nullable: false),
+                    DeviceType = table.Column<int>(nullable: false),
+                    FormIds = table.Column<string>(nullable: true),
+                    ImmediatelyUpload = table.Column<bool>(nullable: false),
+                    Name = table.Column<string>(maxLength: 256, nullable: true),
+                    ProfileSource = table.Column<int>(nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tProfile2", x => x.Id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tVehicle2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    AuctionName = table.Column<string>(nullable: true),
+                    Code = table.Column<string>(unicode: false, maxLength: 64, nullable: false),
+                    CollectionAddress = table.Column<string>(nullable: true),
+                    CollectionAddress2 = table.Column<string>(nullable: true),
+                    CollectionCounty = table.Column<string>(nullable: true),
+                    CollectionEmail = table.Column<string>(nullable: true),
+                    CollectionFullName = table.Column<string>(nullable: true),
+                    CollectionName = table.Column<string>(nullable: true),
+                    CollectionPostcode = table.Column<string>(nullable: true),
+                    CollectionTelephone = table.Column<string>(nullable: true),
+                    CollectionTown = table.Column<string>(nullable: true),
+                    Color = table.Column<string>(nullable: true),
+                    CopyDamages = table.Column<bool>(nullable: false),
+                    CopyData = table.Column<bool>(nullable: false),
+                    DateRequired = table.Column<DateTime>(nullable: true),
+                    DealerName = table.Column<string>(nullable: true),
+                    DefaultCCEmail = table.Column<string>(nullable: true),
+                    DeliveryDriverAddressLine1 = table.Column<string>(nullable: true),
+                    DeliveryDriverAddressLine2 = table.Column<string>(nullable: true),
+                    DeliveryDriverCounty = table.Column<string>(nullable: true),
+                    DeliveryDriverEmail = table.Column<string>(nullable: true),
+                    DeliveryDriverFax = table.Column<string>(nullable: true),
+                    DeliveryDriverFirstName = table.Column<string>(nullable: true),
+                    DeliveryDriverLastName = table.Column<string>(nullable: true),
+                    DeliveryDriverPostCode = table.Column<string>(nullable: true),
+                    DeliveryDriverTelephone = table.Column<string>(nullable: true),
+                    DeliveryDriverTown = table.Column<string>(nullable: true),
+                    DeliveryFullName = table.Column<string>(nullable: true),
+                    DeliveryTransactionAddressLine1 = table.Column<string>(nullable: true),
+                    DeliveryTransactionAddressLine2 = table.Column<string>(nullable: true),
+                    DeliveryTransactionCounty = table.Column<string>(nullable: true),
+                    DeliveryTransactionDate = table.Column<DateTime>(nullable: true),
+                    DeliveryTransactionIsTimeAssigned = table.Column<bool>(nullable: false),
+                    DeliveryTransactionPostCode = table.Column<string>(nullable: true),
+                    DeliveryTransactionSpecialInstructions = table.Column<string>(nullable: true),
+                    DeliveryTransactionTown = table.Column<string>(nullable: true),
+                    DriverEmail = table.Column<string>(nullable: true),
+                    DriverFullName = table.Column<string>(nullable: true),
+                    EncryptedPinCode = table.Column<string>(nullable: true),
+                    EndUserName = table.Column<string>(nullable: true),
+                    ExternalReference = table.Column<string>(nullable: true),
+                    ExtraFields = table.Column<string>(nullable: true),
+                    FirstRegDate = table.Column<DateTime>(nullable: true),
+                    GroupName = table.Column<string>(nullable: true),
+                    ImmobiliserCode = table.Column<string>(nullable: true),
+                    IncubatorVehicleNotes = table.Column<string>(nullable: true),
+                    IsReturnVehicle = table.Column<bool>(nullable: false),
+                    IsTraining = table.Column<bool>(nullable: false),
+                    KeyNumber = table.Column<string>(nullable: true),
+                    LeaseName = table.Column<string>(nullable: true),
+                    LocationToken = table.Column<string>(nullable: true),
+                    LocationTracking = table.Column<bool>(nullable: false),
+                    Make = table.Column<string>(nullable: true),
+                    Model = table.Column<string>(nullable: true),
+                    Name = table.Column<string>(maxLength: 256, nullable: true),
+                    Notes = table.Column<string>(nullable: true),
+                    OrderNo = table.Column<string>(nullable: true),
+                    PinCode = table.Column<string>(nullable: true),
+                    ProfileId = table.Column<long>(nullable: true),
+                    RadioCode = table.Column<string>(nullable: true),
+                    SecureKey = table.Column<string>(nullable: true),
+                    SkipFlatCar = table.Column<bool>(nullable: false),
+                    SpecialNotes = table.Column<string>(nullable: true),
+                    Specification = table.Column<string>(nullable: true),
+                    TransportingCompanyName = table.Column<string>(nullable: true),
+                    Trim = table.Column<string>(nullable: true),
+                    UniqueId = table.Column<Guid>(nullable: false),
+                    VIN = table.Column<string>(nullable: true),
+                    VehicleOptions = table.Column<string>(nullable: true),
+                    VehicleSource = table.Column<int>(nullable: true),
+                    VehicleType = table.Column<int>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tVehicle2", x => x.Id);
+                });
+
+            // The tables from here on hold foreign keys, so each comes after the table it points at:
+            // tDamageGroup2 and tFlatCarRegion2 after tFlatCarOverall2, tDamage2 after
+            // tDamageGroup2 and tFlatCarPart2 after tFlatCarRegion2. The self-references of
+            // tDamage2 and tFlatCarPart2 point at their own table and need no earlier one.
+            migrationBuilder.CreateTable(
+                name: "tDamageGroup2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    FlatCarId = table.Column<long>(nullable: false),
+                    Key = table.Column<string>(nullable: true),
+                    SortOrder = table.Column<int>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tDamageGroup2", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_tDamageGroup2_tFlatCarOverall2_FlatCarId",
+                        column: x => x.FlatCarId,
+                        principalTable: "tFlatCarOverall2",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tFlatCarRegion2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    ColorARGB = table.Column<int>(nullable: false),
+                    FlatCarId = table.Column<long>(nullable: false),
+                    Height = table.Column<int>(nullable: false),
+                    ImageGuid = table.Column<string>(nullable: true),
+                    ImageHash = table.Column<string>(nullable: true),
+                    ImageHashKey = table.Column<string>(nullable: true),
+                    ImageKey = table.Column<string>(nullable: true),
+                    MaskGuid = table.Column<string>(nullable: true),
+                    MaskHash = table.Column<string>(nullable: true),
+                    MaskHashKey = table.Column<string>(nullable: true),
+                    MaskKey = table.Column<string>(nullable: true),
+                    Name = table.Column<string>(maxLength: 256, nullable: true),
+                    SortOrder = table.Column<int>(nullable: false),
+                    TranslationKey = table.Column<string>(nullable: true),
+                    Width = table.Column<int>(nullable: false),
+                    X = table.Column<int>(nullable: false),
+                    Y = table.Column<int>(nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tFlatCarRegion2", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_tFlatCarRegion2_tFlatCarOverall2_FlatCarId",
+                        column: x => x.FlatCarId,
+                        principalTable: "tFlatCarOverall2",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tDamage2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    Code = table.Column<string>(nullable: true),
+                    Cost = table.Column<decimal>(nullable: true),
+                    DamageGroupId = table.Column<long>(nullable: true),
+                    Description = table.Column<string>(nullable: true),
+                    EmbeddedFormId = table.Column<long>(nullable: true),
+                    ParentDamageId = table.Column<long>(nullable: true),
+                    SortOrder = table.Column<int>(nullable: false),
+                    TranslationKey = table.Column<string>(nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tDamage2", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_tDamage2_tDamageGroup2_DamageGroupId",
+                        column: x => x.DamageGroupId,
+                        principalTable: "tDamageGroup2",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_tDamage2_tDamage2_ParentDamageId",
+                        column: x => x.ParentDamageId,
+                        principalTable: "tDamage2",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "tFlatCarPart2",
+                columns: table => new
+                {
+                    Id = table.Column<long>(nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    ColorARGB = table.Column<int>(nullable: false),
+                    DamageGroup = table.Column<string>(nullable: true),
+                    FlatCarRegionId = table.Column<long>(nullable: true),
+                    Name = table.Column<string>(maxLength: 256, nullable: true),
+                    ParentPartId = table.Column<long>(nullable: true),
+                    SortOrder = table.Column<int>(nullable: false),
+                    TranslationKey = table.Column<string>(nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_tFlatCarPart2", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_tFlatCarPart2_tFlatCarRegion2_FlatCarRegionId",
+                        column: x => x.FlatCarRegionId,
+                        principalTable: "tFlatCarRegion2",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_tFlatCarPart2_tFlatCarPart2_ParentPartId",
+                        column: x => x.ParentPartId,
+                        principalTable: "tFlatCarPart2",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            // Indexes come once every table exists. The names without the "t" prefix are the
+            // explicit ones from the entity mappings; the others are EF's default names.
+            migrationBuilder.CreateIndex(
+                name: "IX_tDamage2_DamageGroupId",
+                table: "tDamage2",
+                column: "DamageGroupId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_tDamage2_ParentDamageId",
+                table: "tDamage2",
+                column: "ParentDamageId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_tDamageGroup2_FlatCarId",
+                table: "tDamageGroup2",
+                column: "FlatCarId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_DocumentGroup_VehicleId",
+                table: "tDocumentGroup",
+                column: "VehicleId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Document_VehicleId",
+                table: "tDocumentModel",
+                column: "VehicleId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Document_VehicleUid",
+                table: "tDocumentModel",
+                column: "VehicleUid");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_tFlatCarPart2_FlatCarRegionId",
+                table: "tFlatCarPart2",
+                column: "FlatCarRegionId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_tFlatCarPart2_ParentPartId",
+                table: "tFlatCarPart2",
+                column: "ParentPartId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_tFlatCarRegion2_FlatCarId",
+                table: "tFlatCarRegion2",
+                column: "FlatCarId");
+
+            migrationBuilder.CreateIndex(
+                name: "UQ_FlatCarSelectorGroup_VehicleUid_SelectorName",
+                table: "tFlatCarSelectorGroup",
+                columns: new[] { "VehicleUid", "SelectorName" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "IX_MobileLocaleEntry_LastUpdate",
+                table: "tMobileLocaleEntry",
+                column: "LastUpdate");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_MobileLocaleEntry_Key_Section_Language",
+                table: "tMobileLocaleEntry",
+                columns: new[] { "Key", "Section", "LastUpdate" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Vehicle_RegNo",
+                table: "tVehicle2",
+                column: "Code");
+
+            migrationBuilder.CreateIndex(
+                name: "UQ_Vehicle_UniqueId",
+                table: "tVehicle2",
+                column: "UniqueId",
+                unique: true);
+        }
+
         /// <summary>
         /// Drops every table this migration owns. Tables that hold foreign keys are dropped before
         /// the tables they point at: tDamage2 before tDamageGroup2, tFlatCarPart2 before

@@ -14,5 +14,17 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         DateAndTime = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Date = DateOnly,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Time = TimeOnly,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DateTime = DateAndTime,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Datetime = DateAndTime,
     }
 }

@@ -11,5 +11,8 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         JobPulledToDevice = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        VehicleDownloaded = JobPulledToDevice,
     }
 }

@@ -20,5 +20,8 @@ namespace www.ralrador.com.MoDel.Entities {
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         XamarinIos = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Mobile = 5,
     }
 }

@@ -26,5 +26,11 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         DriverProfilePhoto = 6,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ProblemPicture = Picture,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        UserProfile = DriverProfilePhoto,
     }
 }

@@ -41,5 +41,14 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Stored = 8,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Received = 9,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Confirmed = 10,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Complete = 11,
     }
 }

@@ -20,5 +20,23 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Fatal = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Information = Info,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Warning = Warn,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        error = Error,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        FatalError = Fatal,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Trace = 5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Caught = 6,
     }
 }

@@ -50,5 +50,47 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Json = 15,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Date = DateBox,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Text = TextBox,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Textbox = TextBox,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Checkbox = CheckBox,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Radio = RadioButton,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Dropdown = DropDownList,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Num = Numeric,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Image = Picture,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Email = EmailControl,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Html = WebView,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Camera = CameraResponse,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        AgentNotes = 16,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        FirstSignature = 17,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NumberDecimal = 18,
     }
 }

@@ -17,5 +17,8 @@ namespace www.ralrador.com.MoDel.Entities {
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         iOSXamarin = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        IOS = 4,
     }
 }

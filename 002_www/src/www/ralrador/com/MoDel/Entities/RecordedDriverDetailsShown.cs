@@ -14,5 +14,14 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         NotShown = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        BillingHaulierShown = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        BillingShippingShown = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NoneShown = 5,
     }
 }

@@ -17,5 +17,11 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         AlreadySent = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InProcess = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Rejected = 5,
     }
 }

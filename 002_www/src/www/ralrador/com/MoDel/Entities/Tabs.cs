@@ -14,5 +14,8 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Customer = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Second = DeliveryAgent,
     }
 }

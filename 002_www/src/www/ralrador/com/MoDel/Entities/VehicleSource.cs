@@ -14,5 +14,14 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Portal = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Incubator = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        JobProvider = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Leaselink = 5,
     }
 }

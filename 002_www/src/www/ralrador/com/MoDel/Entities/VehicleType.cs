@@ -14,5 +14,8 @@ namespace www.ralrador.com.MoDel.Entities {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         HGV = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Van = LCV,
     }
 }

@@ -1,0 +1,28 @@
+namespace www.ralrador.com.MoDel.Entities {
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="FieldValueBase2", Namespace="http://www.ralrador.com/MoDel/Entities")]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(FieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(BoolFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(CameraResponseFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(DamageFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(DateTimeFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(EmailFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(JsonFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(NoteFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(PictureFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(RepeaterFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(SignatureFieldValue2))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(StringFieldValue2))]
+    public class FieldValueBase2 : EntityBase {
+        
+        /// <summary>
+        /// This value as T, or null when it is of another kind.
+        /// </summary>
+        public T As<T>() where T : FieldValueBase2 {
+            return this as T;
+        }
+    }
+}
