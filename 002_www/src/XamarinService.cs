@@ -588,11 +588,354 @@ public interface XamarinService
         Action="http://tempuri.org/IMoDelXamarinService/DeleteMobileUser", 
         ReplyAction="http://tempuri.org/IMoDelXamarinService/DeleteMobileUserResponse")]
     Task<bool> DeleteMobileUserAsync(string email);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetVehicle", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetVehicleResponse")]
+    IAsyncResult BeginGetVehicle(string regNo, string pinCode, DeviceType deviceType, AsyncCallback callback, object asyncState);
+    Vehicle2 EndGetVehicle(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetVehicleByGuid", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetVehicleByGuidResponse")]
+    IAsyncResult BeginGetVehicleByGuid(Guid guid, DeviceType deviceType, AsyncCallback callback, object asyncState);
+    Vehicle2 EndGetVehicleByGuid(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetProfile", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetProfileResponse")]
+    IAsyncResult BeginGetProfile(long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState);
+    Profile2 EndGetProfile(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetForm", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetFormResponse")]
+    IAsyncResult BeginGetForm(long formId, Guid vehicleUid, string vehicleKey, int? versionCode, AsyncCallback callback, object asyncState);
+    Form2 EndGetForm(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetOrderedForm", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetOrderedFormResponse")]
+    IAsyncResult BeginGetOrderedForm(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode, AsyncCallback callback, object asyncState);
+    Form2 EndGetOrderedForm(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetFlatCar", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetFlatCarResponse")]
+    IAsyncResult BeginGetFlatCar(long flatCarId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState);
+    FlatCarOverall2 EndGetFlatCar(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectors", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetFlatCarSelectorsResponse")]
+    IAsyncResult BeginGetFlatCarSelectors(string selectorName, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState);
+    FlatCarSelector2[] EndGetFlatCarSelectors(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetDamageTree", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetDamageTreeResponse")]
+    IAsyncResult BeginGetDamageTree(long? damageTreeId, int? version, AsyncCallback callback, object asyncState);
+    DamageTree2 EndGetDamageTree(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/SubmitDocument", ReplyAction = "http://tempuri.org/IMoDelXamarinService/SubmitDocumentResponse")]
+    IAsyncResult BeginSubmitDocument(Guid vehicleUid, string vehicleKey, Document2 document, string[] emailTo, AsyncCallback callback, object asyncState);
+    SubmitResult EndSubmitDocument(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetDocumentStatus", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetDocumentStatusResponse")]
+    IAsyncResult BeginGetDocumentStatus(Guid documentUid, string documentKey, AsyncCallback callback, object asyncState);
+    DocumentStatus EndGetDocumentStatus(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinaries", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetUnsubmittedBinariesResponse")]
+    IAsyncResult BeginGetUnsubmittedBinaries(DocumentBinaryType binaryType, Guid documentUid, string documentKey, AsyncCallback callback, object asyncState);
+    Guid[] EndGetUnsubmittedBinaries(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetDocuments", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetDocumentsResponse")]
+    IAsyncResult BeginGetDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState);
+    Document2[] EndGetDocuments(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetAllDocuments", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetAllDocumentsResponse")]
+    IAsyncResult BeginGetAllDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState);
+    Document2[] EndGetAllDocuments(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroup", ReplyAction = "http://tempuri.org/IMoDelXamarinService/SubmitDocumentGroupResponse")]
+    IAsyncResult BeginSubmitDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids, AsyncCallback callback, object asyncState);
+    void EndSubmitDocumentGroup(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/CreateDocumentGroup", ReplyAction = "http://tempuri.org/IMoDelXamarinService/CreateDocumentGroupResponse")]
+    IAsyncResult BeginCreateDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids, AsyncCallback callback, object asyncState);
+    bool EndCreateDocumentGroup(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetTranslations", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetTranslationsResponse")]
+    IAsyncResult BeginGetTranslations(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState);
+    MobileLocaleEntry[] EndGetTranslations(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetLatestVersion", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetLatestVersionResponse")]
+    IAsyncResult BeginGetLatestVersion(AsyncCallback callback, object asyncState);
+    string EndGetLatestVersion(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesForm", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetDefaultExpensesFormResponse")]
+    IAsyncResult BeginGetDefaultExpensesForm(Guid vehicleUid, AsyncCallback callback, object asyncState);
+    long EndGetDefaultExpensesForm(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistration", ReplyAction = "http://tempuri.org/IMoDelXamarinService/UpdateFcmDeviceRegistrationResponse")]
+    IAsyncResult BeginUpdateFcmDeviceRegistration(string deviceNo, string token, PDAClientOSType osType, string userName, AsyncCallback callback, object asyncState);
+    void EndUpdateFcmDeviceRegistration(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetPushRequests", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetPushRequestsResponse")]
+    IAsyncResult BeginGetPushRequests(string deviceNo, PDAClientOSType osType, string[] requestNames, AsyncCallback callback, object asyncState);
+    DevicePushRequestInfo[] EndGetPushRequests(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUser", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetPushRequestsForUserResponse")]
+    IAsyncResult BeginGetPushRequestsForUser(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid, AsyncCallback callback, object asyncState);
+    DevicePushRequestInfo[] EndGetPushRequestsForUser(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/NotifyNotificationsRead", ReplyAction = "http://tempuri.org/IMoDelXamarinService/NotifyNotificationsReadResponse")]
+    IAsyncResult BeginNotifyNotificationsRead(Guid[] notificationIds, AsyncCallback callback, object asyncState);
+    void EndNotifyNotificationsRead(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/AddDeviceActivity", ReplyAction = "http://tempuri.org/IMoDelXamarinService/AddDeviceActivityResponse")]
+    IAsyncResult BeginAddDeviceActivity(DeviceActivity deviceActivity, AsyncCallback callback, object asyncState);
+    void EndAddDeviceActivity(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/AuthenticateUser", ReplyAction = "http://tempuri.org/IMoDelXamarinService/AuthenticateUserResponse")]
+    IAsyncResult BeginAuthenticateUser(string username, string password, string cultureName, PDAClientOSType osType, string osDescription, AsyncCallback callback, object asyncState);
+    MoDel.Server.Entities.MobileMembership.MobileUserView EndAuthenticateUser(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailable", ReplyAction = "http://tempuri.org/IMoDelXamarinService/CheckIsUsernameAvailableResponse")]
+    IAsyncResult BeginCheckIsUsernameAvailable(string username, AsyncCallback callback, object asyncState);
+    bool EndCheckIsUsernameAvailable(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/CreateUser", ReplyAction = "http://tempuri.org/IMoDelXamarinService/CreateUserResponse")]
+    IAsyncResult BeginCreateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password, AsyncCallback callback, object asyncState);
+    MoDel.Server.Entities.MobileMembership.MobileUserView EndCreateUser(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/RequestResetCode", ReplyAction = "http://tempuri.org/IMoDelXamarinService/RequestResetCodeResponse")]
+    IAsyncResult BeginRequestResetCode(string email, string username, string cultureName, AsyncCallback callback, object asyncState);
+    void EndRequestResetCode(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/ValidateResetCode", ReplyAction = "http://tempuri.org/IMoDelXamarinService/ValidateResetCodeResponse")]
+    IAsyncResult BeginValidateResetCode(string username, string resetCode, AsyncCallback callback, object asyncState);
+    void EndValidateResetCode(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCode", ReplyAction = "http://tempuri.org/IMoDelXamarinService/ValidatePasswordConfirmCodeResponse")]
+    IAsyncResult BeginValidatePasswordConfirmCode(Guid userGuid, string pinCode, AsyncCallback callback, object asyncState);
+    void EndValidatePasswordConfirmCode(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/ChangePassword", ReplyAction = "http://tempuri.org/IMoDelXamarinService/ChangePasswordResponse")]
+    IAsyncResult BeginChangePassword(string username, string resetCode, string newPassword, AsyncCallback callback, object asyncState);
+    void EndChangePassword(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/UpdateUser", ReplyAction = "http://tempuri.org/IMoDelXamarinService/UpdateUserResponse")]
+    IAsyncResult BeginUpdateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, AsyncCallback callback, object asyncState);
+    MoDel.Server.Entities.MobileMembership.MobileUserView EndUpdateUser(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/SaveDriverSettings", ReplyAction = "http://tempuri.org/IMoDelXamarinService/SaveDriverSettingsResponse")]
+    IAsyncResult BeginSaveDriverSettings(DriverSettings settings, AsyncCallback callback, object asyncState);
+    void EndSaveDriverSettings(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCode", ReplyAction = "http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeResponse")]
+    IAsyncResult BeginRequestPasswordConfirmationCode(Guid userGuid, string cultureName, AsyncCallback callback, object asyncState);
+    void EndRequestPasswordConfirmationCode(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/RequestPasswordConfirmationCodeForUsername")]
+    IAsyncResult BeginRequestPasswordConfirmationCodeForUsername(string username, string cultureName, AsyncCallback callback, object asyncState);
+    void EndRequestPasswordConfirmationCodeForUsername(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/ActivateUser", ReplyAction = "http://tempuri.org/IMoDelXamarinService/ActivateUserResponse")]
+    IAsyncResult BeginActivateUser(string username, string confirmationCode, AsyncCallback callback, object asyncState);
+    void EndActivateUser(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/UpdateVehicleForDocuments")]
+    IAsyncResult BeginUpdateVehicleForDocuments(Guid oldGuid, Guid newGuid, AsyncCallback callback, object asyncState);
+    void EndUpdateVehicleForDocuments(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobId", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetBaseGuidForJobIdResponse")]
+    IAsyncResult BeginGetBaseGuidForJobId(Guid jobGuid, AsyncCallback callback, object asyncState);
+    Guid? EndGetBaseGuidForJobId(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloaded", ReplyAction = "http://tempuri.org/IMoDelXamarinService/NotifyVehicleDownloadedResponse")]
+    IAsyncResult BeginNotifyVehicleDownloaded(Guid guid, string deviceNo, bool automatically, AsyncCallback callback, object asyncState);
+    void EndNotifyVehicleDownloaded(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemoved", ReplyAction = "http://tempuri.org/IMoDelXamarinService/NotifyVehicleRemovedResponse")]
+    IAsyncResult BeginNotifyVehicleRemoved(Guid guid, string deviceNo, AsyncCallback callback, object asyncState);
+    void EndNotifyVehicleRemoved(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetMessages", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetMessagesResponse")]
+    IAsyncResult BeginGetMessages(Guid? vehicleGuid, DateTime? afterDate, AsyncCallback callback, object asyncState);
+    MobileMessageView[] EndGetMessages(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/SendMessage", ReplyAction = "http://tempuri.org/IMoDelXamarinService/SendMessageResponse")]
+    IAsyncResult BeginSendMessage(string message, Guid vehicleGuid, AsyncCallback callback, object asyncState);
+    MobileMessageView EndSendMessage(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetAccountFormOrdering", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetAccountFormOrderingResponse")]
+    IAsyncResult BeginGetAccountFormOrdering(long profileId, Guid vehicleGuid, AsyncCallback callback, object asyncState);
+    MobileAccountFormOrder[] EndGetAccountFormOrdering(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/SendJobActive", ReplyAction = "http://tempuri.org/IMoDelXamarinService/SendJobActiveResponse")]
+    IAsyncResult BeginSendJobActive(long profileId, Guid vehicleUid, AsyncCallback callback, object asyncState);
+    bool EndSendJobActive(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/SendUsernameSMS", ReplyAction = "http://tempuri.org/IMoDelXamarinService/SendUsernameSMSResponse")]
+    IAsyncResult BeginSendUsernameSMS(string firstName, string lastName, string phoneNumber, string email, AsyncCallback callback, object asyncState);
+    void EndSendUsernameSMS(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOut", ReplyAction = "http://tempuri.org/IMoDelXamarinService/AddMultipleCheckInOutResponse")]
+    IAsyncResult BeginAddMultipleCheckInOut(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions, AsyncCallback callback, object asyncState);
+    bool EndAddMultipleCheckInOut(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersion", ReplyAction = "http://tempuri.org/IMoDelXamarinService/GetMobileAppLatestVersionResponse")]
+    IAsyncResult BeginGetMobileAppLatestVersion(AsyncCallback callback, object asyncState);
+    string EndGetMobileAppLatestVersion(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/Ping", ReplyAction = "http://tempuri.org/IMoDelXamarinService/PingResponse")]
+    IAsyncResult BeginPing(AsyncCallback callback, object asyncState);
+    void EndPing(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmed", ReplyAction = "http://tempuri.org/IMoDelXamarinService/NotifyUserDataConfirmedResponse")]
+    IAsyncResult BeginNotifyUserDataConfirmed(AsyncCallback callback, object asyncState);
+    void EndNotifyUserDataConfirmed(IAsyncResult result);
+
+    [OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinService/DeleteMobileUser", ReplyAction = "http://tempuri.org/IMoDelXamarinService/DeleteMobileUserResponse")]
+    IAsyncResult BeginDeleteMobileUser(string email, AsyncCallback callback, object asyncState);
+    bool EndDeleteMobileUser(IAsyncResult result);
 }
 
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
 public class XamarinServiceClient : System.ServiceModel.ClientBase<XamarinService>, XamarinService {
+    IAsyncResult XamarinService.BeginGetVehicle(string regNo, string pinCode, DeviceType deviceType, AsyncCallback callback, object asyncState) => base.Channel.BeginGetVehicle(regNo, pinCode, deviceType, callback, asyncState);
+    Vehicle2 XamarinService.EndGetVehicle(IAsyncResult result) => base.Channel.EndGetVehicle(result);
+
+    IAsyncResult XamarinService.BeginGetVehicleByGuid(Guid guid, DeviceType deviceType, AsyncCallback callback, object asyncState) => base.Channel.BeginGetVehicleByGuid(guid, deviceType, callback, asyncState);
+    Vehicle2 XamarinService.EndGetVehicleByGuid(IAsyncResult result) => base.Channel.EndGetVehicleByGuid(result);
+
+    IAsyncResult XamarinService.BeginGetProfile(long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetProfile(profileId, vehicleUid, vehicleKey, callback, asyncState);
+    Profile2 XamarinService.EndGetProfile(IAsyncResult result) => base.Channel.EndGetProfile(result);
+
+    IAsyncResult XamarinService.BeginGetForm(long formId, Guid vehicleUid, string vehicleKey, int? versionCode, AsyncCallback callback, object asyncState) => base.Channel.BeginGetForm(formId, vehicleUid, vehicleKey, versionCode, callback, asyncState);
+    Form2 XamarinService.EndGetForm(IAsyncResult result) => base.Channel.EndGetForm(result);
+
+    IAsyncResult XamarinService.BeginGetOrderedForm(long formId, Guid vehicleUid, string vehicleKey, DeviceType deviceType, int? versionCode, AsyncCallback callback, object asyncState) => base.Channel.BeginGetOrderedForm(formId, vehicleUid, vehicleKey, deviceType, versionCode, callback, asyncState);
+    Form2 XamarinService.EndGetOrderedForm(IAsyncResult result) => base.Channel.EndGetOrderedForm(result);
+
+    IAsyncResult XamarinService.BeginGetFlatCar(long flatCarId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetFlatCar(flatCarId, vehicleUid, vehicleKey, callback, asyncState);
+    FlatCarOverall2 XamarinService.EndGetFlatCar(IAsyncResult result) => base.Channel.EndGetFlatCar(result);
+
+    IAsyncResult XamarinService.BeginGetFlatCarSelectors(string selectorName, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetFlatCarSelectors(selectorName, vehicleUid, vehicleKey, callback, asyncState);
+    FlatCarSelector2[] XamarinService.EndGetFlatCarSelectors(IAsyncResult result) => base.Channel.EndGetFlatCarSelectors(result);
+
+    IAsyncResult XamarinService.BeginGetDamageTree(long? damageTreeId, int? version, AsyncCallback callback, object asyncState) => base.Channel.BeginGetDamageTree(damageTreeId, version, callback, asyncState);
+    DamageTree2 XamarinService.EndGetDamageTree(IAsyncResult result) => base.Channel.EndGetDamageTree(result);
+
+    IAsyncResult XamarinService.BeginSubmitDocument(Guid vehicleUid, string vehicleKey, Document2 document, string[] emailTo, AsyncCallback callback, object asyncState) => base.Channel.BeginSubmitDocument(vehicleUid, vehicleKey, document, emailTo, callback, asyncState);
+    SubmitResult XamarinService.EndSubmitDocument(IAsyncResult result) => base.Channel.EndSubmitDocument(result);
+
+    IAsyncResult XamarinService.BeginGetDocumentStatus(Guid documentUid, string documentKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetDocumentStatus(documentUid, documentKey, callback, asyncState);
+    DocumentStatus XamarinService.EndGetDocumentStatus(IAsyncResult result) => base.Channel.EndGetDocumentStatus(result);
+
+    IAsyncResult XamarinService.BeginGetUnsubmittedBinaries(DocumentBinaryType binaryType, Guid documentUid, string documentKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetUnsubmittedBinaries(binaryType, documentUid, documentKey, callback, asyncState);
+    Guid[] XamarinService.EndGetUnsubmittedBinaries(IAsyncResult result) => base.Channel.EndGetUnsubmittedBinaries(result);
+
+    IAsyncResult XamarinService.BeginGetDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetDocuments(formId, profileId, vehicleUid, vehicleKey, callback, asyncState);
+    Document2[] XamarinService.EndGetDocuments(IAsyncResult result) => base.Channel.EndGetDocuments(result);
+
+    IAsyncResult XamarinService.BeginGetAllDocuments(long formId, long profileId, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetAllDocuments(formId, profileId, vehicleUid, vehicleKey, callback, asyncState);
+    Document2[] XamarinService.EndGetAllDocuments(IAsyncResult result) => base.Channel.EndGetAllDocuments(result);
+
+    IAsyncResult XamarinService.BeginSubmitDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids, AsyncCallback callback, object asyncState) => base.Channel.BeginSubmitDocumentGroup(vehicleUid, vehicleKey, documentGuids, callback, asyncState);
+    void XamarinService.EndSubmitDocumentGroup(IAsyncResult result) => base.Channel.EndSubmitDocumentGroup(result);
+
+    IAsyncResult XamarinService.BeginCreateDocumentGroup(Guid vehicleUid, string vehicleKey, Guid[] documentGuids, AsyncCallback callback, object asyncState) => base.Channel.BeginCreateDocumentGroup(vehicleUid, vehicleKey, documentGuids, callback, asyncState);
+    bool XamarinService.EndCreateDocumentGroup(IAsyncResult result) => base.Channel.EndCreateDocumentGroup(result);
+
+    IAsyncResult XamarinService.BeginGetTranslations(DateTime? lastUpdated, int versionCode, Guid vehicleUid, string vehicleKey, AsyncCallback callback, object asyncState) => base.Channel.BeginGetTranslations(lastUpdated, versionCode, vehicleUid, vehicleKey, callback, asyncState);
+    MobileLocaleEntry[] XamarinService.EndGetTranslations(IAsyncResult result) => base.Channel.EndGetTranslations(result);
+
+    IAsyncResult XamarinService.BeginGetLatestVersion(AsyncCallback callback, object asyncState) => base.Channel.BeginGetLatestVersion(callback, asyncState);
+    string XamarinService.EndGetLatestVersion(IAsyncResult result) => base.Channel.EndGetLatestVersion(result);
+
+    IAsyncResult XamarinService.BeginGetDefaultExpensesForm(Guid vehicleUid, AsyncCallback callback, object asyncState) => base.Channel.BeginGetDefaultExpensesForm(vehicleUid, callback, asyncState);
+    long XamarinService.EndGetDefaultExpensesForm(IAsyncResult result) => base.Channel.EndGetDefaultExpensesForm(result);
+
+    IAsyncResult XamarinService.BeginUpdateFcmDeviceRegistration(string deviceNo, string token, PDAClientOSType osType, string userName, AsyncCallback callback, object asyncState) => base.Channel.BeginUpdateFcmDeviceRegistration(deviceNo, token, osType, userName, callback, asyncState);
+    void XamarinService.EndUpdateFcmDeviceRegistration(IAsyncResult result) => base.Channel.EndUpdateFcmDeviceRegistration(result);
+
+    IAsyncResult XamarinService.BeginGetPushRequests(string deviceNo, PDAClientOSType osType, string[] requestNames, AsyncCallback callback, object asyncState) => base.Channel.BeginGetPushRequests(deviceNo, osType, requestNames, callback, asyncState);
+    DevicePushRequestInfo[] XamarinService.EndGetPushRequests(IAsyncResult result) => base.Channel.EndGetPushRequests(result);
+
+    IAsyncResult XamarinService.BeginGetPushRequestsForUser(PDAClientOSType osType, string[] requestNames, DateTime? startDate, Guid? jobGuid, AsyncCallback callback, object asyncState) => base.Channel.BeginGetPushRequestsForUser(osType, requestNames, startDate, jobGuid, callback, asyncState);
+    DevicePushRequestInfo[] XamarinService.EndGetPushRequestsForUser(IAsyncResult result) => base.Channel.EndGetPushRequestsForUser(result);
+
+    IAsyncResult XamarinService.BeginNotifyNotificationsRead(Guid[] notificationIds, AsyncCallback callback, object asyncState) => base.Channel.BeginNotifyNotificationsRead(notificationIds, callback, asyncState);
+    void XamarinService.EndNotifyNotificationsRead(IAsyncResult result) => base.Channel.EndNotifyNotificationsRead(result);
+
+    IAsyncResult XamarinService.BeginAddDeviceActivity(DeviceActivity deviceActivity, AsyncCallback callback, object asyncState) => base.Channel.BeginAddDeviceActivity(deviceActivity, callback, asyncState);
+    void XamarinService.EndAddDeviceActivity(IAsyncResult result) => base.Channel.EndAddDeviceActivity(result);
+
+    IAsyncResult XamarinService.BeginAuthenticateUser(string username, string password, string cultureName, PDAClientOSType osType, string osDescription, AsyncCallback callback, object asyncState) => base.Channel.BeginAuthenticateUser(username, password, cultureName, osType, osDescription, callback, asyncState);
+    MoDel.Server.Entities.MobileMembership.MobileUserView XamarinService.EndAuthenticateUser(IAsyncResult result) => base.Channel.EndAuthenticateUser(result);
+
+    IAsyncResult XamarinService.BeginCheckIsUsernameAvailable(string username, AsyncCallback callback, object asyncState) => base.Channel.BeginCheckIsUsernameAvailable(username, callback, asyncState);
+    bool XamarinService.EndCheckIsUsernameAvailable(IAsyncResult result) => base.Channel.EndCheckIsUsernameAvailable(result);
+
+    IAsyncResult XamarinService.BeginCreateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, string password, AsyncCallback callback, object asyncState) => base.Channel.BeginCreateUser(user, password, callback, asyncState);
+    MoDel.Server.Entities.MobileMembership.MobileUserView XamarinService.EndCreateUser(IAsyncResult result) => base.Channel.EndCreateUser(result);
+
+    IAsyncResult XamarinService.BeginRequestResetCode(string email, string username, string cultureName, AsyncCallback callback, object asyncState) => base.Channel.BeginRequestResetCode(email, username, cultureName, callback, asyncState);
+    void XamarinService.EndRequestResetCode(IAsyncResult result) => base.Channel.EndRequestResetCode(result);
+
+    IAsyncResult XamarinService.BeginValidateResetCode(string username, string resetCode, AsyncCallback callback, object asyncState) => base.Channel.BeginValidateResetCode(username, resetCode, callback, asyncState);
+    void XamarinService.EndValidateResetCode(IAsyncResult result) => base.Channel.EndValidateResetCode(result);
+
+    IAsyncResult XamarinService.BeginValidatePasswordConfirmCode(Guid userGuid, string pinCode, AsyncCallback callback, object asyncState) => base.Channel.BeginValidatePasswordConfirmCode(userGuid, pinCode, callback, asyncState);
+    void XamarinService.EndValidatePasswordConfirmCode(IAsyncResult result) => base.Channel.EndValidatePasswordConfirmCode(result);
+
+    IAsyncResult XamarinService.BeginChangePassword(string username, string resetCode, string newPassword, AsyncCallback callback, object asyncState) => base.Channel.BeginChangePassword(username, resetCode, newPassword, callback, asyncState);
+    void XamarinService.EndChangePassword(IAsyncResult result) => base.Channel.EndChangePassword(result);
+
+    IAsyncResult XamarinService.BeginUpdateUser(MoDel.Server.Entities.MobileMembership.MobileUserView user, AsyncCallback callback, object asyncState) => base.Channel.BeginUpdateUser(user, callback, asyncState);
+    MoDel.Server.Entities.MobileMembership.MobileUserView XamarinService.EndUpdateUser(IAsyncResult result) => base.Channel.EndUpdateUser(result);
+
+    IAsyncResult XamarinService.BeginSaveDriverSettings(DriverSettings settings, AsyncCallback callback, object asyncState) => base.Channel.BeginSaveDriverSettings(settings, callback, asyncState);
+    void XamarinService.EndSaveDriverSettings(IAsyncResult result) => base.Channel.EndSaveDriverSettings(result);
+
+    IAsyncResult XamarinService.BeginRequestPasswordConfirmationCode(Guid userGuid, string cultureName, AsyncCallback callback, object asyncState) => base.Channel.BeginRequestPasswordConfirmationCode(userGuid, cultureName, callback, asyncState);
+    void XamarinService.EndRequestPasswordConfirmationCode(IAsyncResult result) => base.Channel.EndRequestPasswordConfirmationCode(result);
+
+    IAsyncResult XamarinService.BeginRequestPasswordConfirmationCodeForUsername(string username, string cultureName, AsyncCallback callback, object asyncState) => base.Channel.BeginRequestPasswordConfirmationCodeForUsername(username, cultureName, callback, asyncState);
+    void XamarinService.EndRequestPasswordConfirmationCodeForUsername(IAsyncResult result) => base.Channel.EndRequestPasswordConfirmationCodeForUsername(result);
+
+    IAsyncResult XamarinService.BeginActivateUser(string username, string confirmationCode, AsyncCallback callback, object asyncState) => base.Channel.BeginActivateUser(username, confirmationCode, callback, asyncState);
+    void XamarinService.EndActivateUser(IAsyncResult result) => base.Channel.EndActivateUser(result);
+
+    IAsyncResult XamarinService.BeginUpdateVehicleForDocuments(Guid oldGuid, Guid newGuid, AsyncCallback callback, object asyncState) => base.Channel.BeginUpdateVehicleForDocuments(oldGuid, newGuid, callback, asyncState);
+    void XamarinService.EndUpdateVehicleForDocuments(IAsyncResult result) => base.Channel.EndUpdateVehicleForDocuments(result);
+
+    IAsyncResult XamarinService.BeginGetBaseGuidForJobId(Guid jobGuid, AsyncCallback callback, object asyncState) => base.Channel.BeginGetBaseGuidForJobId(jobGuid, callback, asyncState);
+    Guid? XamarinService.EndGetBaseGuidForJobId(IAsyncResult result) => base.Channel.EndGetBaseGuidForJobId(result);
+
+    IAsyncResult XamarinService.BeginNotifyVehicleDownloaded(Guid guid, string deviceNo, bool automatically, AsyncCallback callback, object asyncState) => base.Channel.BeginNotifyVehicleDownloaded(guid, deviceNo, automatically, callback, asyncState);
+    void XamarinService.EndNotifyVehicleDownloaded(IAsyncResult result) => base.Channel.EndNotifyVehicleDownloaded(result);
+
+    IAsyncResult XamarinService.BeginNotifyVehicleRemoved(Guid guid, string deviceNo, AsyncCallback callback, object asyncState) => base.Channel.BeginNotifyVehicleRemoved(guid, deviceNo, callback, asyncState);
+    void XamarinService.EndNotifyVehicleRemoved(IAsyncResult result) => base.Channel.EndNotifyVehicleRemoved(result);
+
+    IAsyncResult XamarinService.BeginGetMessages(Guid? vehicleGuid, DateTime? afterDate, AsyncCallback callback, object asyncState) => base.Channel.BeginGetMessages(vehicleGuid, afterDate, callback, asyncState);
+    MobileMessageView[] XamarinService.EndGetMessages(IAsyncResult result) => base.Channel.EndGetMessages(result);
+
+    IAsyncResult XamarinService.BeginSendMessage(string message, Guid vehicleGuid, AsyncCallback callback, object asyncState) => base.Channel.BeginSendMessage(message, vehicleGuid, callback, asyncState);
+    MobileMessageView XamarinService.EndSendMessage(IAsyncResult result) => base.Channel.EndSendMessage(result);
+
+    IAsyncResult XamarinService.BeginGetAccountFormOrdering(long profileId, Guid vehicleGuid, AsyncCallback callback, object asyncState) => base.Channel.BeginGetAccountFormOrdering(profileId, vehicleGuid, callback, asyncState);
+    MobileAccountFormOrder[] XamarinService.EndGetAccountFormOrdering(IAsyncResult result) => base.Channel.EndGetAccountFormOrdering(result);
+
+    IAsyncResult XamarinService.BeginSendJobActive(long profileId, Guid vehicleUid, AsyncCallback callback, object asyncState) => base.Channel.BeginSendJobActive(profileId, vehicleUid, callback, asyncState);
+    bool XamarinService.EndSendJobActive(IAsyncResult result) => base.Channel.EndSendJobActive(result);
+
+    IAsyncResult XamarinService.BeginSendUsernameSMS(string firstName, string lastName, string phoneNumber, string email, AsyncCallback callback, object asyncState) => base.Channel.BeginSendUsernameSMS(firstName, lastName, phoneNumber, email, callback, asyncState);
+    void XamarinService.EndSendUsernameSMS(IAsyncResult result) => base.Channel.EndSendUsernameSMS(result);
+
+    IAsyncResult XamarinService.BeginAddMultipleCheckInOut(Guid mobileUserGuid, System.Collections.Generic.Dictionary<Guid, CheckInOut[]> actions, AsyncCallback callback, object asyncState) => base.Channel.BeginAddMultipleCheckInOut(mobileUserGuid, actions, callback, asyncState);
+    bool XamarinService.EndAddMultipleCheckInOut(IAsyncResult result) => base.Channel.EndAddMultipleCheckInOut(result);
+
+    IAsyncResult XamarinService.BeginGetMobileAppLatestVersion(AsyncCallback callback, object asyncState) => base.Channel.BeginGetMobileAppLatestVersion(callback, asyncState);
+    string XamarinService.EndGetMobileAppLatestVersion(IAsyncResult result) => base.Channel.EndGetMobileAppLatestVersion(result);
+
+    IAsyncResult XamarinService.BeginPing(AsyncCallback callback, object asyncState) => base.Channel.BeginPing(callback, asyncState);
+    void XamarinService.EndPing(IAsyncResult result) => base.Channel.EndPing(result);
+
+    IAsyncResult XamarinService.BeginNotifyUserDataConfirmed(AsyncCallback callback, object asyncState) => base.Channel.BeginNotifyUserDataConfirmed(callback, asyncState);
+    void XamarinService.EndNotifyUserDataConfirmed(IAsyncResult result) => base.Channel.EndNotifyUserDataConfirmed(result);
+
+    IAsyncResult XamarinService.BeginDeleteMobileUser(string email, AsyncCallback callback, object asyncState) => base.Channel.BeginDeleteMobileUser(email, callback, asyncState);
+    bool XamarinService.EndDeleteMobileUser(IAsyncResult result) => base.Channel.EndDeleteMobileUser(result);
+
     
     public XamarinServiceClient() {
     }

@@ -71,5 +71,29 @@ namespace MoDel.ApiClient
 			Action = "http://tempuri.org/IMoDelXamarinBrokerService/CheckForUpdate",
 			ReplyAction = "http://tempuri.org/IMoDelXamarinBrokerService/CheckForUpdateResponse")]
 		Task<ClientVersion> CheckForUpdateAsync(string version, PDAClientOSType osType, string osVersion);
+	
+		[OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinBrokerService/ServerStatus", ReplyAction = "http://tempuri.org/IMoDelXamarinBrokerService/ServerStatusResponse")]
+		System.IAsyncResult BeginServerStatus(string appVersion, PDAClientOSType osType, System.AsyncCallback callback, object asyncState);
+		string EndServerStatus(System.IAsyncResult result);
+
+		[OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinBrokerService/SendEvents", ReplyAction = "http://tempuri.org/IMoDelXamarinBrokerService/SendEventsResponse")]
+		System.IAsyncResult BeginSendEvents(PdaClientEvent2[] events, System.AsyncCallback callback, object asyncState);
+		void EndSendEvents(System.IAsyncResult result);
+
+		[OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinBrokerService/GetCurrentRoute", ReplyAction = "http://tempuri.org/IMoDelXamarinBrokerService/GetCurrentRouteResponse")]
+		System.IAsyncResult BeginGetCurrentRoute(string appVersion, PDAClientOSType osType, string osVersion, System.AsyncCallback callback, object asyncState);
+		CurrentRoutes EndGetCurrentRoute(System.IAsyncResult result);
+
+		[OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinBrokerService/TestDownload", ReplyAction = "http://tempuri.org/IMoDelXamarinBrokerService/TestDownloadResponse")]
+		System.IAsyncResult BeginTestDownload(System.AsyncCallback callback, object asyncState);
+		byte[] EndTestDownload(System.IAsyncResult result);
+
+		[OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinBrokerService/TestUpload", ReplyAction = "http://tempuri.org/IMoDelXamarinBrokerService/TestUploadResponse")]
+		System.IAsyncResult BeginTestUpload(byte[] data, System.AsyncCallback callback, object asyncState);
+		void EndTestUpload(System.IAsyncResult result);
+
+		[OperationContract(AsyncPattern = true, Action = "http://tempuri.org/IMoDelXamarinBrokerService/CheckForUpdate", ReplyAction = "http://tempuri.org/IMoDelXamarinBrokerService/CheckForUpdateResponse")]
+		System.IAsyncResult BeginCheckForUpdate(string version, PDAClientOSType osType, string osVersion, System.AsyncCallback callback, object asyncState);
+		ClientVersion EndCheckForUpdate(System.IAsyncResult result);
 	}
 }

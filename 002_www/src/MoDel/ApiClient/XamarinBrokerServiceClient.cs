@@ -19,6 +19,24 @@ namespace MoDel.ApiClient
 	[DebuggerStepThrough]
 	public class XamarinBrokerServiceClient : ClientBase<XamarinBrokerService>, XamarinBrokerService
 	{
+		IAsyncResult XamarinBrokerService.BeginServerStatus(string appVersion, PDAClientOSType osType, System.AsyncCallback callback, object asyncState) => base.Channel.BeginServerStatus(appVersion, osType, callback, asyncState);
+		string XamarinBrokerService.EndServerStatus(IAsyncResult result) => base.Channel.EndServerStatus(result);
+
+		IAsyncResult XamarinBrokerService.BeginSendEvents(PdaClientEvent2[] events, System.AsyncCallback callback, object asyncState) => base.Channel.BeginSendEvents(events, callback, asyncState);
+		void XamarinBrokerService.EndSendEvents(IAsyncResult result) => base.Channel.EndSendEvents(result);
+
+		IAsyncResult XamarinBrokerService.BeginGetCurrentRoute(string appVersion, PDAClientOSType osType, string osVersion, System.AsyncCallback callback, object asyncState) => base.Channel.BeginGetCurrentRoute(appVersion, osType, osVersion, callback, asyncState);
+		CurrentRoutes XamarinBrokerService.EndGetCurrentRoute(IAsyncResult result) => base.Channel.EndGetCurrentRoute(result);
+
+		IAsyncResult XamarinBrokerService.BeginTestDownload(System.AsyncCallback callback, object asyncState) => base.Channel.BeginTestDownload(callback, asyncState);
+		byte[] XamarinBrokerService.EndTestDownload(IAsyncResult result) => base.Channel.EndTestDownload(result);
+
+		IAsyncResult XamarinBrokerService.BeginTestUpload(byte[] data, System.AsyncCallback callback, object asyncState) => base.Channel.BeginTestUpload(data, callback, asyncState);
+		void XamarinBrokerService.EndTestUpload(IAsyncResult result) => base.Channel.EndTestUpload(result);
+
+		IAsyncResult XamarinBrokerService.BeginCheckForUpdate(string version, PDAClientOSType osType, string osVersion, System.AsyncCallback callback, object asyncState) => base.Channel.BeginCheckForUpdate(version, osType, osVersion, callback, asyncState);
+		ClientVersion XamarinBrokerService.EndCheckForUpdate(IAsyncResult result) => base.Channel.EndCheckForUpdate(result);
+
 		private static readonly AsyncLock _mutex = new AsyncLock();
 		private static CurrentRoutes _currentRoutes = null;
 
