@@ -667,7 +667,7 @@ namespace MoDel
 
         public static T GetService<T>()
         {
-            return ServiceProvider.GetService<T>();
+            return ServiceProviderServiceExtensions.GetService<T>(ServiceProvider);
         }
 
         public static IServiceScope CreateScope()

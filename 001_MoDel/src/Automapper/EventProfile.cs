@@ -8,7 +8,6 @@ using MoDel.Security;
 using www.ralrador.com.MoDel.Entities;
 using MoDel.DataLayer.Entities;
 using MoDel.Server.Entities.MobileMembership;
-using www.ralrador.com.MoDel.Cases.Behaviours.Vehicles;
 
 
 namespace MoDel.Automapper

@@ -7,7 +7,6 @@ using MoDel.DataLayer.Entities;
 using MoDel.DataLayer.Entities.Geolocation;
 using MoDel.Security;
 using MoDel.Server.Entities.MobileMembership;
-using www.ralrador.com.MoDel.Cases.Behaviours.Vehicles;
 
 
 namespace MoDel.Automapper

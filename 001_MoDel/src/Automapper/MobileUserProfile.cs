@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 using MoDel.DataLayer.Data;
 using MoDel.Security;
 using MoDel.Server.Entities.MobileMembership;
-using www.ralrador.com.MoDel.Cases.Behaviours.Vehicles;
 
 
 namespace MoDel.Automapper

@@ -10,7 +10,6 @@ using MoDel.DataLayer.Data;
 using MoDel.Security;
 using MoDel.Server.Entities.MobileMembership;
 using www.ralrador.com.MoDel.Entities;
-using www.ralrador.com.MoDel.Cases.Behaviours.Vehicles;
 
 
 namespace MoDel.Automapper

@@ -9,6 +9,7 @@ using MoDel.Models;
 using MoDel.ViewModels;
 using www.ralrador.com.MoDel.Entities;
 using EncryptedVehicle = MoDel.DataLayer.Entities.EncryptedVehicle;
+using VehicleType = www.ralrador.com.MoDel.Entities.VehicleType;
 
 namespace MoDel.Automapper
 {
@@ -42,7 +43,7 @@ namespace MoDel.Automapper
                 .ForMember(d => d.Status, o => o.MapFrom(s => ""))
                 .ForMember(d => d.Title, o => o.MapFrom(s => s.Make + " " + s.Model + " " + s.Specification))
                 .ForMember(d => d.RequiredDateLabel, o => { o.Ignore(); })
-                .ForMember(d => d.VehicleType, o => o.MapFrom(s => s.VehicleType))
+                .ForMember(d => d.VehicleType, o => o.MapFrom(s => (VehicleType)s.VehicleType))
                 .ForMember(d => d.VehicleTypeImageWhite, o => { o.Ignore(); })
                 .ForMember(d => d.Id, o => { o.Ignore(); })
                 .ForMember(d => d.UniqueId, o => o.MapFrom(s => s.Id))

@@ -137,6 +137,12 @@ namespace MoDel.Data
 		}
 		
 		public DataContext Context { get; }
+
+		/// <summary>
+		/// Set by VehicleDownloadHelper.PrepareJobData for the final save of a downloaded job and
+		/// cleared after it.
+		/// </summary>
+		public static bool ShouldSave { get; set; }
 		
 		#region DocumentCache
 
@@ -353,7 +359,7 @@ namespace MoDel.Data
 			_vehicleCache.Remove(vehicleId);
 		}
 		
-		public async Task<T> GetVehicleDetails<T>(long vehicleId, bool populateDocumentDescriptions, bool decryptVehicle = false) where T : VehicleDetailsBase, new()
+		public async Task<T> GetVehicleDetails<T>(long vehicleId, bool populateDocumentDescriptions = true, bool decryptVehicle = false) where T : VehicleDetailsBase, new()
 		{
 			Vehicle2 vehicle;
 			if (decryptVehicle)

@@ -1,7 +1,6 @@
 using MoDel.Data;
 using MoDel.Logging;
 using MoDel.DataLayer.Entities;
-using MoDel.Shared.Annotations;
 using MoDel.Shared.Extensions;
 using MoDel.UI.DynamicControls;
 using System;
@@ -9,10 +8,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using www.ralrador.com.MoDel.Entities;
-using MoDel.Shared.DependencyInjection;
 using MoDel.Helpers;
 using MoDel.DataForms.Renderers;
 using MoDel.Extensions;
+using FieldValueBase = www.ralrador.com.MoDel.Entities.FieldValueBase2;
+using StringFieldValue = www.ralrador.com.MoDel.Entities.StringFieldValue2;
+using BoolFieldValue = www.ralrador.com.MoDel.Entities.BoolFieldValue2;
+using DateTimeFieldValue = www.ralrador.com.MoDel.Entities.DateTimeFieldValue2;
+using CameraResponseFieldValue = www.ralrador.com.MoDel.Entities.CameraResponseFieldValue2;
+using EmailFieldValue = www.ralrador.com.MoDel.Entities.EmailFieldValue2;
+using SignatureFieldValue = www.ralrador.com.MoDel.Entities.SignatureFieldValue2;
+using Form = www.ralrador.com.MoDel.Entities.Form2;
+using Vehicle = www.ralrador.com.MoDel.Entities.Vehicle2;
 
 namespace MoDel.DataForms
 {

@@ -10,6 +10,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using www.ralrador.com.MoDel.Entities;
+using Form = www.ralrador.com.MoDel.Entities.Form2;
+using FormSection = www.ralrador.com.MoDel.Entities.FormSection2;
+using FormControl = www.ralrador.com.MoDel.Entities.FormControl2;
+using FlatCarConfiguration = www.ralrador.com.MoDel.Entities.FlatCarConfiguration2;
+using EmailFieldValue = www.ralrador.com.MoDel.Entities.EmailFieldValue2;
+using SignatureFieldValue = www.ralrador.com.MoDel.Entities.SignatureFieldValue2;
 
 namespace MoDel.DataForms
 {
@@ -296,7 +302,7 @@ namespace MoDel.DataForms
             await currentPage.Load();
         }
 
-        public async Task<DataFormPageModel> GetCurrentPage(bool ensureLoaded)
+        public async Task<DataFormPageModel> GetCurrentPage(bool ensureLoaded = false)
         {
             return await GetPage(this._currentIndex, ensureLoaded);
         }

@@ -363,7 +363,7 @@ namespace MoDel.Geolocation
 
         private void OnLastTrackingActivitiesSent(object sender, DataLayer.Entities.Geolocation.ActivityType activityType)
         {
-            if (activityType == DataLayer.Entities.Geolocation.ActivityType.Car)
+            if (activityType == DataLayer.Entities.Geolocation.ActivityType.JobLocation)
             {
                 // After the last car activity is sent a fresh fix is taken without duplicate
                 // filtering, so it is recorded even if one arrived moments ago.

@@ -16,11 +16,11 @@ namespace MoDel.Helpers
             var position = default(Position);
             try
             {
-                var location = await Geolocation.GetLastKnownLocationAsync();
+                var location = await Xamarin.Essentials.Geolocation.GetLastKnownLocationAsync();
                 if(location == default(Location))
                 {
                     var request = new GeolocationRequest(GeolocationAccuracy.Medium, TimeSpan.FromSeconds(timeoutInSeconds));
-                    location = await Geolocation.GetLocationAsync(request);
+                    location = await Xamarin.Essentials.Geolocation.GetLocationAsync(request);
                 }
                 if(location != default(Location))
                 {

@@ -5,6 +5,7 @@ using System.Net;
 using System.Xml;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using MoDel.ApiClient;
 
 namespace MoDel.Helpers
 {

@@ -4,10 +4,8 @@ using Xamarin.Essentials;
 using PCLAppConfig;
 using System.Threading.Tasks;
 using MoDel.ViewModels.Popup;
-using MoDel.Entities.Broker;
 using Rg.Plugins.Popup.Services;
 using MoDel.Views.Popup;
-using MoDel.Views.Popup.Settings;
 using MoDel.Models;
 using MoDel.Resx;
 

@@ -7,15 +7,11 @@ using System.Threading.Tasks;
 using FFImageLoading.Forms;
 using www.ralrador.com.MoDel.Entities;
 using MoDel.Data;
-using www.ralrador.com.MoDel.Exceptions;
 using MoDel.Framework.Faults;
-using MoDel.Helpers.Extra;
-using MoDel.Helpers.Services;
 using MoDel.Loaders;
 using MoDel.Logging;
 using MoDel.Models;
 using MoDel.Resx;
-using MoDel.State;
 using MoDel.ViewModels;
 using MoDel.ViewModels.Popup;
 using MoDel.Views;
@@ -24,8 +20,8 @@ using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using MoDel.Tasks;
-using MoDel.Views.MainPage;
-using ModelVehicle = MoDel.DataLayer.Entities.Vehicle;
+using static MoDel.Views.MainPage;
+using ModelVehicle = www.ralrador.com.MoDel.Entities.Vehicle2;
 using MoDel.DataLayer.Data;
 using MoDel.DataLayer.Entities;
 using System.Diagnostics;
@@ -56,7 +52,7 @@ namespace MoDel.Helpers
 			}
 		}
 
-		public async Task<Vehicle2> DownloadVehicle(string registrationNumber, string pinCode, Guid? guid)
+		public async Task<Vehicle2> DownloadVehicle(string registrationNumber, string pinCode, Guid? guid = null)
 		{
 			Vehicle2 vehicle;
 			try
@@ -555,7 +551,7 @@ namespace MoDel.Helpers
             }
         }
 
-		public async Task NotifyJobDownloaded(Guid vehicleGuid, bool automatically)
+		public async Task NotifyJobDownloaded(Guid vehicleGuid, bool automatically = false)
 		{
 			try
 			{

@@ -23,7 +23,6 @@ using static www.ralrador.com.MoDel.Entities.CommonTypes;
 using Microsoft.Extensions.DependencyInjection;
 using MoDel.ViewModels.Popup;
 using Xamarin.Forms;
-using Picture = MoDel.DataLayer.Entities.Picture;
 using www.ralrador.com.MoDel.Entities;
 
 namespace MoDel.Helpers
@@ -133,7 +132,7 @@ namespace MoDel.Helpers
         /// Ставит все активированные задания по машине в не активный статус: удаляет машину из локейшн трекинга: трекинг больше не сожет загружать для этой машины геопозицию 
         /// </summary>
         /// <returns></returns>
-        public async Task SetJobInactive(long vehicleId, bool removed, bool cancelled)
+        public async Task SetJobInactive(long vehicleId, bool removed = true, bool cancelled = false)
         {
             try
             {
@@ -371,7 +370,7 @@ namespace MoDel.Helpers
             var vehicleGuid = _context.Vehicles.IgnoreQueryFilters().Where(v => v.Id == vehicleId)
                 .Select(v => v.UniqueId).FirstOrDefault();
             var isCheckInOutSent = !await _context.CheckInOut.IgnoreQueryFilters()
-                .Where(d => d.VehicleGuid == vehicleGuid && d.Status != CheckInOutStatus.Sent).AnyAsync();
+                .Where(d => d.VehicleGuid == vehicleGuid && d.Status != DataStatus.Sent).AnyAsync();
 
             // Removable when no document was filed (none at DocumentSubmitStatus.Ok or later), or
             // when the vehicle has no document group and every check-in/out record for its
@@ -604,7 +603,7 @@ namespace MoDel.Helpers
                     await App.InvokeOnMainThreadAsync(() =>
                     {
                         ConfirmationPopupPage popup = new ConfirmationPopupPage(TextResources.v4_activated,
-                            TextResources.v4_job_activated_automatically, isCenter: false)
+                            TextResources.v4_job_activated_automatically, isHtml: false)
                         {
                             ConfirmButtonText = TextResources.ok_upper, IsCancelButtonVisible = false
                         };
@@ -637,8 +636,8 @@ namespace MoDel.Helpers
                 }
             }
 
-            var promisStartTracking = GeolocationManager.Current.StartTracking(forceStart: false,
-                suppressNoPermissionsDialogs: suppressDialogs);
+            var promisStartTracking = GeolocationManager.Current.StartTracking(restart: false,
+                suppressDialogs: suppressDialogs);
 
             // Tracking is started in every branch, even if the job was already running. A null
             // task from StartTracking is reported as an exception.

@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading.Tasks;
 using www.ralrador.com.MoDel.Entities;
 using MoDel.Extensions;
+using MoDel.ApiClient;
 using System.Web;
 using System.Security.Cryptography;
 
@@ -144,7 +145,7 @@ namespace MoDel.Loaders
 
         private async Task DownloadAndEncryptPicture(string pictureId, string url, byte[] passKey)
         {
-            await DownloadPicture(pictureId, url, null, null, null, (id, responseStream) => _encryptedBinaryStorage.Save(id, responseStream, passKey));
+            await DownloadPicture(pictureId, url, null, null, null, (id, responseStream) => _encryptedBinaryStorage.Save(id, responseStream, passKey, false));
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using MoDel.Extensions;
 using MoDel.Helpers;
 using MoDel.Logging;
 using MoDel.Security;
-using MoDel.Services;
+using MoDel.ApiClient;
 using www.ralrador.com.MoDel.Entities;
 
 namespace MoDel.Loaders

@@ -38,7 +38,7 @@ namespace MoDel.Loaders
             // Marks the stored timestamp as UTC before it is sent to the server.
             lastUpdated = lastUpdated?.SpecifyKindUTC();
 
-            var translations = await ServiceHelper.Using(client => client.GetTranslationsAsync(lastUpdated, App.VersionCode, vehicleUid, vehicleKey));
+            var translations = await ServiceHelper.Using((XamarinServiceClient client) => client.GetTranslationsAsync(lastUpdated, App.VersionCode, vehicleUid, vehicleKey));
 
             foreach (var translation in translations.EmptyIfNull())
             {

@@ -1,5 +1,4 @@
 using System;
-using MoDel.Utilities;
 using MoDel.ViewModels;
 using MoDel.DataLayer.Entities;
 using www.ralrador.com.MoDel.Entities;

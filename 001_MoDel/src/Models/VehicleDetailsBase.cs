@@ -4,6 +4,7 @@ using MoDel.ViewModels;
 using System;
 using System.Collections.Generic;
 using www.ralrador.com.MoDel.Entities;
+using VehicleType = www.ralrador.com.MoDel.Entities.VehicleType;
 
 namespace MoDel.Models
 {

@@ -14,6 +14,7 @@ using MoDel.Helpers;
 using MoDel.DataLayer.Entities;
 using MoDel.DataLayer.Data;
 using MoDel.Shared.Extensions;
+using MoDel.Extensions;
 using XF.Material.Forms.UI.Dialogs;
 using MoDel.Logging;
 using MoDel.Resx;
@@ -50,7 +51,7 @@ namespace MoDel.Tasks
         protected override async Task<bool> DoInBackground(params object[] args)
         {
             var startDate = GetLastPushRequestTime(_args.RequestNames);
-            startDate = startDate?.SpecifyKind(DateTimeKind.Utc);
+            startDate = startDate?.SpecifyKindUTC();
 
             // Get push requests
             var requests = await ServiceHelper.Using<XamarinServiceClient, DevicePushRequestInfo[]>(async client =>

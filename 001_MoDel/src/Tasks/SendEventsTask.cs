@@ -27,6 +27,7 @@ namespace MoDel.Tasks
         { }
 
         public override bool ReEnqueueOnSuccess => true;
+        public override bool ReEnqueueOnError => true;
 
         EventsDataContext? _context;
 

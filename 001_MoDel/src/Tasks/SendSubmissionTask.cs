@@ -13,7 +13,6 @@ using MoDel.Loaders;
 using MoDel.Logging;
 using MoDel.Resx;
 using MoDel.Shared.Extensions;
-using MoDel.Shared.Models;
 using MoDel.Views.Popup;
 using Xamarin.Essentials;
 
@@ -228,7 +227,7 @@ namespace MoDel.Tasks
 
 		private async Task<bool> HasPictures()
 		{
-			var hasPictures = await ServiceHelper.Using(async client =>
+			var hasPictures = await ServiceHelper.Using(async (XamarinServiceClient client) =>
 			{
 				var damagePictureGuids = await client.GetUnsubmittedBinariesAsync(DocumentBinaryType.DamagePicture, _document.Guid, _document.SecurityKey);
 				if (damagePictureGuids.IsNotEmpty())
@@ -323,7 +322,7 @@ namespace MoDel.Tasks
 
 		private async Task<DocumentStatus> GetDocumentStatusAsync()
 		{
-			return await ServiceHelper.Using(async client =>
+			return await ServiceHelper.Using(async (XamarinServiceClient client) =>
 				await client.GetDocumentStatusAsync(_document.Guid, _document.SecurityKey));
 		}
 
@@ -394,7 +393,7 @@ namespace MoDel.Tasks
 
 		private async Task SubmitDocumentGroup(DocumentGroup group)
 		{
-			await ServiceHelper.Using(async client =>
+			await ServiceHelper.Using(async (XamarinServiceClient client) =>
 			{
 				await client.SubmitDocumentGroupAsync(_vehicle.UniqueId, _vehicle.SecureKey, group.DocumentGuids);
 			});
@@ -504,7 +503,7 @@ namespace MoDel.Tasks
 					// Recipients may be separated by commas or semicolons; empty entries are kept.
 					emailTo = documentSendToEmail.EmailTo.Split(',', ';');
 				}
-				var result = await ServiceHelper.Using(async client => await client.SubmitDocumentAsync(
+				var result = await ServiceHelper.Using(async (XamarinServiceClient client) => await client.SubmitDocumentAsync(
 					_vehicle.UniqueId,
 					_vehicle.SecureKey, convertedDocument, emailTo));
 				response = result;

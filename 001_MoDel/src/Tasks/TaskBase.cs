@@ -48,8 +48,18 @@ namespace MoDel.Tasks
 			// wait for the pre methods to complete
 			WaitSync();
 
-			// execute the task and wait
-			var success = await DoInBackground();
+			// execute the task and wait; a throw counts as a failure, so ReEnqueueOnError decides
+			// whether the task runs again
+			bool success;
+			try
+			{
+				success = await DoInBackground();
+			}
+			catch (Exception e)
+			{
+				await EventManager.LogException(e, EventLevel.Warning, $"Task '{Description}' failed");
+				success = false;
+			}
 
             try
             {

@@ -49,12 +49,12 @@ namespace MoDel.Tasks
         #endregion
 
         #region Public
-		public void Add<T>(T task, bool removeDuplicates = false) where T : ITaskBase
+		public void Add<T>(T task, bool addOne = false) where T : ITaskBase
 		{
 			lock (_tasks)
 			{
 				// if there's already a taks queued, remove the old one
-				if (removeDuplicates)
+				if (addOne)
 				{
 					for (int i = _tasks.Count - 1; i >= 0; i--)
 					{

@@ -90,7 +90,7 @@ namespace MoDel.ViewModels
                     // not be kept beyond the awaited call.
                     using var scope = App.CreateScope();
                     var vehicleHelper = ContextFactory.GetService<VehicleHelper>(scope);
-                    await vehicleHelper.OpenVehicleOptionsPopup(criteria: Vehicle.VehicleOptions, regNo: Vehicle.RegNo, make: Vehicle.Make, model: Vehicle.Model, spec: Vehicle.Specification, color: Vehicle.Color);
+                    await vehicleHelper.OpenVehicleOptionsPopup(vehicleOptions: Vehicle.VehicleOptions, regNo: Vehicle.RegNo, make: Vehicle.Make, model: Vehicle.Model, specification: Vehicle.Specification, color: Vehicle.Color);
                 }));
             }
         }

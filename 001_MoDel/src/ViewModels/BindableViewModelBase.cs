@@ -33,10 +33,10 @@ namespace MoDel.ViewModels
         /// <typeparam name="T">Type of the value.</typeparam>
         /// <param name="backingField">Current value.</param>
         /// <param name="newValue">New value.</param>
-        /// <param name="notifyOnPropertyChanged">Action invoked after the value had been changed.</param>
+        /// <param name="onChanged">Action invoked after the value had been changed.</param>
         /// <param name="propertyName">Name of the property.</param>
         protected virtual void SetProperty<T>
-            (ref T backingField, T newValue, System.Action notifyOnPropertyChanged = null, [CallerMemberName] string propertyName = null)
+            (ref T backingField, T newValue, System.Action onChanged = null, [CallerMemberName] string propertyName = null)
         {
             // Equal values leave the field untouched and skip both the change event and the
             // callback.
@@ -46,7 +46,7 @@ namespace MoDel.ViewModels
             // The event fires before the callback, so the callback sees the new value already
             // stored and announced.
             OnPropertyChanged(propertyName);
-            notifyOnPropertyChanged?.Invoke();
+            onChanged?.Invoke();
         }
     }
 }

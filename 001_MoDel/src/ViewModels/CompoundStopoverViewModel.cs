@@ -9,7 +9,6 @@ using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using MoDel.Extensions;
 using MoDel.Shared.Extensions;
-using MoDel.Constants;
 using System.Collections.Generic;
 using www.ralrador.com.MoDel.Entities;
 using MoDel.Views.Popup;
@@ -55,6 +54,13 @@ namespace MoDel.ViewModels
             get => _openFactoryOptionsCommand;
             set => SetProperty(ref _openFactoryOptionsCommand, value);
         }
+
+        /// <summary>
+        /// The list stays shown; with no vehicles its empty view offers to reload.
+        /// </summary>
+        public bool HasAnyJob => true;
+
+        public ICommand PullToRefreshCommand => new Command(AsyncCommand(ReloadView), CanExecuteCommand);
 
         public CompoundStopoverViewModel()
         {
@@ -136,7 +142,7 @@ namespace MoDel.ViewModels
                 // The current user's guid is recorded against each vehicle before its details are
                 // read.
                 cache.AddVehicleUserGuid(vehicleId, App.CurrentIdentity.Guid);
-                VehicleDetailsShort vehicleDetail = await cache.GetVehicleDetails<VehicleDetailsShort>(vehicleId, forceReload: false, reloadDependants: true);
+                VehicleDetailsShort vehicleDetail = await cache.GetVehicleDetails<VehicleDetailsShort>(vehicleId, populateDocumentDescriptions: true, decryptVehicle: false);
                 // Ids the cache cannot resolve are skipped, so the list may hold fewer entries
                 // than there are ids.
                 if (vehicleDetail == null)

@@ -19,15 +19,15 @@ using MoDel.Data;
 using MoDel.DataLayer.Data;
 using System.ComponentModel;
 using MoDel.UI.Helpers;
-using MoDel.Models.Events;
 using MoDel.DataLayer.Entities;
 using Microsoft.EntityFrameworkCore;
-using MoDel.Models.Enums;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using www.ralrador.com.MoDel.Entities;
+using VehicleType = www.ralrador.com.MoDel.Entities.VehicleType;
+using static MoDel.ViewModels.MessagingCenterKeys;
 
 namespace MoDel.ViewModels
 {

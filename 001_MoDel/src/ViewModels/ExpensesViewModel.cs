@@ -7,13 +7,11 @@ using System.Windows.Input;
 using Microsoft.EntityFrameworkCore;
 using P42.Utils;
 using Xamarin.Forms;
-using www.ralrador.com.MoDel.Dtos;
 using MoDel.DataLayer.Data;
 using MoDel.Data;
 using MoDel.Helpers;
 using MoDel.Models;
 using MoDel.Shared.Extensions;
-using MoDel.Views.Primitives;
 using MoDel.Resx;
 
 namespace MoDel.ViewModels
@@ -199,7 +197,7 @@ namespace MoDel.ViewModels
         {
             // Only statuses ordered below submitted count as not submitted; a missing expenses
             // description counts as submitted.
-            return vehicle.ExpensesDescription != null && vehicle.ExpensesDescription.Status < DocumentStatus.submitted;
+            return vehicle.ExpensesDescription != null && vehicle.ExpensesDescription.Status < MoDel.DataLayer.Entities.SubmitDocumentStatus.Submitted;
         }
 
         void UpdateFilteredData()

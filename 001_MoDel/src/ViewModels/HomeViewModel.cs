@@ -10,10 +10,7 @@ using MoDel.Extensions;
 using MoDel.Helpers;
 using MoDel.Logging;
 using MoDel.Models;
-using MoDel.Models.Utils;
 using MoDel.Resx;
-using MoDel.Shared.Enums;
-using MoDel.Shared.EventArgs;
 using MoDel.Shared.Extensions;
 using MoDel.ViewModels.Popup;
 using MoDel.Views;
@@ -625,7 +622,7 @@ namespace MoDel.ViewModels
                     if (description.IsNotLoaded)
                     {
                         var data = Mapper.Map<VehicleDetailsShort, PushJobDownloadPopupPage.DataModel>(description);
-                        var model = new PushJobDownloadViewModel(data, isBatch: true);
+                        var model = new PushJobDownloadViewModel(data, withRemoveButton: true);
                         var page = new PushJobDownloadPopupPage(model);
                         await PopupNavigation.Instance.PushAsync(page);
                         MessagingCenterHelper.SubscribeOnce<PushJobDownloadViewModel, PushJobDownloadViewModel.Result>(

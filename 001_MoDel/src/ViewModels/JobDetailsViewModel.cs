@@ -109,7 +109,7 @@ namespace MoDel.ViewModels
                 }
             });
             // Re-checked on each appearance because a form edited on a pushed page may have moved
-            // a delivery document past Sent.
+            // a delivery document past Submitted.
             IsMapIconVisible = CheckIfMapIconShouldBeVisible();
         }
 
@@ -522,12 +522,12 @@ namespace MoDel.ViewModels
                     {
                         var entityCache = ContextFactory.GetService<EntityCache>(scope);
 
-                        // Once a collection-form document is past Sent, or its submit status is
+                        // Once a collection-form document is past Submitted, or its submit status is
                         // past Sending, the collection leg is still routed as a waypoint.
                         // Otherwise only the delivery address is used as the destination.
                         var hasCollectionForm = await entityCache.Context.Documents.Join(entityCache.Context.Forms, document => document.FormId, form => form.Id, (document, form) => new { Document = document, Form = form })
                             .Where(res => res.Document.VehicleId == Vehicle.Id
-                                && (res.Document.Status > SubmitDocumentStatus.Sent || res.Document.SubmitStatus > SubmitDocumentStatus.Sending) && res.Form.TypeName == FormType.Collection
+                                && (res.Document.Status > DocumentStatus.Submitted || res.Document.SubmitStatus > SubmitDocumentStatus.Sending) && res.Form.TypeName == FormType.Collection
                             ).AnyAsync();
                         // The vehicle is registered for the current user before it is read from
                         // the cache.
@@ -552,7 +552,7 @@ namespace MoDel.ViewModels
         }
 
         /// <summary>
-        /// The map icon hides once any delivery-form document for this vehicle is past Sent, or its
+        /// The map icon hides once any delivery-form document for this vehicle is past Submitted, or its
         /// submit status is past Sending. This runs a synchronous database query on the calling
         /// thread.
         /// </summary>
@@ -563,7 +563,7 @@ namespace MoDel.ViewModels
                 var context = ContextFactory.GetDataContext(scope)
                     .Documents.Join(ContextFactory.GetDataContext(scope).Forms, document => document.FormId, form => form.Id, (document, form) => new { Document = document, Form = form })
                     .Any(res => res.Document.VehicleId == Vehicle.Id 
-                        && (res.Document.Status > SubmitDocumentStatus.Sent || res.Document.SubmitStatus > SubmitDocumentStatus.Sending) && res.Form.TypeName == FormType.Delivery
+                        && (res.Document.Status > DocumentStatus.Submitted || res.Document.SubmitStatus > SubmitDocumentStatus.Sending) && res.Form.TypeName == FormType.Delivery
                         );
                 return !context;
             }

@@ -2,7 +2,6 @@ using AutoMapper;
 using DLToolkit.Forms.Controls;
 using Microsoft.EntityFrameworkCore;
 using MoDel.Data;
-using MoDel.Enums;
 using MoDel.Helpers;
 using MoDel.Resx;
 using MoDel.ViewModels.Popup;

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using MoDel.Helpers;
+using MoDel.ApiClient;
 using MoDel.Resx;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -6,6 +6,7 @@ using MoDel.CrossPlatformServices;
 using MoDel.Data;
 using MoDel.DataLayer.Entities;
 using MoDel.Helpers;
+using MoDel.ApiClient;
 using MoDel.Logging;
 using MoDel.Models;
 using MoDel.Resx;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using MoDel.Helpers;
 using MoDel.UI;
 using MoDel.ViewModels;
-using MoDel.Views.Controls;
 using Xamarin.Forms;
 
 namespace MoDel.Views
@@ -32,6 +31,11 @@ namespace MoDel.Views
         }
 
         public string BackButtonTitle { get => Resx.TextResources.btn_back; }
+
+        /// <summary>
+        /// The template of the items the view lists, where its XAML gives one.
+        /// </summary>
+        public DataTemplate DataTemplate { get; set; }
 
         public CarouselContentViewBase(ContentPageBase rootPage)
         {

@@ -1,15 +1,11 @@
 using System.CodeDom.Compiler;
 using MoDel.DataLayer;
-using MoDel.DataLayer.Database;
-using MoDel.DataLayer.Services;
 using MoDel.Extensions;
-using MoDel.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace MoDel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompoundStopoverView : CarouselContentViewBase
     {
         /// <summary>

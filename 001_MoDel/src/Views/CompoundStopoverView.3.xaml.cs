@@ -2,8 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using MoDel.Localization;
-using MoDel.Services;
-using MoDel.Services.Managers;
 using MoDel.UI.Effects;
 
 

@@ -1,5 +1,4 @@
 using System;
-using MoDel.Enums;
 using MoDel.Resx;
 using MoDel.ViewModels;
 
@@ -8,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace MoDel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompoundStopoverView : CarouselContentViewBase
     {
         public enum Action

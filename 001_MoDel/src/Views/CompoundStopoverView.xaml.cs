@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 
-using MoDel.Core;
 using MoDel.UI.Controls;
 using MoDel.UI.Effects;
 
@@ -15,8 +14,9 @@ namespace MoDel.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompoundStopoverView : CarouselContentViewBase
     {
-		public CompoundStopoverView()
+		public CompoundStopoverView(ContentPageBase rootPage) : base(rootPage)
 		{
+			InitViewModel(new ViewModels.CompoundStopoverViewModel());
 			InitializeComponent();
 		}
 
@@ -35,8 +35,7 @@ namespace MoDel.Views
 				"Views/Styles/DefaultStyles.xaml",
 				typeof(CompoundStopoverView).GetTypeInfo().Assembly,
 				null);
-			Resources = new ResourceDictionary();
-			Resources.MergedDictionaries.Add(defaultStyles);
+			Resources = defaultStyles;
 
 			var rootGrid = new Grid
 			{

@@ -6,12 +6,10 @@ using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Forms9Patch;
 
-using MoDel.Enums;
 using MoDel.Helpers;
 using MoDel.UI.Helpers;
 using MoDel.Extensions;
 using MoDel.ViewModels;
-using MoDel.ApiClient.DataObjects;
 using Plugin.Messaging;
 
 using Plugin.Permissions.Abstractions;

@@ -34,6 +34,9 @@ namespace MoDel.Views
 		private void InitializeComponent()
 		{
 			RootContext = this;
+			var nameScope = new NameScope();
+			NameScope.SetNameScope(this, nameScope);
+			((INameScope)nameScope).RegisterName("RootContext", RootContext);
 
 			var defaultStyles = new ResourceDictionary();
 			defaultStyles.SetAndLoadSource(new Uri("/Views/Styles/DefaultStyles.xaml;assembly=MoDel", UriKind.RelativeOrAbsolute), "Views/Styles/DefaultStyles.xaml", typeof(DamageEditorPage).GetTypeInfo().Assembly, null);

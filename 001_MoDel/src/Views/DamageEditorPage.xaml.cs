@@ -1,6 +1,5 @@
 using MoDel.DataForms;
 using MoDel.Models;
-using MoDel.RepositoryServices;
 using MoDel.UI.Controls;
 using MoDel.UI.Helpers;
 using MoDel.ViewModels;

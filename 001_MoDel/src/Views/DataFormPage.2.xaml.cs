@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using MoDel.Localization;
-using MoDel.PhotoAdding;
 using MoDel.UI.Controls;
 using MoDel.UI.MarkupExtensions.DP;
 

@@ -6,7 +6,6 @@ using Xamarin.Forms.PlatformConfiguration;
 using MoDel.UI.Effects;
 using MoDel.UI.Controls;
 using MoDel.Localization;
-using MoDel.Views.Controls;
 using PCLAppConfig;
 using Xamarin.Essentials;
 using P42.Utils;

@@ -3,12 +3,10 @@ using MoDel.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SkiaSharp;
-using MoDel.Utility;
 using SkiaSharp.Views.Forms;
 using MoDel.Models;
 using MoDel.UI.Controls;
 using Plugin.Media.Abstractions;
-using MoDel.Models.Helpers;
 using MoDel.Localization;
 
 namespace MoDel.Views

@@ -6,7 +6,7 @@ namespace MoDel.Views
 {
     public partial class ExpensesView : CarouselContentViewBase
     {
-        void InitializeComponent()
+        void InitializeLayout()
         {
             var defaultStyles = new ResourceDictionary();
             defaultStyles.SetAndLoadSource(new Uri("Styles/DefaultStyles.xaml;assembly=MoDel", UriKind.RelativeOrAbsolute), "Views/Styles/DefaultStyles.xaml", typeof(ExpensesView).Assembly, null);

@@ -5,13 +5,14 @@ using FlowListView = DLToolkit.Forms.Controls.FlowListView;
 
 namespace MoDel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ExpensesView : CarouselContentViewBase
     {
+#if CAROUSEL_VIEW_WITHOUT_ROOT_PAGE // a carousel view is made with its root page (ExpensesView.xaml.cs)
         public ExpensesView()
         {
             InitializeComponent();
         }
+#endif
 
         private DataTemplate CreateGroupHeaderTemplate()
         {

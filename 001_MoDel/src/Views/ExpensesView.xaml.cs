@@ -21,6 +21,7 @@ namespace MoDel.Views
         {
             InitViewModel(new ExpensesViewModel());
 			InitializeComponent();
+			InitializeLayout();
             // Loading runs last, after the view model and layout both exist.
             LoadViewModel();
 		}	

@@ -1,7 +1,6 @@
 using System;
 using MoDel.Localization;
 using MoDel.ViewModels;
-using MoDel.ViewModels.TabViewModels;
 using MoDel.UI.Controls;
 using MoDel.UI.Effects;
 using Xamarin.Forms;
@@ -13,14 +12,13 @@ using SkiaSharp.Extended;
 
 namespace MoDel.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomeView : CarouselContentViewBase
     {
         /// <summary>
         /// Builds the view tree in code; resources are set before any GetStaticResource call so
         /// local styles resolve first.
         /// </summary>
-        private void InitializeComponent()
+        private void InitializeLayout()
         {
             RootContext = this;
 

@@ -1,24 +1,19 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MoDel.Device;
 using MoDel.Localization;
-using MoDel.Shared.Enums;
-using MoDel.Shared.Services;
 using MoDel.Shared.Extensions;
-using MoDel.Utils;
 using MoDel.UI.Controls;
-using MoDel.UI.ModalViews;
-using MoDel.Shared.Models;
 
 namespace MoDel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomeView : CarouselContentViewBase
     {
+#if CAROUSEL_VIEW_WITHOUT_ROOT_PAGE // a carousel view is made with its root page (HomeView.xaml.cs)
         public HomeView()
         {
             InitializeComponent();
         }
+#endif
 
         private DataTemplate CreateGroupHeaderTemplate()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using MoDel.Pages;
 using MoDel.Shared;
 using MoDel.ViewModels;
 using SkiaSharp;
@@ -23,6 +22,7 @@ namespace MoDel.Views
         {
             InitViewModel(new HomeViewModel());
             InitializeComponent();
+            InitializeLayout();
         }
 
         private MoDel.ViewModels.HomeViewModel ViewModel

@@ -1,18 +1,18 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Language = MoDel.ViewModels.Language;
 using MoDel.Localization;
 namespace MoDel.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class JobDetailsPage : ContentPageBase
 	{
+#if IOS_NATIVE_TABLE_SOURCE // from another program: a native iOS table source; the page is made with its vehicle (JobDetailsPage.xaml.cs)
 		public JobDetailsPage()
 		{
 			InitializeComponent();
 			if (Device.RuntimePlatform == Device.iOS)
 				DocumentCollectionView.Source = new AttachmentDataSource();
 		}
+#endif
 
 		private DataTemplate CreateNoDocumentsTemplate()
 		{

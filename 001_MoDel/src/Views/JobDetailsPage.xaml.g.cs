@@ -14,7 +14,7 @@ namespace MoDel.Views {
                 var grid = new Grid();
                 NameScope.SetNameScope(frame, new NameScope());
                 frame.SetValue(View.MarginProperty, new Thickness(2, 1, 2, 1));
-                frame.SetValue(Layout.PaddingProperty, new Thickness(15, 10, 15, 10));
+                frame.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(15, 10, 15, 10));
                 ((Forms9Patch.ContentView)frame).BackgroundColor = (Color)GetStaticResource("LightColor");
                 frame.SetValue(Forms9Patch.ContentView.BorderRadiusProperty, 15f);
                 frame.SetBinding(VisualElement.IsEnabledProperty, new Binding("IsEnabled"));

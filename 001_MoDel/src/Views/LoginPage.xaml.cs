@@ -11,7 +11,6 @@ namespace MoDel.Views
 	using ViewModels;
 
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Views/LoginPage.xaml")]
 	public partial class LoginPage : ContentPageBase
 	{
 		bool _isInitialized;

@@ -28,7 +28,7 @@ namespace MoDel.Views
             // The binding has no explicit source, so it resolves against the view model's
             // SafeAreaBottom, keeping the panel above the bottom safe area.
             settingsView = new SettingsView(this);
-            settingsView.SetBinding(View.MarginProperty, nameof(SafeAreaBottom));
+            settingsView.SetBinding(View.MarginProperty, nameof(ViewModelBase.SafeAreaBottom));
             Content = settingsView;
             // Must run after Content is set, since the XAML defines no content to replace it.
             InitializeComponent();

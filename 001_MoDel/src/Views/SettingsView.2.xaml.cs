@@ -1,11 +1,9 @@
 using System.Runtime.CompilerServices;
-using MoDel.Plugins;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace MoDel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsView : CarouselContentViewBase
     {
         private View CreateSettingsItemLayout()

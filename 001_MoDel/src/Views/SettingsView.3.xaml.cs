@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace MoDel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsView : CarouselContentViewBase
     {
         private View LoadSettingItemTemplate()

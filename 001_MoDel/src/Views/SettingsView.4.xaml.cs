@@ -5,7 +5,6 @@ using XF.Material.Forms.UI;
 
 namespace MoDel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsView : CarouselContentViewBase
     {
         /// <summary>

@@ -5,10 +5,8 @@ using P42.Utils.ReflectionExtensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using MoDel.Carousel;
 using MoDel.Models;
 using MoDel.ViewModels;
-using MoDel.ViewModels.BaseClasses;
 using MoDel.Resx;
 
 namespace MoDel.Views

@@ -11,6 +11,10 @@ namespace MoDel.DataLayer.Entities
     {
         Save = 0b00,
         UpdateFillingTime = 0b01,
-        NotSave = 0b10
+        NotSave = 0b10,
+
+        None = Save,
+        RefreshFillDate = UpdateFillingTime,
+        DoNotSaveToDb = NotSave
     }
 }

@@ -7,6 +7,10 @@ namespace MoDel.DataLayer.Entities
     {
         JobHasBeenViewedInHome = 0,
         JobCameraOpenedInDocument,
-        JobCameraOpenedInExpences
+        JobCameraOpenedInExpences,
+
+        HasBeenViewed = JobHasBeenViewedInHome,
+        PictureTakenNonExpenses = JobCameraOpenedInDocument,
+        PictureTaken = JobCameraOpenedInExpences
     }
 }

@@ -44,6 +44,30 @@ namespace MoDel.DataLayer.Entities
         /// <summary>
         /// No Display name is set, so no locale key exists for this status.
         /// </summary>
-        ClosedLocally = 20
+        ClosedLocally = 20,
+
+        // The names the forms, tasks and views use for these states.
+        NotSubmitted = New,
+        InProgress = Editing,
+        IsSubmitted = Filled,
+        TryingToSubmit = Filled,
+        Success = Filled,
+        Submitted = Filled,
+        Stopped = Sending,
+        PreSubmitting = Sending,
+        BeingSent = SendingPictures,
+        PreSubmitted = SendingPictures,
+        Interrupted = ResendingAfterError,
+        Received = GetConfirmation,
+        Uploaded = GetConfirmation,
+        Submitting = Confirmed,
+        UploadingPictures = Sent,
+        Completed = Sent,
+        Error = Failed,
+        MarkAsDeleted = ClosedLocally,
+
+        FailedAndShouldBeIgnored = 11,
+        Canceled = 12,
+        CollectionFormCreated = 13
     }
 }

@@ -144,7 +144,8 @@ namespace MoDel.UI.Controls
                 // Create linear gradient shader
                 shader = SKShader.CreateLinearGradient(gradientStart,
                                                         gradientEnd,
-                                                        gradientColors);
+                                                        gradientColors,
+                                                        SKShaderTileMode.Clamp);
             }
             else if (GradientType == GradientType.Radial)
             {

@@ -6,7 +6,6 @@ using www.ralrador.com.MoDel.Entities;
 
 namespace MoDel.UI.DynamicControls
 {
-    [XamlFilePath("UI/DynamicControls/DynamicCheckbox.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DynamicCheckbox : DynamicControlTemplate
     {

@@ -13,8 +13,6 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using www.ralrador.com.MoDel.Entities;
-using www.ralrador.com.MoDel.ViewModel.Enumarations;
-using MoDel.Cloud;
 using System.Xml.Serialization;
 using MoDel.Resx;
 using Forms9Patch;

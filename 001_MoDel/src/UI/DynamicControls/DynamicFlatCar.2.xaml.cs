@@ -224,7 +224,7 @@ namespace MoDel.UI.DynamicControls
             dstDocument.UpdateImageGuids();
             // The document is saved and then reloaded. This way AllDamages and HighlightedOverall
             // reflect the merged damages and marks.
-            await EditingContext.SaveDocument(dstDocument, true, doParse: true);
+            await EditingContext.SaveDocument(dstDocument, true);
             await LoadValues();
             
             _copyDamagesMenuItems = new List<ListMenuItem>();
@@ -309,7 +309,7 @@ namespace MoDel.UI.DynamicControls
             {
                 if (confirmationResult.Confirmed)
                 {
-                    await RemoveDamage(damageRecord);
+                    await onDamageDeleted(damageRecord);
                 }
             });
         }, CanRemoveDamage);
@@ -509,7 +509,7 @@ namespace MoDel.UI.DynamicControls
             }
             
             document.UpdateImageGuids();
-            await EditingContext.SaveDocument(document, isModified, doParse: true);
+            await EditingContext.SaveDocument(document, isModified);
         }
         
         private FlatCarRecord GetOrCreateFlatCarRecord(DocumentModel document, long flatCarId = 0, bool createIfNotExists = true)
@@ -560,7 +560,7 @@ namespace MoDel.UI.DynamicControls
 
             // The removed picture's guid is dropped from the document's image list before saving.
             bool removablePictureGuid = document.ImageGuids.Remove(pictureRecord.Guid);
-            await EditingContext.SaveDocument(document, isModified: true, doParse: true);
+            await EditingContext.SaveDocument(document, isDocumentModified: true);
         }
 
         protected override void SubscribeEvents()
@@ -585,7 +585,7 @@ namespace MoDel.UI.DynamicControls
             });
             MessagingCenterHelper.Subscribe<DamageEditorViewModel, DamageRecord>(this, "DamageRemoved", async (pSender, result) =>
             {
-                await RemoveDamage(result);
+                await onDamageDeleted(result);
                 
                 InvalidateCommand.Execute(null);
                 await EditingContext.HandleDocumentModified(false);

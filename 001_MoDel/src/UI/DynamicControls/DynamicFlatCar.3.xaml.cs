@@ -28,11 +28,8 @@ using System.Threading.Tasks;
 // ReSharper disable PossibleNullReferenceException
 using MoDel.DataLayer.Data;
 using MoDel.DataLayer.Entities;
-using MoDel.ExtensionMethods;
 using MoDel.Models;
-using MoDel.Services;
 using MoDel.UI.Controls;
-using MoDel.UI.Views;
 using Plugin.InputKit.Shared.Abstraction;
 using www.ralrador.com.MoDel.Entities;
 using Xamarin.Forms;

@@ -16,7 +16,6 @@ using MoDel.Resx;
 using MoDel.Shared.Extensions;
 
 using www.ralrador.com.MoDel.Entities;
-using static MoDel.DataForms.FlatCarContext;
 
 
 namespace MoDel.UI.DynamicControls
@@ -95,7 +94,7 @@ namespace MoDel.UI.DynamicControls
             }
             _copyDamagesMenuItems = menu;
         }
-        protected async Task updateNavigationTitles()
+        public async Task UpdateTitles()
         {
             string backTitle = TextResources.btn_back,
                    nextTitle = TextResources.btn_next,

@@ -6,11 +6,9 @@ using MoDel.Helpers;
 using MoDel.Loaders;
 using MoDel.Logging;
 using MoDel.Models;
-using MoDel.Resources.Flags;
 using MoDel.Resx;
 using MoDel.ViewModels.Popup;
 using MoDel.Views;
-using MoDel.Views.DataLayout;
 using MoDel.Views.Popup;
 using Rg.Plugins.Popup.Services;
 using System;
@@ -249,7 +247,7 @@ namespace MoDel.UI.DynamicControls
 
             var damages = await CreateDamagesMenu(info.FlatCarPart, null);
 
-            _damageSelectionPage = new DropdownPickerPopupPage(damages, skipAutoSort: true);
+            _damageSelectionPage = new DropdownPickerPopupPage(damages, null, true);
 
             // The popup is removed before the damage is added, because adding a damage pushes the
             // editor page and needs the popup gone first.
@@ -379,7 +377,7 @@ namespace MoDel.UI.DynamicControls
             await LoadFlatCar(flatCarConfiguration);
             await LoadValues();
 
-            await CreateCopyDamagesMenu();
+            await determineIfCanCopy();
 
             ShowMainRegion();
 
@@ -696,7 +694,7 @@ namespace MoDel.UI.DynamicControls
                 return true;
             }
 
-            var page = new DropdownPickerPopupPage(_copyDamagesMenuItems, skipAutoSort: true);
+            var page = new DropdownPickerPopupPage(_copyDamagesMenuItems, null, true);
 
             MessagingCenterHelper.SubscribeOnce<DropdownPickerViewModel, bool>(this, page, nameof(DropdownPickerViewModel.DropdownPickerClosed), async (pSender, result) =>
             {

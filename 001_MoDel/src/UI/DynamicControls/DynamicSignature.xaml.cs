@@ -53,7 +53,7 @@ namespace MoDel.UI.DynamicControls
         {
             // The position lookup runs before the value is built and may return null, in which
             // case the value is returned without a location.
-            var position = await Helpers.LocationHelper.GetCurrentPosition(5);
+            var position = await MoDel.Helpers.LocationHelper.GetCurrentPosition(5);
 
             var value = (SignatureFieldValue2) _vm.GetSelectedValue(Configuration);
             // MinValue means nothing was signed, so no image is encoded for an empty pad.

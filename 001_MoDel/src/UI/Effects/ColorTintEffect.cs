@@ -8,6 +8,8 @@ namespace MoDel.UI.Effects
     /// </summary>
     public class ColorTintEffect : RoutingEffect
     {
+        public Color BackgroundColor { get; set; }
+
         public ColorTintEffect()
             : base("MoDel.Effects.ColorTintEffect")
         {

@@ -21,7 +21,7 @@ namespace MoDel.UI.MarkupExtensions
                 return null;
             }
 
-            ImageSource imageSource = ImageSource.FromResource(ResourceId, null);
+            ImageSource imageSource = ImageSource.FromResource(ResourceId, (System.Reflection.Assembly)null);
             return imageSource;
         }
     }

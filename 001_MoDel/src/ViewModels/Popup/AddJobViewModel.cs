@@ -240,7 +240,7 @@ namespace MoDel.ViewModels.Popup
 
             try
             {
-                vehicle = await vehicleDownloadHelper.DownloadVehicle(RegNo, PinCode);
+                vehicle = await vehicleDownloadHelper.DownloadVehicle(RegNo, PinCode, null);
                 _currentVehicle = vehicle;
             }
             catch (VehicleDownloadHelper.VehicleHelperException e)
@@ -289,7 +289,7 @@ namespace MoDel.ViewModels.Popup
                     // The base unique id is used when present, otherwise the vehicle's own id, for
                     // both clearing pushed jobs and the notification.
                     await vehicleDownloadHelper.ClearPushJobsForGuid(_currentVehicle.BaseUniqueId ?? _currentVehicle.UniqueId);
-                    await vehicleDownloadHelper.NotifyJobDownloaded(_currentVehicle.BaseUniqueId ?? _currentVehicle.UniqueId);
+                    await vehicleDownloadHelper.NotifyJobDownloaded(_currentVehicle.BaseUniqueId ?? _currentVehicle.UniqueId, false);
                     ClearInputFields();
                     await CloseView();
                 }

@@ -10,12 +10,11 @@ using MoDel.Helpers;
 using MoDel.Models;
 using MoDel.Resx;
 using MoDel.Tasks;
-using MoDel.ViewModels.Lists;
-using MoDel.Views.CompoundStopoverView;
 using MoDel.Views.Popup;
 using Xamarin.Forms;
 using www.ralrador.com.MoDel.Entities;
 using Action = MoDel.Views.CompoundStopoverView.Action;
+using CheckInOut = MoDel.DataLayer.Entities.CheckInOut;
 
 namespace MoDel.ViewModels.Popup
 {
@@ -215,7 +214,7 @@ namespace MoDel.ViewModels.Popup
                     Mileage = mileage,
                     EncodedSignature = encodedSignature,
                     SignatureTime = DateTime.UtcNow,
-                    Status = DataStatus.Current
+                    Status = DataStatus.Pending
                 };
 
                 context.Add(data);

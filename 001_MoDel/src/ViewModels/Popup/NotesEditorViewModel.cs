@@ -16,6 +16,8 @@ namespace MoDel.ViewModels.Popup
 	/// </summary>
 	public class NotesEditorViewModel : ViewModelBase
 	{
+		public const string NotesEditorClosed = "NotesEditorClosed";
+
 		#region Fields
 
 		private System.Collections.ObjectModel.ObservableCollection<NoteFieldValue2> _notes;

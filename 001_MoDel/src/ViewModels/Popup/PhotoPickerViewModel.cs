@@ -16,6 +16,8 @@ namespace MoDel.ViewModels.Popup
 	/// </summary>
 	public class PhotoPickerViewModel : ViewModelBase
 	{
+		public const string PhotoPickerClosed = "PhotoPickerClosed";
+
 		#region Fields
 
 		private IList _itemsSource;

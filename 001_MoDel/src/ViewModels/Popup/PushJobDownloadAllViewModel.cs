@@ -3,7 +3,7 @@ using MoDel.Helpers;
 using MoDel.Loaders;
 using MoDel.Models;
 using MoDel.Resx;
-using MoDel.Views.Popup.PushJobDownloadAllPopupPage;
+using static MoDel.Views.Popup.PushJobDownloadAllPopupPage;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;

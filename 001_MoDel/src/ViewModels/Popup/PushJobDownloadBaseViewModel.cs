@@ -3,7 +3,7 @@ using MoDel.Data;
 using MoDel.Helpers;
 using MoDel.Models;
 using MoDel.Resx;
-using MoDel.Views.Popup.PushJobDownloadPopupPage;
+using static MoDel.Views.Popup.PushJobDownloadPopupPage;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -8,7 +8,6 @@ using MoDel.Helpers;
 using MoDel.Loaders;
 using MoDel.Models;
 using MoDel.Resx;
-using MoDel.ViewModels.Framework;
 using MoDel.Views.Popup;
 using Rg.Plugins.Popup.Services;
 using www.ralrador.com.MoDel.Entities;

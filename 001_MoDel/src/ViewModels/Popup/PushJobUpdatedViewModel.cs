@@ -6,7 +6,6 @@ using MoDel.Data;
 using MoDel.Helpers;
 using MoDel.Models;
 using MoDel.Resx;
-using MoDel.ViewModels.Framework;
 using MoDel.Views.Popup;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;

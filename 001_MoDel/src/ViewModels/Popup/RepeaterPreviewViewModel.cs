@@ -1,19 +1,15 @@
 using Microsoft.Extensions.DependencyInjection;
 using MoDel.Data;
 using MoDel.Entities;
-using MoDel.Framework;
 using MoDel.Helpers;
 using MoDel.Models;
 using MoDel.Security;
-using MoDel.Services;
-using MoDel.Views.Dialogs;
 using MoDel.Views.Popup;
 using P42.Utils;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Xamarin.Forms.Markup;
 
 namespace MoDel.ViewModels.Popup
 {

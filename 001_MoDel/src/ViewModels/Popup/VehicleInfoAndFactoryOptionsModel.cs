@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Input;
 using MoDel.Helpers;
-using MoDel.ViewModels.Framework;
 using MoDel.Models;
 using Xamarin.Forms;
-using Xamarin.Forms.Markup;
 using MoDel.Entities;
 using MoDel.Views.Popup;
 using MoDel.Resx;

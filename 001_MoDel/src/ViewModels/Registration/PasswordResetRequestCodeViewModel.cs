@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using MoDel.Helpers;
 using MoDel.Resx;
-using MoDel.Views.GenericViews;
 using MoDel.Views.RestoreUser;
 
 namespace MoDel.ViewModels.Registration

@@ -7,7 +7,6 @@ using MoDel.Resx;
 using MoDel.Localization;
 using MoDel.Helpers;
 using MoDel.ViewModels;
-using MoDel.Views.Popup.Base;
 
 using Rg.Plugins.Popup.Services;
 

@@ -1,5 +1,3 @@
-using MoDel.EventArgs;
-using MoDel.Events;
 using MoDel.ViewModels;
 using MoDel.ViewModels.Popup;
 using Rg.Plugins.Popup.Pages;

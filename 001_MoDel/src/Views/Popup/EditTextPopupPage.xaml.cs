@@ -4,7 +4,6 @@ using MoDel.ViewModels.Popup;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static MoDel.StaticHelpers.ColorHelpers;
 
 namespace MoDel.Views.Popup
 {
@@ -13,7 +12,7 @@ namespace MoDel.Views.Popup
     {
         public EditTextViewModel EditTextViewModel { get; private set; }
 
-        public EditTextPopupPage(string title, string message, string editFieldText, string hint, string errorMessage, bool isSelfClosing)
+        public EditTextPopupPage(string title, string message, string editFieldText, string hint, string errorMessage, bool isSelfClosing = false)
         {
             // The XAML binds Message, Text, Hint, InvalidText, ErrorMessage and both button
             // commands, so the view model exists before InitializeComponent builds the page.

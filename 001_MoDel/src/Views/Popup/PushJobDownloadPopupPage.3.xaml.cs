@@ -8,9 +8,6 @@ using Xamarin.Forms;
 using Rg.Plugins.Popup.Extensions;
 using P42.Utils;
 
-using MoDel.Services;
-using MoDel.Interfaces;
-
 
 namespace MoDel.Views.Popup
 {

@@ -1,7 +1,6 @@
 using MoDel.Data;
 using MoDel.Localization;
 using MoDel.ViewModels.Popup;
-using MoDel.ViewModels.Popup.Base;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,5 @@
 namespace MoDel.Views.Popup {
-  public partial class ResetPasswordPopupView: global::MoDel.Views.Popup.PopupPageBase {
+  public partial class ResetPasswordPopupView: global::MoDel.Views.PopupPageBase {
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Warning", "CS0649:Field is never assigned to, and will always have its default value", Justification = "Generated field")]
     private void __InitComponentRuntime() {
       #pragma warning disable 612

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace MoDel.Views.Popup
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views/Popup/ResetPasswordPopupView.xaml")]
     public partial class ResetPasswordPopupView : PopupPageBase
     {
         private readonly ResetPasswordViewModel _vm;

@@ -7,7 +7,7 @@ using Xamarin.Forms;
 namespace MoDel.Views.Popup {
   [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views/Popup/SimpleMessagePopup.xaml")]
   [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-  public class SimpleMessagePopup: global::MoDel.Views.Popup.PopupPageBase {
+  public class SimpleMessagePopup: global::MoDel.Views.PopupPageBase {
 
     public SimpleMessagePopup.ViewModel viewModel { get; private set; }
 
@@ -51,6 +51,8 @@ namespace MoDel.Views.Popup {
     /// page.
     /// </summary>
     public new class ViewModel : MoDel.ViewModels.ViewModelBase {
+      public const string SimpleMessagePopupClosed = "SimpleMessagePopupClosed";
+
       SimpleMessagePopup _popup;
       public event EventHandler OnCloseButtonClick;
 

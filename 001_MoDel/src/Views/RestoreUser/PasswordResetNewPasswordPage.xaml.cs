@@ -1,14 +1,7 @@
 using System.Runtime.CompilerServices;
-using MoDel.DataLayer.Database;
-using MoDel.DataLayer.Repositories;
-using MoDel.Resources.Strings;
 using MoDel.UI.Controls;
 using MoDel.UI.Helpers;
-using MoDel.UI.Overlays;
-using MoDel.UI.Overlays.DefaultOverlays;
 using MoDel.ViewModels;
-using MoDel.ViewModels.LeaseRepository;
-using MoDel.ViewModels.MainPages;
 using MoDel.ViewModels.RestoreUser;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

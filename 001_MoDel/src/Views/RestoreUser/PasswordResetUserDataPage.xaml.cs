@@ -4,7 +4,6 @@ using MoDel.UI.MarkupExtensions.DP;
 using MoDel.ViewModels.RestoreUser;
 using Forms9Patch;
 using Microsoft.Extensions.Logging;
-using MoDel.Services;
 
 
 

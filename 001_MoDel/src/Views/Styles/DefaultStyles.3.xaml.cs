@@ -4,8 +4,6 @@ using PancakeView = Xamarin.Forms.PancakeView.PancakeView;
 
 namespace MoDel.Views.Styles
 {
-    [XamlFilePath("Views/Styles/DefaultStyles.xaml")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DefaultStyles : ResourceDictionary
     {
         internal ControlTemplate CreateCardTemplate()

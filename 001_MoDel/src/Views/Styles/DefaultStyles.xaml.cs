@@ -10,6 +10,7 @@ namespace MoDel.Views.Styles
         {
             // Loads the styles declared in XAML; without it the dictionary stays empty.
             InitializeComponent();
+            AddFrameTemplates();
         }
     }
 }

@@ -11,6 +11,9 @@ namespace MoDel.DataLayer.Entities.Geolocation
     {
         JobActive,
         JobLocation,
-        JobInactive
+        JobInactive,
+
+        Resume = JobActive,
+        Pause = JobInactive
     }
 }

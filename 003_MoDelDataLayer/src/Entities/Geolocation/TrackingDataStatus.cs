@@ -8,6 +8,8 @@ namespace MoDel.DataLayer.Entities.Geolocation
         Pending,
         ServerError,
         Error,
-        Sent
+        Sent,
+
+        NotSent = Pending
     }
 }

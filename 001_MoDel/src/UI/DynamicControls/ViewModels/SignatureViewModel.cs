@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using MoDel.Resx;
-using MoDel.UI.Templates;
 using MoDel.ViewModels;
 
 using www.ralrador.com.MoDel.Entities;
