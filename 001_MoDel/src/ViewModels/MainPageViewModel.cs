@@ -98,6 +98,8 @@ namespace MoDel.ViewModels
         {
             base.OnAppearing();
             _currentTab?.TabContent.NotifyAppearanceChanging(CarouselContentViewBase.Appearance.Appearing);
+            // The counts change while other pages show (a chat read, a notification looked at).
+            TaskHelper.RunUnattended(LoadAsync);
         }
 
         public override void OnDisappearing()

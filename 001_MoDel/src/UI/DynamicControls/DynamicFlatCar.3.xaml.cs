@@ -79,6 +79,7 @@ namespace MoDel.UI.DynamicControls
                 RowHeight = 90
             };
             ScrollableView.SetBinding(ListView.ItemsSourceProperty, "CurrentDamages");
+            ScrollableView.ItemTemplate = DamageCellTemplate;
             ScrollableView.ItemTapped += ListView_OnItemTapped;
 
             var flatCarView = new FlatCarView
