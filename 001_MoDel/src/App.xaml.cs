@@ -229,6 +229,7 @@ namespace MoDel
 
             _isInitialized = true;
 
+            Resources.MergedDictionaries.Add(new Views.Styles.DefaultStyles());
             MainPage = new TransparentNavigationPage(new LoginPage());
             
             ConfigureLocalization();

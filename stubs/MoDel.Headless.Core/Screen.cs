@@ -414,11 +414,11 @@ namespace MoDel.Headless
                     return;
                 case DatePicker date:
                     Add(d, "date", date.Date.ToString(string.IsNullOrEmpty(date.Format) ? "d" : date.Format, CultureInfo.CurrentCulture), date, enabled: enabled,
-                        pick: s => date.Date = ParseDate(s), type: s => date.Date = ParseDate(s));
+                        pick: s => Picked(date, () => date.Date = ParseDate(s)), type: s => Picked(date, () => date.Date = ParseDate(s)));
                     return;
                 case TimePicker time:
                     Add(d, "time", DateTime.Today.Add(time.Time).ToString(string.IsNullOrEmpty(time.Format) ? "t" : time.Format, CultureInfo.CurrentCulture), time, enabled: enabled,
-                        pick: s => time.Time = TimeSpan.Parse(s, CultureInfo.InvariantCulture), type: s => time.Time = TimeSpan.Parse(s, CultureInfo.InvariantCulture));
+                        pick: s => Picked(time, () => time.Time = TimeSpan.Parse(s, CultureInfo.InvariantCulture)), type: s => Picked(time, () => time.Time = TimeSpan.Parse(s, CultureInfo.InvariantCulture)));
                     return;
                 case Slider slider:
                     Add(d, "slider", $"{slider.Value:0.##} ({slider.Minimum:0.##}..{slider.Maximum:0.##})", slider, enabled: enabled,
@@ -693,7 +693,9 @@ namespace MoDel.Headless
                 if (carousel.EmptyView != null) VisitExtra(carousel, carousel.EmptyView, carousel.EmptyViewTemplate, d);
                 return;
             }
-            int position = Math.Max(0, Math.Min(source.Count - 1, carousel.Position));
+            // A renderer scrolls to the bound CurrentItem; its position is where the user stands.
+            int current0 = carousel.CurrentItem == null ? -1 : source.IndexOf(carousel.CurrentItem);
+            int position = Math.Max(0, Math.Min(source.Count - 1, current0 >= 0 ? current0 : carousel.Position));
             var current = source[position];
             Add(d, "carousel", $"{position + 1}/{source.Count}", carousel, enabled: carousel.IsEnabled && carousel.IsSwipeEnabled, item: current,
                 pick: s =>
@@ -855,7 +857,15 @@ namespace MoDel.Headless
 
         // IsFocused is read-only outside Xamarin.Forms; renderers set it through this internal key.
         static readonly BindablePropertyKey IsFocusedKey = (BindablePropertyKey)typeof(VisualElement)
-            .GetField("IsFocusedPropertyKey", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+            .GetField("IsFocusedPropertyKey", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+
+        // A date or time is picked in a dialog that holds the focus while it is open, as on Android.
+        void Picked(VisualElement picker, Action set)
+        {
+            Focus(picker);
+            set();
+            Unfocus();
+        }
 
         void Focus(VisualElement element)
         {
@@ -977,6 +987,9 @@ namespace MoDel.Headless
                 if (!now.Contains(p)) Safe(p.SendDisappearing);
             foreach (var p in now)
                 if (!before.Contains(p)) Safe(p.SendAppearing);
+            // Nothing is laid out or scrolled here: a requested scroll is finished at once, as a renderer would.
+            foreach (var scroll in now.Concat(PopupNavigation.Instance.PopupStack).SelectMany(p => p.Descendants()).OfType<ScrollView>())
+                Safe(((IScrollViewController)scroll).SendScrollFinished);
         }
 
         void Safe(Action action)

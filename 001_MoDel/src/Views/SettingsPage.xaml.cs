@@ -29,9 +29,10 @@ namespace MoDel.Views
             // SafeAreaBottom, keeping the panel above the bottom safe area.
             settingsView = new SettingsView(this);
             settingsView.SetBinding(View.MarginProperty, nameof(ViewModelBase.SafeAreaBottom));
-            Content = settingsView;
-            // Must run after Content is set, since the XAML defines no content to replace it.
+            // The XAML's resources are merged before the panel becomes the content: a dictionary
+            // loaded from its Source and merged over content with resources of its own fails.
             InitializeComponent();
+            Content = settingsView;
         }
 
         class DummyViewModel : ViewModelBase
