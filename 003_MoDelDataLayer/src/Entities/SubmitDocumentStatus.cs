@@ -46,23 +46,41 @@ namespace MoDel.DataLayer.Entities
         /// </summary>
         ClosedLocally = 20,
 
-        // The names the forms, tasks and views use for these states.
+        // The names the forms, tasks and views use for these states; ToString may give either name,
+        // so each carries the locale key of the state it names.
+        [Display(Name = "document_status_new")]
         NotSubmitted = New,
+        [Display(Name = "document_status_editing")]
         InProgress = Editing,
+        [Display(Name = "document_status_completed")]
         IsSubmitted = Filled,
+        [Display(Name = "document_status_completed")]
         TryingToSubmit = Filled,
+        [Display(Name = "document_status_completed")]
         Success = Filled,
+        [Display(Name = "document_status_completed")]
         Submitted = Filled,
+        [Display(Name = "document_status_sending")]
         Stopped = Sending,
+        [Display(Name = "document_status_sending")]
         PreSubmitting = Sending,
+        [Display(Name = "document_status_sending_pictures")]
         BeingSent = SendingPictures,
+        [Display(Name = "document_status_sending_pictures")]
         PreSubmitted = SendingPictures,
+        [Display(Name = "document_status_error_resending")]
         Interrupted = ResendingAfterError,
+        [Display(Name = "document_status_get_confirmation")]
         Received = GetConfirmation,
+        [Display(Name = "document_status_get_confirmation")]
         Uploaded = GetConfirmation,
+        [Display(Name = "document_status_confirmed")]
         Submitting = Confirmed,
+        [Display(Name = "document_status_sent")]
         UploadingPictures = Sent,
+        [Display(Name = "document_status_sent")]
         Completed = Sent,
+        [Display(Name = "v4_document_status_failed")]
         Error = Failed,
         MarkAsDeleted = ClosedLocally,
 

@@ -28,6 +28,7 @@ namespace MoDel.ViewModels.Popup
 		private float _progress;
 		private string _proressText;
 		private bool _isOnSiteInspection;
+		private string _error;
 
 		#endregion Fields
 
@@ -54,7 +55,11 @@ namespace MoDel.ViewModels.Popup
 
 		public bool HasRemoveButton { get; }
 
-		public string Error { get; protected set; }
+		public string Error
+		{
+			get => _error;
+			protected set => SetProperty(ref _error, value);
+		}
 
 		public bool IsOnSiteInspection
 		{
