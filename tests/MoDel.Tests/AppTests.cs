@@ -1,43 +1,44 @@
 using System;
-using System.IO;
-using MoDel.Headless;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace MoDel.Tests
 {
-    // The app started as the headless host starts it, driven through the host's screen and commands.
+    // The app started as the headless host starts it, against the server stand-in.
     public class AppTests : IDisposable
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "model-app-" + Guid.NewGuid().ToString("N"));
-        private readonly HeadlessApp _app;
+        private readonly AppSession _session = new AppSession();
 
-        public AppTests()
-        {
-            _app = HeadlessApp.Start(_folder, TextWriter.Null);
-        }
-
-        public void Dispose()
-        {
-            _app.Dispose();
-        }
-
-        private string Screen => _app.Host.Screen.Render();
+        public void Dispose() => _session.Dispose();
 
         [Fact]
         public void StartShowsTheLoginPageAndItsLinksLeadAwayAndBack()
         {
-            var login = Screen;
+            var login = _session.Screen;
             Assert.Contains("== LoginPage", login);
             Assert.Contains("entry [Username]", login);
             Assert.Contains("entry [Password]", login);
             Assert.Contains("button \"Log in\"", login);
 
-            _app.Commands.Execute("tap \"Having problems logging in?\"");
-            Assert.Contains("== RestoreUserActionSelectPage", Screen);
-            _app.Commands.Execute("back");
-            Assert.Contains("== LoginPage", Screen);
+            Assert.Contains("== RestoreUserActionSelectPage", _session.Do("tap \"Having problems logging in?\""));
+            Assert.Contains("== LoginPage", _session.Do("back"));
+        }
+
+        [Fact]
+        public void LoginWithTheRightPasswordReachesTheMainPage()
+        {
+            var screen = _session.LogIn();
+            Assert.Contains("MainPage", screen);
+            Assert.Contains("\"Dan\"", screen);
+        }
+
+        [Fact]
+        public void LoginWithAWrongPasswordStaysWithTheServersMessage()
+        {
+            var screen = _session.LogIn(password: "wrong");
+            Assert.Contains("== LoginPage", screen);
+            Assert.Contains("Invalid username or password", screen);
         }
     }
 }

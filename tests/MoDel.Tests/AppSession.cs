@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using MoDel.ApiClient;
+using MoDel.Headless;
+using MoDel.Server;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Essentials;
+
+namespace MoDel.Tests
+{
+    /// <summary>
+    /// The server stand-in in this process and the app started on a new data folder as the headless host
+    /// starts it, pointed at that server (the Endpoint preference). Commands go through the host's reader.
+    /// </summary>
+    public sealed class AppSession : IDisposable
+    {
+        public string Folder { get; } = Path.Combine(Path.GetTempPath(), "model-app-" + Guid.NewGuid().ToString("N"));
+        public MoDelServer Server { get; } = new MoDelServer { Output = null };
+        public HeadlessApp App { get; }
+        public StringWriter Output { get; } = new StringWriter();
+
+        public AppSession()
+        {
+            Server.Start(0);
+            Preferences.StorageFolder = Folder;
+            Preferences.Set("Endpoint", Server.BrokerUrl);
+            XamarinBrokerServiceClient.ClearRoutes();
+            App = HeadlessApp.Start(Folder, Output);
+        }
+
+        public string Screen => App.Host.Screen.Render();
+
+        /// <summary>Runs the commands one after the other and returns the screen after the last.</summary>
+        public string Do(params string[] commands)
+        {
+            foreach (var command in commands)
+                App.Commands.Execute(command);
+            return Screen;
+        }
+
+        /// <summary>Logs in from the login page of a new data folder (its terms box is shown once).</summary>
+        public string LogIn(string username = "driver1", string password = "Passw0rd1") =>
+            Do($"type 1 {username}", $"type 2 {password}", "toggle 6", "tap 3", "wait 3");
+
+        public void Dispose()
+        {
+            // The popup stack is the process's, not the app's: the next session starts without this one's popups.
+            App.Host.Run(() =>
+            {
+                foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
+                    PopupNavigation.Instance.RemovePageAsync(popup, false);
+            });
+            App.Dispose();
+            Server.Stop();
+            XamarinBrokerServiceClient.ClearRoutes();
+        }
+    }
+}
