@@ -746,7 +746,7 @@ namespace MoDel.Headless
         static string Source(ImageSource source) => source switch
         {
             null => "(none)",
-            FileImageSource file => file.File,
+            FileImageSource file => file.File ?? "(none)",
             UriImageSource uri => uri.Uri?.ToString(),
             FontImageSource font => "glyph " + Q(font.Glyph),
             _ => "(" + source.GetType().Name + ")"

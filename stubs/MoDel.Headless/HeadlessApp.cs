@@ -92,8 +92,9 @@ namespace MoDel.Headless
             if (options.StoreFolder == new HeadlessOptions().StoreFolder)
                 options.StoreFolder = Path.Combine(DataFolder, "IsolatedStorage");
 
-            // The log and the preferences live in the data folder from the first line on.
-            SeriLogger.LogFile = Path.Combine(DataFolder, LogFileName);
+            // The log and the preferences live in the data folder from the first line on; the log in its
+            // diagnostics folder, whose files the app's diagnostics upload sends.
+            SeriLogger.LogFile = Path.Combine(DataFolder, App.DiagnosticsFolderName, LogFileName);
             Preferences.StorageFolder = DataFolder;
 
             // The package inits of OnCreate that the stand-ins need (the others have nothing to set up here).
@@ -346,7 +347,7 @@ namespace MoDel.Headless
                 Print("push message received in the background; the user's settings show no notification for it");
         }
 
-        /// <summary>The user taps notification N: the app comes to the front, and a local notification's tap reaches the app.</summary>
+        /// <summary>The user taps notification N: the app comes to the front, and the tap (a local notification's, or a push message's data) reaches the app.</summary>
         void TapNotification(int id)
         {
             bool local = NotificationCenter.Current.Notifications.Any(n => n.NotificationId == id);
@@ -354,7 +355,13 @@ namespace MoDel.Headless
                 throw new ArgumentException($"there is no notification {id}");
             // The tap starts MainActivity (single top): OnNewIntent hands the tap on, then OnResume.
             if (local) Host.Run(() => NotificationCenter.Current.Tap(id));
-            else Fcm.Tap(id);
+            else
+            {
+                // A push notification's tap hands its message data to the app ("FCMNotificationClicked").
+                var data = new Dictionary<string, string>(Fcm.Notifications.First(n => n.Id == id).Data);
+                Fcm.Tap(id);
+                Host.Run(() => MessagingCenter.Send(new BroadcastSource(), "FCMNotificationClicked", data));
+            }
             Print($"notification {id} tapped");
             if (!IsInForeground) Resume();
             CheckNotifications();
@@ -363,7 +370,19 @@ namespace MoDel.Headless
         /// <summary>`gps LAT LON`: the device is now there (the Geolocator and Essentials stand-ins both hear of it).</summary>
         void Gps(string[] args)
         {
-            Need(args, 2, "gps LAT LON");
+            // `gps off` / `gps on`: the phone's location switch. Switched off while the app listens, the
+            // last provider goes and the listener reports PositionUnavailable, as the plugin does on Android.
+            if (args.Length == 1 && (args[0] == "off" || args[0] == "on"))
+            {
+                bool on = args[0] == "on";
+                bool listening = CrossGeolocator.Current.IsListening;
+                CrossGeolocator.Current.IsGeolocationEnabled = on;
+                if (!on && listening)
+                    Host.Run(() => CrossGeolocator.Current.RaiseError(Plugin.Geolocator.Abstractions.GeolocationError.PositionUnavailable));
+                Print(on ? "location is on" : "location is off on the phone");
+                return;
+            }
+            Need(args, 2, "gps LAT LON | gps off | gps on");
             if (!double.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) || lat < -90 || lat > 90
                 || !double.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var lon) || lon < -180 || lon > 180)
                 throw new ArgumentException("usage: gps LAT LON (degrees, e.g. gps 51.5072 -0.1276)");

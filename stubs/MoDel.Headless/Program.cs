@@ -16,7 +16,7 @@ namespace MoDel.Headless
         const string Commands =
             "commands: show · tap N|\"text\" · type N text · pick N item · toggle N · back · wait [seconds] · " +
             "push key=value … · token T · tapnotify N · photo FILE|cancel · draw N [x,y …] · offline · online · " +
-            "gps LAT LON · sleep · resume · quit";
+            "gps LAT LON|off|on · sleep · resume · quit";
 
         static int Main(string[] args)
         {

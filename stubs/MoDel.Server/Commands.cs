@@ -24,7 +24,7 @@ namespace MoDel.Server
   version <x.y[.z]>                  set the latest app version (update check)
   status <OK|OFFLINE|DATA LAYER ERROR>  what the broker's ServerStatus answers
   unlock <username>                  unlock a driver locked after wrong passwords
-  users | jobs | docs | pushes | messages | devices | outbox    show the server's state
+  users | jobs | docs | pushes | messages | devices | outbox | diagnostics    show the server's state
   help                               this text
   quit                               stop the server";
 
@@ -97,6 +97,9 @@ namespace MoDel.Server
                         case "devices":
                             return s.Devices.Count == 0 ? "no devices registered" :
                                 string.Join(Environment.NewLine, s.Devices.Values.Select(d => $"  {d.DeviceNo,-20} {d.OsType,-14} {d.UserName,-12} token {d.FcmToken}"));
+                        case "diagnostics":
+                            return s.Diagnostics.Count == 0 ? "no diagnostics received" :
+                                string.Join(Environment.NewLine, s.Diagnostics.Select(d => $"  {d.Received.ToLocalTime():HH:mm:ss} {d.Guid}{d.Extension} device {d.DeviceId} user {d.UserGuid}, {d.Data.Length} bytes: {ZipEntries(d.Data)}"));
                         case "outbox":
                             return string.Join(Environment.NewLine, server.Outbox.Select(m => $"  {m.SentAt.ToLocalTime():HH:mm:ss} {m}"));
                         default:
@@ -107,6 +110,19 @@ namespace MoDel.Server
             catch (ArgumentException e)
             {
                 return "error: " + e.Message;
+            }
+        }
+
+        private static string ZipEntries(byte[] data)
+        {
+            try
+            {
+                using var zip = new System.IO.Compression.ZipArchive(new System.IO.MemoryStream(data));
+                return string.Join(", ", zip.Entries.Select(e => $"{e.FullName} ({e.Length} bytes)"));
+            }
+            catch (System.IO.InvalidDataException)
+            {
+                return "not a zip";
             }
         }
 
@@ -141,7 +157,7 @@ namespace MoDel.Server
             {
                 var v = s.VehicleByGuid(d.VehicleBase);
                 s.Forms.TryGetValue(d.FormId, out var f);
-                sb.Append($"{Environment.NewLine}  {v?.Reg,-9} {f?.Name,-12} {d.Guid} {d.Status,-24} fields {d.Submitted?.DataSet?.Count ?? 0}, pictures {d.Uploaded.Count}/{d.Expected.Count}");
+                sb.Append($"{Environment.NewLine}  {v?.Reg,-9} {f?.Name,-12} {d.Guid} {d.Status,-24} fields {d.Submitted?.DataSet?.Count ?? 0}, pictures {d.Uploaded.Count}/{d.Expected.Count}{(d.EmailTo?.Length > 0 ? ", e-mail to " + string.Join(", ", d.EmailTo) : "")}");
             }
             return sb.ToString();
         }

@@ -251,6 +251,7 @@ namespace MoDel.Server
         {
             var resp = http.Response;
             resp.StatusCode = status;
+            resp.KeepAlive = false; // the listener drops idle connections the app's pool would reuse
             resp.ContentType = contentType;
             resp.ContentLength64 = body.Length;
             resp.OutputStream.Write(body, 0, body.Length);
@@ -276,6 +277,15 @@ namespace MoDel.Server
             if (!uint.TryParse(h["CRC"], out var crc)) return Refuse("Missing or bad CRC header");
             var actual = Crc32.Compute(body);
             if (actual != crc) return Refuse($"CRC mismatch: header {crc}, body {actual} ({body.Length} bytes)");
+            if (string.Equals(h["Type"], "Diagnostics", StringComparison.OrdinalIgnoreCase))
+            {
+                // A diagnostics zip belongs to a device, not to a document: it is kept as it came.
+                if (!Guid.TryParse(h["Guid"], out var diagGuid)) return Refuse("Missing Guid");
+                lock (State.Sync)
+                    State.Diagnostics.Add(new DiagnosticsRecord { Guid = diagGuid, DeviceId = h["DeviceId"], UserGuid = h["UserGuid"], Extension = h["FileExtension"], Data = body, Received = DateTime.UtcNow });
+                Log($"{Now} diagnostics {diagGuid}{h["FileExtension"]} from device {h["DeviceId"]} stored, {body.Length} bytes, CRC ok");
+                return "OK";
+            }
             if (!Guid.TryParse(h["DocumentGuid"], out var docGuid)) return Refuse("Missing DocumentGuid");
             if (!Guid.TryParse(h["Guid"], out var picGuid)) return Refuse("Missing Guid");
             Enum.TryParse<DocumentBinaryType>(h["Type"], true, out var type);
@@ -462,6 +472,10 @@ namespace MoDel.Server
             if (p == null) return;
             var guid = p.Info.Attachment?.Guid;
             var data = $"request_name={p.Info.RequestName}" + (guid.HasValue ? $" job_guid={guid}" : "");
+            // The message's title and body go with it, as the phone shows them in a notification.
+            var texts = string.IsNullOrEmpty(p.Info.RequestData) ? null : System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(p.Info.RequestData);
+            foreach (var key in new[] { "title", "body" })
+                if (texts != null && texts.TryGetValue(key, out var text)) data += $" {key}=\"{text.Replace("\"", "\\\"")}\"";
             if (p.DeviceNo != null)
             {
                 Send("FCM", $"device {p.DeviceNo}", data, null, State.Devices.TryGetValue(p.DeviceNo, out var d) ? d.UserName : null);

@@ -279,6 +279,7 @@ namespace MoDel.Server
                 if (string.IsNullOrEmpty(v.SecureKey)) v.SecureKey = ServerState.HexFrom("vehiclekey:" + reg, 24);
                 if (string.IsNullOrEmpty(v.Name)) v.Name = reg;
                 if (sv.RequiredInDays.HasValue) v.DateRequired = DateTime.UtcNow.Date.AddDays(sv.RequiredInDays.Value).AddHours(12);
+                v.DeliveryTransactionDate ??= v.DateRequired; // the date the app shows for jobs not from Incubator
                 v.PinCode = null;
                 v.VehicleOptions ??= Array.Empty<VehicleOption2>();
                 if (!Enum.IsDefined(v.VehicleType)) v.VehicleType = VehicleType.Car;

@@ -101,6 +101,16 @@ namespace MoDel.Server
         public bool Read;
     }
 
+    internal sealed class DiagnosticsRecord
+    {
+        public Guid Guid;
+        public string DeviceId;
+        public string UserGuid;
+        public string Extension;
+        public byte[] Data;
+        public DateTime Received;
+    }
+
     internal sealed class DeviceRecord
     {
         public string DeviceNo;
@@ -140,6 +150,7 @@ namespace MoDel.Server
         public readonly List<MobileMessageView> Messages = new List<MobileMessageView>();
         public readonly Dictionary<string, DeviceRecord> Devices = new Dictionary<string, DeviceRecord>(StringComparer.OrdinalIgnoreCase);
         public readonly List<DeviceActivity> DeviceActivities = new List<DeviceActivity>();
+        public readonly List<DiagnosticsRecord> Diagnostics = new List<DiagnosticsRecord>();
         public readonly List<(Guid UserGuid, Guid VehicleGuid, CheckInOut Action)> CheckInOuts = new List<(Guid, Guid, CheckInOut)>();
         public readonly List<PdaClientEvent2> Events = new List<PdaClientEvent2>();
         public readonly Dictionary<string, GeneratedImage> ImagesByHash = new Dictionary<string, GeneratedImage>(StringComparer.OrdinalIgnoreCase);

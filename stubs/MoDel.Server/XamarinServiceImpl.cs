@@ -420,7 +420,7 @@ namespace MoDel.Server
                 foreach (var kv in Jobs.PicturesOf(stored)) rec.Expected[kv.Key] = kv.Value;
                 rec.Status = rec.AllPicturesIn ? DocumentStatus.Received : DocumentStatus.SubmittedWithoutPictures;
                 var fields = stored.DataSet.Count;
-                Note($"{v.Reg}: document {rec.Guid} (form {rec.FormId}) kept with {fields} field value(s), {rec.Expected.Count} picture(s) expected → {rec.Status}{(rejected ? ", rejected" : "")}");
+                Note($"{v.Reg}: document {rec.Guid} (form {rec.FormId}) kept with {fields} field value(s), {rec.Expected.Count} picture(s) expected → {rec.Status}{(rejected ? ", rejected" : "")}{(rec.EmailTo?.Length > 0 ? ", e-mail to " + string.Join(", ", rec.EmailTo) : "")}");
                 return new SubmitResult { Key = rec.Key, Status = rejected ? SubmitStatus.Rejected : SubmitStatus.Ok };
             }
         }

@@ -55,6 +55,8 @@ namespace Xamarin.Essentials
             }
         }
 
+        public static void Remove(string key) => Write(key, null, null, null);
+
         public static string Get(string key, string defaultValue) => Get(key, defaultValue, null);
 
         public static string Get(string key, string defaultValue, string sharedName) =>

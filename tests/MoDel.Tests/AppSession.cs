@@ -52,6 +52,7 @@ namespace MoDel.Tests
                     PopupNavigation.Instance.RemovePageAsync(popup, false);
             });
             App.Dispose();
+            Connectivity.SetNetworkAccess(NetworkAccess.Internet);
             Server.Stop();
             XamarinBrokerServiceClient.ClearRoutes();
         }

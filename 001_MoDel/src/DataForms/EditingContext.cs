@@ -170,7 +170,8 @@ namespace MoDel.DataForms
 
         /// <summary>
         /// A document that already has SubmittedAt is not queued again. FirstAsync throws if the
-        /// document's profile row is missing.
+        /// document's profile row is missing. Expense documents belong to no job submission, so
+        /// they are sent at once whatever the profile says.
         /// </summary>
         private async Task ImmediatelySubmitIfRequired(DocumentModel document)
         { 
@@ -180,7 +181,7 @@ namespace MoDel.DataForms
             }
             
             var profile = await _context.Profiles.Where(p => p.Id == document.ProfileId).FirstAsync();
-            if (!profile.ImmediatelyUpload)
+            if (!profile.ImmediatelyUpload && !_isExpensesDocument)
             {
                 return;
             }

@@ -53,10 +53,19 @@ namespace MoDel.Tasks
             var startDate = GetLastPushRequestTime(_args.RequestNames);
             startDate = startDate?.SpecifyKindUTC();
 
-            // Get push requests
-            var requests = await ServiceHelper.Using<XamarinServiceClient, DevicePushRequestInfo[]>(async client =>
-                await client.GetPushRequestsForUserAsync(App.OsType, _args.RequestNames, startDate, _args.JobGuid)
-            );
+            // Get push requests; a security fault (the session is no longer valid) puts the login page back
+            DevicePushRequestInfo[] requests;
+            try
+            {
+                requests = await ServiceHelper.Using<XamarinServiceClient, DevicePushRequestInfo[]>(async client =>
+                    await client.GetPushRequestsForUserAsync(App.OsType, _args.RequestNames, startDate, _args.JobGuid)
+                );
+            }
+            catch (System.ServiceModel.FaultException<MoDel.Framework.Faults.SecurityFault> e)
+            {
+                App.HandleServiceSecurityException(e);
+                throw;
+            }
 
             // The fetch times are saved before processing. If processing fails, the re-enqueued
             // run still asks from one day earlier because of the overlap in

@@ -490,7 +490,7 @@ namespace MoDel.Tasks
 			SubmitResult response;
 			try
 			{
-				var convertedDocument = AutoMapper.Mapper.Map<Document2>(_document);
+				var convertedDocument = AutoMapper.Mapper.Map<Document2>(MoDel.Security.EntityEncryption.Decrypt(_document, ContextFactory.GetService<EntityCache>(_scope).GetDocumentPasswordHash(_document)));
 				if (_vehicle.UserGuid.HasValue)
 				{
 					convertedDocument.EncryptedByUser = true;

@@ -237,9 +237,9 @@ namespace MoDel.ViewModels
                             // match the key of the stored user.
                             var userTokenPref = $"CachedUser_{Username}";
                             
-                            Preferences.Clear(userTokenPref);
-                            Preferences.Clear("LastUserGuid");
-                            Preferences.Clear("LastUserToken");
+                            Preferences.Remove(userTokenPref);
+                            Preferences.Remove("LastUserGuid");
+                            Preferences.Remove("LastUserToken");
 
                             // The login page replaces the whole navigation stack, so this screen
                             // cannot be returned to once the account is gone.

@@ -76,6 +76,9 @@ namespace MoDel.ViewModels
                 (source, args) => App.BeginInvokeOnMainThread(() => SwitchTo(args.TabType)));
             MessagingCenter.Subscribe<BroadcastSource, TabType>(this, "TabNotificationCountChanged",
                 (source, type) => TaskHelper.RunUnattended(() => UpdateNewsCount(type)));
+            // Pushed jobs and messages change both counts, whichever tab shows.
+            MessagingCenter.Subscribe<BroadcastSource, PushNotificationHandledEventArgs>(this, MessagingCenterKeys.PushedNotificationsReceived,
+                (source, args) => TaskHelper.RunUnattended(LoadAsync));
         }
 
         public ObservableCollection<TabItem> Tabs { get; }
@@ -151,7 +154,9 @@ namespace MoDel.ViewModels
                                 .CountAsync(r => r.IsImported == false && r.RequestName != "send_message" && r.IsDeleted == false && r.IsViewed == false);
                             break;
                         case TabType.Messages:
-                            count = await context.ChatMessages.CountAsync(m => !m.IsViewed);
+                            // Only the jobs on the phone, as the messages tab lists them.
+                            var chats = await context.Vehicles.Select(v => v.BaseUniqueId ?? v.UniqueId).ToListAsync();
+                            count = await context.ChatMessages.CountAsync(m => !m.IsViewed && m.VehicleGuid != null && chats.Contains(m.VehicleGuid.Value));
                             break;
                         default:
                             count = 0;

@@ -4,15 +4,21 @@ using Xamarin.Forms;
 namespace MoDel.UI.Controls
 {
     /// <summary>
-    /// One row of the settings list. It holds the values only; its ControlTemplate shows them and
-    /// binds them with TemplateBinding (a switch to IsSelected, a tap to ClickCommand).
+    /// One row of the settings list. Its ControlTemplate shows the values and binds them with
+    /// TemplateBinding (a switch to IsSelected); a tap on a row with a ClickCommand runs it.
     /// </summary>
     public class SettingsItem : TemplatedView
     {
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(SettingsItem), null);
         public static readonly BindableProperty DescriptionProperty = BindableProperty.Create(nameof(Description), typeof(string), typeof(SettingsItem), null);
         public static readonly BindableProperty IsSelectedProperty = BindableProperty.Create(nameof(IsSelected), typeof(bool), typeof(SettingsItem), false, BindingMode.TwoWay);
-        public static readonly BindableProperty ClickCommandProperty = BindableProperty.Create(nameof(ClickCommand), typeof(ICommand), typeof(SettingsItem), null);
+        public static readonly BindableProperty ClickCommandProperty = BindableProperty.Create(nameof(ClickCommand), typeof(ICommand), typeof(SettingsItem), null,
+            propertyChanged: (b, o, n) =>
+            {
+                var item = (SettingsItem)b;
+                item.GestureRecognizers.Clear();
+                if (n != null) item.GestureRecognizers.Add(new TapGestureRecognizer { Command = (ICommand)n });
+            });
 
         public string Title
         {
