@@ -298,8 +298,18 @@ namespace MoDel.Headless
         /// </summary>
         public bool Settle(TimeSpan? max = null) => Loop.RunUntilIdle(max ?? Options.Settle, settle: true);
 
-        /// <summary>`wait N`: lets the UI loop run until idle with no timer due within N seconds, at most N seconds.</summary>
-        public bool Wait(TimeSpan time) => Loop.RunUntilIdle(time);
+        /// <summary>
+        /// `wait N`: N seconds pass, as for a user who waits; the UI loop, its timers and the app's background work
+        /// run meanwhile. False: still busy at the end.
+        /// </summary>
+        public bool Wait(TimeSpan time)
+        {
+            var end = DateTime.UtcNow + time;
+            Loop.RunUntilIdle(time);
+            var left = end - DateTime.UtcNow;
+            if (left > TimeSpan.Zero) System.Threading.Thread.Sleep(left);
+            return Loop.RunUntilIdle(TimeSpan.Zero);
+        }
 
         /// <summary>The app goes to the background (Android's OnPause/OnStop) and comes back.</summary>
         public void Sleep() { Loop.Invoke(() => Application.Current?.SendSleep()); Settle(); }

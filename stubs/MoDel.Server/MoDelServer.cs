@@ -251,7 +251,6 @@ namespace MoDel.Server
         {
             var resp = http.Response;
             resp.StatusCode = status;
-            resp.KeepAlive = false; // the listener drops idle connections the app's pool would reuse
             resp.ContentType = contentType;
             resp.ContentLength64 = body.Length;
             resp.OutputStream.Write(body, 0, body.Length);
