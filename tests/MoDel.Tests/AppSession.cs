@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using MoDel.ApiClient;
 using MoDel.Headless;
 using MoDel.Server;
@@ -52,6 +53,8 @@ namespace MoDel.Tests
                     PopupNavigation.Instance.RemovePageAsync(popup, false);
             });
             App.Dispose();
+            // So are the message subscriptions: view models of this session must not answer the next one's messages.
+            typeof(Xamarin.Forms.MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             Connectivity.SetNetworkAccess(NetworkAccess.Internet);
             Server.Stop();
             XamarinBrokerServiceClient.ClearRoutes();
