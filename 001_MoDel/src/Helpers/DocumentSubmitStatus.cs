@@ -16,6 +16,6 @@ namespace MoDel.Helpers
         /// <summary>
         /// The server has the document and all it needs; the last state of a submission.
         /// </summary>
-        public const SubmitDocumentStatus Delivered = SubmitDocumentStatus.Sent;
+        public const SubmitDocumentStatus Delivered = SubmitDocumentStatus.Completed;
     }
 }

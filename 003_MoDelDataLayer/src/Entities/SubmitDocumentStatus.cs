@@ -78,14 +78,19 @@ namespace MoDel.DataLayer.Entities
         Submitting = Confirmed,
         [Display(Name = "document_status_sent")]
         UploadingPictures = Sent,
-        [Display(Name = "document_status_sent")]
-        Completed = Sent,
         [Display(Name = "v4_document_status_failed")]
         Error = Failed,
         MarkAsDeleted = ClosedLocally,
 
         FailedAndShouldBeIgnored = 11,
         Canceled = 12,
-        CollectionFormCreated = 13
+        CollectionFormCreated = 13,
+
+        /// <summary>
+        /// The server has confirmed the document and all it needs; apart from Sent, which the send
+        /// task uses while pictures are still to go.
+        /// </summary>
+        [Display(Name = "document_status_sent")]
+        Completed = 14
     }
 }
