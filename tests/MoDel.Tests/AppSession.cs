@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
 using MoDel.ApiClient;
 using MoDel.Headless;
 using MoDel.Server;
@@ -43,6 +45,24 @@ namespace MoDel.Tests
         /// <summary>Logs in from the login page of a new data folder (its terms box is shown once).</summary>
         public string LogIn(string username = "driver1", string password = "Passw0rd1") =>
             Do($"type 1 {username}", $"type 2 {password}", "toggle 6", "tap 3", "wait 3");
+
+        /// <summary>The number the screen gives the first usable line that holds text.</summary>
+        public static string Number(string screen, string text) =>
+            Regex.Match(screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value;
+
+        /// <summary>The number of a job's row or card: the line just above its reg plate.</summary>
+        public static string RowOf(string screen, string reg) => (int.Parse(Number(screen, "\"" + reg + "\"")) - 1).ToString();
+
+        /// <summary>One value from the app's database (null for a NULL).</summary>
+        public object Scalar(string sql)
+        {
+            using var db = new SqliteConnection($"Data Source={Path.Combine(Folder, "modeldb.sqlite")}");
+            db.Open();
+            using var cmd = db.CreateCommand();
+            cmd.CommandText = sql;
+            var value = cmd.ExecuteScalar();
+            return value is DBNull ? null : value;
+        }
 
         public void Dispose()
         {

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using SkiaSharp;
 using Xunit;
 
@@ -17,16 +15,10 @@ namespace MoDel.Tests
 
         public void Dispose() => _s.Dispose();
 
-        private static string N(string screen, string text) =>
-            Regex.Match(screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value;
-
-        /// <summary>The number of a job's row: the line just above its reg plate.</summary>
-        private static string Row(string screen, string reg) => (int.Parse(N(screen, "\"" + reg + "\"")) - 1).ToString();
-
         private string LogInWithJob(string reg, string pin)
         {
             _s.LogIn();
-            _s.Do("tap " + N(_s.Do("tap \"Yes\"", "wait 1"), "add_job.png"));
+            _s.Do("tap " + AppSession.Number(_s.Do("tap \"Yes\"", "wait 1"), "add_job.png"));
             var screen = _s.Do($"type 1 {reg}", $"type 2 {pin}", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
             Assert.True(screen.Contains(reg), _s.Output.ToString());
             return screen;
@@ -39,29 +31,20 @@ namespace MoDel.Tests
             return done();
         }
 
-        private object Scalar(string sql)
-        {
-            using var db = new SqliteConnection($"Data Source={Path.Combine(_s.Folder, "modeldb.sqlite")}");
-            db.Open();
-            using var cmd = db.CreateCommand();
-            cmd.CommandText = sql;
-            return cmd.ExecuteScalar();
-        }
-
         [Fact]
         public void ExpensesWithAPhotoReachTheServerWithTheRecipientsTheCheckAccepts()
         {
-            var screen = _s.Do("tap " + N(LogInWithJob("AB12CDE", "1234"), "tab_expenses.png"));
+            var screen = _s.Do("tap " + AppSession.Number(LogInWithJob("AB12CDE", "1234"), "tab_expenses.png"));
             Assert.Contains("\"Today's jobs\"", screen);
-            var search = _s.Do("type " + N(screen, "entry [Reg. no.]") + " zz");
+            var search = _s.Do("type " + AppSession.Number(screen, "entry [Reg. no.]") + " zz");
             Assert.DoesNotContain("AB12CDE", search);
-            screen = _s.Do("tap " + N(search, "btn_clear_search.png"));
+            screen = _s.Do("tap " + AppSession.Number(search, "btn_clear_search.png"));
 
             // Two expenses: a field of the form and a row added with "+"; the total is read-only and sums them.
-            screen = _s.Do("tap " + Row(screen, "AB12CDE"));
+            screen = _s.Do("tap " + AppSession.RowOf(screen, "AB12CDE"));
             Assert.Contains("== DataFormPage", screen);
-            screen = _s.Do("type " + N(screen, "entry [] \"0,00\"") + " 12,50", "tap \"+\"");
-            var row = int.Parse(N(screen, "entry [] \"\""));
+            screen = _s.Do("type " + AppSession.Number(screen, "entry [] \"0,00\"") + " 12,50", "tap \"+\"");
+            var row = int.Parse(AppSession.Number(screen, "entry [] \"\""));
             screen = _s.Do($"type {row} Hotel", $"type {row + 1} 40");
             Assert.Matches("entry \\[\\] \"52[.,]50*\"", screen);
 
@@ -71,11 +54,11 @@ namespace MoDel.Tests
                 bitmap.Erase(SKColors.Orange);
                 File.WriteAllBytes(photo, bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray());
             }
-            _s.Do($"photo {photo}", "tap " + N(screen, "ic_add_a_photo.png"), "tap \"Choose image\"", "tap \"Confirm\"");
+            _s.Do($"photo {photo}", "tap " + AppSession.Number(screen, "ic_add_a_photo.png"), "tap \"Choose image\"", "tap \"Confirm\"");
             Assert.True(WaitFor(() => _s.Screen.Contains("== PhotoEditorPage") && _s.Screen.Contains("\"Remove\"")), _s.Screen);
 
             screen = _s.Do("back");
-            screen = _s.Do("tap " + N(screen, "check_white.png"), "tap \"Confirm\"");
+            screen = _s.Do("tap " + AppSession.Number(screen, "check_white.png"), "tap \"Confirm\"");
             Assert.Contains("\"driver1@example.test\"", screen);
             Assert.Contains("The email address is not valid.", _s.Do("type 1 me@x", "tap \"Yes\""));
             Assert.Contains("== EditTextPopupPage", _s.Do("type 1 a@b.com;;", "tap \"Yes\""));
@@ -84,14 +67,14 @@ namespace MoDel.Tests
             Assert.True(WaitFor(() => _s.Server.Execute("docs").Contains("pictures 1/1, e-mail to a@b.com, c@d.com")), _s.Server.Execute("docs"));
             // Submitted expenses leave the list while "Exclude submitted" is on.
             Assert.DoesNotContain("AB12CDE", _s.Do("wait 1"));
-            Assert.Contains("AB12CDE", _s.Do("toggle " + N(_s.Screen, "checkbox")));
+            Assert.Contains("AB12CDE", _s.Do("toggle " + AppSession.Number(_s.Screen, "checkbox")));
         }
 
         [Fact]
         public void CheckOutAndCheckInFromTheFormReachTheServerOnceTheFormIsValid()
         {
-            var screen = _s.Do("tap " + N(LogInWithJob("EF56GHI", "2468"), "tab_compound_stopover.png"));
-            screen = _s.Do("tap " + Row(screen, "EF56GHI"), "tap \"Check out\"", "type 3 12a", "tap \"Submit\"");
+            var screen = _s.Do("tap " + AppSession.Number(LogInWithJob("EF56GHI", "2468"), "tab_compound_stopover.png"));
+            screen = _s.Do("tap " + AppSession.RowOf(screen, "EF56GHI"), "tap \"Check out\"", "type 3 12a", "tap \"Submit\"");
             Assert.Contains("This field is required.", screen);
             Assert.Contains("Only whole numbers are allowed.", screen);
             Assert.Contains("A signature is required.", screen);
@@ -101,33 +84,33 @@ namespace MoDel.Tests
             // The job tracks its location: checking out turns tracking on.
             Assert.Contains("Location tracking is now enabled.", _s.Do("draw 4", "tap \"Submit\""));
             _s.Do("tap \"OK\"", "wait 1");
-            Assert.Equal(0L, Scalar("select Paused from tActiveVehicle"));
+            Assert.Equal(0L, _s.Scalar("select Paused from tActiveVehicle"));
 
             // Checking in and keeping the job pauses its tracking.
-            _s.Do("tap " + Row(_s.Screen, "EF56GHI"), "tap \"Check in\"", "type 2 Yard B", "type 3 12500", "draw 4", "tap \"Submit\"");
+            _s.Do("tap " + AppSession.RowOf(_s.Screen, "EF56GHI"), "tap \"Check in\"", "type 2 Yard B", "type 3 12500", "draw 4", "tap \"Submit\"");
             _s.Do("tap \"Keep job\"");
             Assert.True(WaitFor(() => _s.Screen.Contains("Location tracking is now disabled.")));
             _s.Do("tap \"OK\"");
-            Assert.Equal(1L, Scalar("select Paused from tActiveVehicle"));
+            Assert.Equal(1L, _s.Scalar("select Paused from tActiveVehicle"));
 
             Assert.True(WaitFor(() => _serverLog.ToString().Contains("CheckIn EF56GHI at 'Yard B', mileage 12500")), _serverLog.ToString());
             Assert.Contains("CheckOut EF56GHI at 'Compound A', mileage 12345", _serverLog.ToString());
-            Assert.Equal(0L, Scalar("select count(*) from tCheckInOut where Status <> 2 or length(EncodedSignature) < 100"));
+            Assert.Equal(0L, _s.Scalar("select count(*) from tCheckInOut where Status <> 2 or length(EncodedSignature) < 100"));
         }
 
         [Fact]
         public void ACheckInTheServerMissedGoesAgainAfterTheNextLogin()
         {
-            var screen = _s.Do("tap " + N(LogInWithJob("AB12CDE", "1234"), "tab_compound_stopover.png"));
+            var screen = _s.Do("tap " + AppSession.Number(LogInWithJob("AB12CDE", "1234"), "tab_compound_stopover.png"));
             var port = _s.Server.Port;
             _s.Server.Stop();
-            _s.Do("tap " + Row(screen, "AB12CDE"), "tap \"Check in\"", "type 2 Yard E", "type 3 500", "draw 4", "tap \"Submit\"", "tap \"Keep job\"", "wait 2");
-            Assert.Equal(0L, Scalar("select Status from tCheckInOut"));
+            _s.Do("tap " + AppSession.RowOf(screen, "AB12CDE"), "tap \"Check in\"", "type 2 Yard E", "type 3 500", "draw 4", "tap \"Submit\"", "tap \"Keep job\"", "wait 2");
+            Assert.Equal(0L, _s.Scalar("select Status from tCheckInOut"));
 
             _s.Server.Start(port);
             _s.Do("tap 1", "tap \"Log out\"", "wait 1", "type 2 Passw0rd1", "tap \"Log in\"", "wait 3");
             Assert.True(WaitFor(() => _serverLog.ToString().Contains("CheckIn AB12CDE at 'Yard E', mileage 500")), _serverLog.ToString());
-            Assert.True(WaitFor(() => 2L.Equals(Scalar("select Status from tCheckInOut"))));
+            Assert.True(WaitFor(() => 2L.Equals(_s.Scalar("select Status from tCheckInOut"))));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using MoDel.Views.Popup;
 using Rg.Plugins.Popup.Services;
 using Xunit;
@@ -16,27 +15,10 @@ namespace MoDel.Tests
 
         public void Dispose() => _s.Dispose();
 
-        /// <summary>The number the screen gives the first usable line that holds text.</summary>
-        private static string N(string screen, string text) =>
-            Regex.Match(screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value;
-
-        /// <summary>The number of a job card: the row just above its reg plate.</summary>
-        private static string Card(string screen, string reg) => (int.Parse(N(screen, "\"" + reg + "\"")) - 1).ToString();
-
         private string AddJob(string reg, string pin)
         {
-            _s.Do("tap " + N(_s.Screen, "add_job.png"));
+            _s.Do("tap " + AppSession.Number(_s.Screen, "add_job.png"));
             return _s.Do($"type 1 {reg}", $"type 2 {pin}", "tap \"Confirm\"", "wait 2");
-        }
-
-        private object Scalar(string sql)
-        {
-            using var db = new SqliteConnection($"Data Source={Path.Combine(_s.Folder, "modeldb.sqlite")}");
-            db.Open();
-            using var cmd = db.CreateCommand();
-            cmd.CommandText = sql;
-            var value = cmd.ExecuteScalar();
-            return value is DBNull ? null : value;
         }
 
         private string JobLine(string reg) => _s.Server.Execute("jobs").Split('\n').First(l => l.Contains(reg));
@@ -52,19 +34,19 @@ namespace MoDel.Tests
             Assert.Contains("\"Today's jobs\"", home);
             Assert.DoesNotContain("\"Future jobs\"", home);
             Assert.Contains("\"Documents: 0/2\"", home);
-            Assert.Equal(1L, Scalar("select IsEncryptedInDb from tVehicle2 where Code = 'AB12CDE'"));
-            Assert.NotNull(Scalar("select EncryptedData from tVehicle2 where Code = 'AB12CDE'"));
-            Assert.Null(Scalar("select VIN from tVehicle2 where Code = 'AB12CDE'"));
-            Assert.Equal(3L, Scalar("select count(*) from tDocumentModel d join tVehicle2 v on v.Id = d.VehicleId where v.Code = 'AB12CDE'"));
+            Assert.Equal(1L, _s.Scalar("select IsEncryptedInDb from tVehicle2 where Code = 'AB12CDE'"));
+            Assert.NotNull(_s.Scalar("select EncryptedData from tVehicle2 where Code = 'AB12CDE'"));
+            Assert.Null(_s.Scalar("select VIN from tVehicle2 where Code = 'AB12CDE'"));
+            Assert.Equal(3L, _s.Scalar("select count(*) from tDocumentModel d join tVehicle2 v on v.Id = d.VehicleId where v.Code = 'AB12CDE'"));
 
             // The same job again asks before it overwrites the one on the device.
             AddJob("AB12CDE", "1234");
             Assert.Contains("is already on this device", _s.Do("tap \"Confirm\"", "wait 1"));
 
             // Search on the reg: none matches, then clear.
-            var search = _s.Do("type " + N(_s.Do("tap \"Cancel\"", "wait 1", "tap \"Cancel\""), "entry [Reg. no.]") + " XYZ", "wait 1");
+            var search = _s.Do("type " + AppSession.Number(_s.Do("tap \"Cancel\"", "wait 1", "tap \"Cancel\""), "entry [Reg. no.]") + " XYZ", "wait 1");
             Assert.Contains("\"No jobs\"", search);
-            Assert.Contains("AB12CDE", _s.Do("tap " + N(search, "btn_clear_search.png"), "wait 1"));
+            Assert.Contains("AB12CDE", _s.Do("tap " + AppSession.Number(search, "btn_clear_search.png"), "wait 1"));
 
             // The banner: no network, then the server down.
             Assert.Contains("Please check your internet connection.", _s.Do("offline", "wait 1"));
@@ -81,7 +63,7 @@ namespace MoDel.Tests
             Assert.Contains("The vehicle was not found.", _s.Do("type 1 ZZ99ZZZ", "type 2 0000", "tap \"Confirm\"", "wait 2"));
             Assert.Contains("The profile was not found.", _s.Do("type 1 NP22STU", "type 2 4444", "tap \"Confirm\"", "wait 2"));
             Assert.Contains("== AddJobPopupPage", _s.Screen);
-            Assert.Equal(0L, Scalar("select count(*) from tVehicle2"));
+            Assert.Equal(0L, _s.Scalar("select count(*) from tVehicle2"));
         }
 
         [Fact]
@@ -95,18 +77,18 @@ namespace MoDel.Tests
             Assert.Contains("\"EF56GHI\"", home);
             Assert.DoesNotContain("Documents:", home);
 
-            Assert.Contains("== PushJobDownloadPopupPage", _s.Do("tap " + Card(home, "CD34EFG")));
+            Assert.Contains("== PushJobDownloadPopupPage", _s.Do("tap " + AppSession.RowOf(home, "CD34EFG")));
             Assert.Contains("== AddJobDetailsPopupPage", _s.Do("tap \"Confirm\"", "wait 2"));
             home = _s.Do("tap \"Confirm\"", "wait 3");
             Assert.Single(Regex.Matches(home, "Documents: 0/2"));
 
             // A job pushed later comes in with pull-to-refresh; download-all takes every pushed job.
             _s.Server.Execute("push driver1 AB12CDE");
-            home = _s.Do("tap " + N(home, "refresh (pull down"), "wait 2");
+            home = _s.Do("tap " + AppSession.Number(home, "refresh (pull down"), "wait 2");
             Assert.Contains("\"AB12CDE\"", home);
-            _s.Do("tap " + N(home, "cloud_download_white.png"), "wait 4");
+            _s.Do("tap " + AppSession.Number(home, "cloud_download_white.png"), "wait 4");
             Assert.Equal(3, Regex.Matches(_s.Screen, "Documents: 0/2").Count);
-            Assert.Equal(0L, Scalar("select count(*) from PushedJob"));
+            Assert.Equal(0L, _s.Scalar("select count(*) from PushedJob"));
         }
 
         [Fact]
@@ -116,7 +98,7 @@ namespace MoDel.Tests
             _s.Do("tap \"Yes\"", "wait 1");
             AddJob("AB12CDE", "1234");
             _s.Do("tap \"Confirm\"", "wait 3");
-            var id = (long)Scalar("select Id from tVehicle2 where Code = 'AB12CDE'");
+            var id = (long)_s.Scalar("select Id from tVehicle2 where Code = 'AB12CDE'");
 
             // As Home pushes it for a job that is not the driver's own.
             _s.App.Host.Run(() => PopupNavigation.Instance.PushAsync(new PinCodeConfirmationPopupPage(id, "AB12CDE", "car.png", true)));
@@ -134,15 +116,15 @@ namespace MoDel.Tests
             AddJob("AB12CDE", "1234");
             var home = _s.Do("tap \"Confirm\"", "wait 3");
             Assert.Contains("on the phone of driver1", JobLine("AB12CDE"));
-            var details = _s.Do("tap " + Card(home, "AB12CDE"), "wait 1");
+            var details = _s.Do("tap " + AppSession.RowOf(home, "AB12CDE"), "wait 1");
             Assert.Contains("== JobDetailsPage", details);
             Assert.Contains("~ another app opens https://www.google.com/maps/dir/?api=1&destination=2+Station+Road%2C+York%2C+YO1+1AA",
-                _s.Do("tap " + N(details, "ic_gps_fixed_black.png")) + _s.Output);
+                _s.Do("tap " + AppSession.Number(details, "ic_gps_fixed_black.png")) + _s.Output);
 
             home = _s.Do("tap \"Remove job\"", "tap \"Yes\"", "wait 2");
             Assert.DoesNotContain("AB12CDE", home);
-            Assert.NotNull(Scalar("select RemovedAt from tVehicle2 where Code = 'AB12CDE'"));
-            Assert.Equal(0L, Scalar("select count(*) from tDocumentModel d join tForm2 f on f.Id = d.FormId where f.TypeName <> 'EXPENSES'"));
+            Assert.NotNull(_s.Scalar("select RemovedAt from tVehicle2 where Code = 'AB12CDE'"));
+            Assert.Equal(0L, _s.Scalar("select count(*) from tDocumentModel d join tForm2 f on f.Id = d.FormId where f.TypeName <> 'EXPENSES'"));
             Assert.DoesNotContain("on the phone of", JobLine("AB12CDE"));
         }
     }
