@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +8,7 @@ using Microsoft.Data.Sqlite;
 using MoDel.ApiClient;
 using MoDel.Headless;
 using MoDel.Server;
+using MoDel.Tasks;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 
@@ -62,6 +64,15 @@ namespace MoDel.Tests
             cmd.CommandText = sql;
             var value = cmd.ExecuteScalar();
             return value is DBNull ? null : value;
+        }
+
+        /// <summary>The queued tasks' retry delays (minutes on the phone) are over now.</summary>
+        public static void RetryDelaysPass()
+        {
+            var tasks = (List<ITaskBase>)typeof(TaskManager).GetField("_tasks", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(TaskManager.Instance)!;
+            lock (tasks)
+                foreach (var task in tasks)
+                    task.ExecuteOnTime = DateTime.Now;
         }
 
         public void Dispose()

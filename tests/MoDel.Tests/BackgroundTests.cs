@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using MoDel.Data;
 using MoDel.DataLayer.Entities.Geolocation;
-using MoDel.Tasks;
 using Xunit;
 
 namespace MoDel.Tests
@@ -19,15 +16,6 @@ namespace MoDel.Tests
         public BackgroundTests() => _session.Server.Output = TextWriter.Synchronized(_serverLog);
 
         public void Dispose() => _session.Dispose();
-
-        /// <summary>The queued tasks' retry delays (minutes on the phone) are over now.</summary>
-        private static void RetryDelaysPass()
-        {
-            var tasks = (List<ITaskBase>)typeof(TaskManager).GetField("_tasks", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(TaskManager.Instance)!;
-            lock (tasks)
-                foreach (var task in tasks)
-                    task.ExecuteOnTime = DateTime.Now;
-        }
 
         private static int StoredEvents()
         {
@@ -53,7 +41,7 @@ namespace MoDel.Tests
             Assert.True(StoredEvents() > 0);
 
             _session.Server.Start(port);
-            RetryDelaysPass();
+            AppSession.RetryDelaysPass();
             _session.Do("wait 2");
             Assert.Contains("token down1", _session.Server.Execute("devices"));
             Assert.Contains("event(s) received", _serverLog.ToString());

@@ -88,7 +88,7 @@ namespace www.ralrador.com.MoDel.Entities {
         AgentNotes = 16,
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
-        FirstSignature = 17,
+        FirstSignature = Signature,
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         NumberDecimal = 18,
