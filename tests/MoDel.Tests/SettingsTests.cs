@@ -108,8 +108,10 @@ namespace MoDel.Tests
         }
 
         [Fact]
-        public void DeletingTheAccountNeedsTheRightEmailAndRemovesTheCachedLogin()
+        public void DeletingTheAccountNeedsTheRightEmailAndRemovesTheJobsAndTheCachedLogin()
         {
+            _s.Do("tap " + AppSession.Number(_s.Screen, "add_job.png"), "type 1 AB12CDE", "type 2 1234", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
+            Assert.Equal(1L, _s.Scalar("select count(*) from tVehicle2"));
             Open("Driver profile");
             Assert.Contains("The email address is not valid.", _s.Do("tap \"Delete account\"", "type 1 abc", "tap \"Yes\""));
             var screen = _s.Do("type 1 wrong@example.test", "tap \"Yes\"", "wait 1");
@@ -121,6 +123,8 @@ namespace MoDel.Tests
             Assert.Equal("", Preferences.Get("LastUserToken", ""));
             Assert.Equal("", Preferences.Get("LastUserGuid", ""));
             Assert.Equal("", Preferences.Get("CachedUser_driver1", ""));
+            Assert.Equal(0L, _s.Scalar("select count(*) from tVehicle2"));
+            Assert.Equal(0L, _s.Scalar("select count(*) from tDocumentModel"));
             Assert.Contains("Invalid username or password", _s.Do("type 2 Passw0rd1", "tap \"Log in\"", "wait 1"));
         }
 
