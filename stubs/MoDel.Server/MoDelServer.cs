@@ -62,6 +62,9 @@ namespace MoDel.Server
         /// <summary>Where the server prints what it does; Console.Out unless changed. Null = silent.</summary>
         public TextWriter Output { get; set; } = Console.Out;
 
+        /// <summary>The largest SOAP request taken, as the service's message size quota; a larger one gets HTTP 413.</summary>
+        public int MaxRequestBytes { get; set; } = 4 << 20;
+
         /// <summary>Raised for each e-mail, SMS or push the server "sends".</summary>
         public event Action<SentMessage> MessageSent;
 
@@ -202,6 +205,12 @@ namespace MoDel.Server
             {
                 var dispatcher = Is(path, BrokerPath) ? _broker : _service;
                 var body = ReadAll(req.InputStream);
+                if (body.Length > MaxRequestBytes)
+                {
+                    Log($"{Now} {req.HttpMethod} {path}: {body.Length} bytes → 413");
+                    Reply(http, 413, "text/plain", Encoding.UTF8.GetBytes("Request Entity Too Large"));
+                    return;
+                }
                 var call = new CallContext { BaseUrl = baseUrl, RemoteEndPoint = req.RemoteEndPoint?.ToString() };
                 foreach (string h in req.Headers) call.HttpHeaders[h] = req.Headers[h];
                 var action = req.Headers["SOAPAction"];

@@ -277,6 +277,7 @@ namespace MoDel.Server
                 if (v.UniqueId == Guid.Empty) v.UniqueId = ServerState.GuidFrom("vehicle:" + reg);
                 v.BaseUniqueId ??= v.UniqueId;
                 if (string.IsNullOrEmpty(v.SecureKey)) v.SecureKey = ServerState.HexFrom("vehiclekey:" + reg, 24);
+                if (v.LocationTracking && string.IsNullOrEmpty(v.LocationToken)) v.LocationToken = s.LocationToken();
                 if (string.IsNullOrEmpty(v.Name)) v.Name = reg;
                 if (sv.RequiredInDays.HasValue) v.DateRequired = DateTime.UtcNow.Date.AddDays(sv.RequiredInDays.Value).AddHours(12);
                 v.DeliveryTransactionDate ??= v.DateRequired; // the date the app shows for jobs not from Incubator

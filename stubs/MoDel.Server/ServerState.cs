@@ -156,6 +156,19 @@ namespace MoDel.Server
         public readonly Dictionary<string, GeneratedImage> ImagesByHash = new Dictionary<string, GeneratedImage>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, GeneratedImage> ImagesByGuid = new Dictionary<string, GeneratedImage>(StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>
+        /// The key pair tracked jobs' positions are encrypted for: a job with location tracking carries its public
+        /// half as LocationToken (RSAParameters as XML, the form the app reads it in).
+        /// </summary>
+        public readonly RSA LocationKey = RSA.Create(2048);
+
+        public string LocationToken()
+        {
+            using var writer = new System.IO.StringWriter();
+            new System.Xml.Serialization.XmlSerializer(typeof(RSAParameters)).Serialize(writer, LocationKey.ExportParameters(false));
+            return writer.ToString();
+        }
+
         private long _nextVehicleId = 5001;
         // The app keys stored push requests by Id, so each run of the server starts above the last one's.
         private long _nextPushId = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond;

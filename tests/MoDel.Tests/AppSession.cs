@@ -66,6 +66,14 @@ namespace MoDel.Tests
             return value is DBNull ? null : value;
         }
 
+        /// <summary>Lets the app work half a second at a time until done holds, at most the seconds given.</summary>
+        public bool WaitFor(Func<bool> done, int seconds = 15)
+        {
+            var until = DateTime.UtcNow.AddSeconds(seconds);
+            while (!done() && DateTime.UtcNow < until) Do("wait 0.5");
+            return done();
+        }
+
         /// <summary>The queued tasks' retry delays (minutes on the phone) are over now.</summary>
         public static void RetryDelaysPass()
         {
@@ -87,6 +95,9 @@ namespace MoDel.Tests
             // So are the message subscriptions: view models of this session must not answer the next one's messages.
             typeof(Xamarin.Forms.MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             Connectivity.SetNetworkAccess(NetworkAccess.Internet);
+            // And the phone's location: switched on, no fix yet.
+            Plugin.Geolocator.CrossGeolocator.Current.IsGeolocationEnabled = true;
+            Xamarin.Essentials.Geolocation.SetLocation(null);
             Server.Stop();
             XamarinBrokerServiceClient.ClearRoutes();
         }

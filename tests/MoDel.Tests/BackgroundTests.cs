@@ -1,8 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
 using MoDel.Data;
 using MoDel.DataLayer.Entities.Geolocation;
+using MoDel.Framework.Faults;
+using MoDel.Logging;
 using Xunit;
 
 namespace MoDel.Tests
@@ -46,6 +49,58 @@ namespace MoDel.Tests
             Assert.Contains("token down1", _session.Server.Execute("devices"));
             Assert.Contains("event(s) received", _serverLog.ToString());
             Assert.Equal(0, StoredEvents());
+        }
+
+        [Fact]
+        public void EventsTooLargeForTheServerInOneRequestGoInHalvedBatches()
+        {
+            _session.LogIn();
+            _session.Server.MaxRequestBytes = 12000;
+            for (int i = 0; i < 12; i++)
+                EventManager.LogException(new InvalidOperationException($"event {i} " + new string('x', 600))).Wait();
+            for (int i = 0; i < 12 && StoredEvents() > 0; i++)
+            {
+                AppSession.RetryDelaysPass();
+                _session.Do("wait 1");
+            }
+            Assert.Equal(0, StoredEvents());
+            Assert.Contains("→ 413", _serverLog.ToString());
+        }
+
+        [Fact]
+        public void NetworkFailuresWhileOfflineAndSecurityFaultsAreNotLogged()
+        {
+            int before = StoredEvents();
+            _session.Do("offline");
+            EventManager.LogException(new EndpointNotFoundException("no route while offline")).Wait();
+            EventManager.LogException(new Exception("wrapped", new System.Net.Sockets.SocketException())).Wait();
+            EventManager.LogException(new FaultException<SecurityFault>(new SecurityFault())).Wait();
+            Assert.Equal(before, StoredEvents());
+
+            _session.Do("online");
+            EventManager.LogException(new EndpointNotFoundException("no route while online")).Wait();
+            EventManager.LogException(new FaultException<SecurityFault>(new SecurityFault())).Wait();
+            Assert.Equal(before + 1, StoredEvents());
+        }
+
+        [Fact]
+        public void APositionOfAnActiveJobIsStoredEncryptedAndQueuedAndGpsOffIsNotified()
+        {
+            _session.Server.Execute("update EF56GHI SendJobActive=false");
+            _session.LogIn("driver2", "Passw0rd2");
+            _session.Do("tap " + AppSession.Number(_session.Do("tap \"Yes\"", "wait 1"), "add_job.png"));
+            _session.Do("type 1 EF56GHI", "type 2 2468", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
+            // Activated by hand; the activation finds no fix within its five seconds and is queued without one.
+            _session.Do("tap " + AppSession.RowOf(_session.Screen, "EF56GHI"), "wait 1", "tap \"OK\"", "tap \"Activate\"", "tap \"Yes\"", "wait 6");
+            Assert.Contains("location service started", _session.Output.ToString());
+            Assert.Equal(1L, _session.Scalar($"select count(*) from tTrackingData where Type = {(int)ActivityType.JobActive} and TrackingActivityId <> 0"));
+
+            _session.Do("gps 52.4 -1.51");
+            Assert.True(_session.WaitFor(() => 1L.Equals(_session.Scalar("select count(*) from tLocationData where EncryptedLocation is not null"))));
+            Assert.Equal(1L, _session.Scalar($"select count(*) from tTrackingData where Type = {(int)ActivityType.JobLocation} and LocationDataId <> 0 and TrackingActivityId <> 0 and Status = {(int)TrackingDataStatus.Pending}"));
+
+            _session.Do("gps off", "wait 1");
+            Assert.Contains("notification 12: \"Tracking timeout\"", _session.Output.ToString());
         }
     }
 }

@@ -24,13 +24,6 @@ namespace MoDel.Tests
             return screen;
         }
 
-        private bool WaitFor(Func<bool> done, int seconds = 15)
-        {
-            var until = DateTime.UtcNow.AddSeconds(seconds);
-            while (!done() && DateTime.UtcNow < until) _s.Do("wait 0.5");
-            return done();
-        }
-
         [Fact]
         public void ExpensesWithAPhotoReachTheServerWithTheRecipientsTheCheckAccepts()
         {
@@ -55,7 +48,7 @@ namespace MoDel.Tests
                 File.WriteAllBytes(photo, bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray());
             }
             _s.Do($"photo {photo}", "tap " + AppSession.Number(screen, "ic_add_a_photo.png"), "tap \"Choose image\"", "tap \"Confirm\"");
-            Assert.True(WaitFor(() => _s.Screen.Contains("== PhotoEditorPage") && _s.Screen.Contains("\"Remove\"")), _s.Screen);
+            Assert.True(_s.WaitFor(() => _s.Screen.Contains("== PhotoEditorPage") && _s.Screen.Contains("\"Remove\"")), _s.Screen);
 
             screen = _s.Do("back");
             screen = _s.Do("tap " + AppSession.Number(screen, "check_white.png"), "tap \"Confirm\"");
@@ -64,7 +57,7 @@ namespace MoDel.Tests
             Assert.Contains("== EditTextPopupPage", _s.Do("type 1 a@b.com;;", "tap \"Yes\""));
             Assert.Contains("== MainPage", _s.Do("type 1 a@b.com; c@d.com", "tap \"Yes\"", "wait 1"));
 
-            Assert.True(WaitFor(() => _s.Server.Execute("docs").Contains("pictures 1/1, e-mail to a@b.com, c@d.com")), _s.Server.Execute("docs"));
+            Assert.True(_s.WaitFor(() => _s.Server.Execute("docs").Contains("pictures 1/1, e-mail to a@b.com, c@d.com")), _s.Server.Execute("docs"));
             // Submitted expenses leave the list while "Exclude submitted" is on.
             Assert.DoesNotContain("AB12CDE", _s.Do("wait 1"));
             Assert.Contains("AB12CDE", _s.Do("toggle " + AppSession.Number(_s.Screen, "checkbox")));
@@ -89,13 +82,13 @@ namespace MoDel.Tests
             // Checking in and keeping the job pauses its tracking.
             _s.Do("tap " + AppSession.RowOf(_s.Screen, "EF56GHI"), "tap \"Check in\"", "type 2 Yard B", "type 3 12500", "draw 4", "tap \"Submit\"");
             _s.Do("tap \"Keep job\"");
-            Assert.True(WaitFor(() => _s.Screen.Contains("Location tracking is now disabled.")));
+            Assert.True(_s.WaitFor(() => _s.Screen.Contains("Location tracking is now disabled.")));
             _s.Do("tap \"OK\"");
             Assert.Equal(1L, _s.Scalar("select Paused from tActiveVehicle"));
 
-            Assert.True(WaitFor(() => _serverLog.ToString().Contains("CheckIn EF56GHI at 'Yard B', mileage 12500")), _serverLog.ToString());
+            Assert.True(_s.WaitFor(() => _serverLog.ToString().Contains("CheckIn EF56GHI at 'Yard B', mileage 12500")), _serverLog.ToString());
             Assert.Contains("CheckOut EF56GHI at 'Compound A', mileage 12345", _serverLog.ToString());
-            Assert.Equal(0L, _s.Scalar("select count(*) from tCheckInOut where Status <> 2 or length(EncodedSignature) < 100"));
+            Assert.True(_s.WaitFor(() => 0L.Equals(_s.Scalar("select count(*) from tCheckInOut where Status <> 2 or length(EncodedSignature) < 100"))));
         }
 
         [Fact]
@@ -109,8 +102,8 @@ namespace MoDel.Tests
 
             _s.Server.Start(port);
             _s.Do("tap 1", "tap \"Log out\"", "wait 1", "type 2 Passw0rd1", "tap \"Log in\"", "wait 3");
-            Assert.True(WaitFor(() => _serverLog.ToString().Contains("CheckIn AB12CDE at 'Yard E', mileage 500")), _serverLog.ToString());
-            Assert.True(WaitFor(() => 2L.Equals(_s.Scalar("select Status from tCheckInOut"))));
+            Assert.True(_s.WaitFor(() => _serverLog.ToString().Contains("CheckIn AB12CDE at 'Yard E', mileage 500")), _serverLog.ToString());
+            Assert.True(_s.WaitFor(() => 2L.Equals(_s.Scalar("select Status from tCheckInOut"))));
         }
     }
 }

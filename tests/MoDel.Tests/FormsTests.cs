@@ -40,8 +40,11 @@ namespace MoDel.Tests
         private string SignAndFinish(string name)
         {
             _s.Do($"type {AppSession.Number(_s.Screen, "entry [Name]")} {name}", "draw " + AppSession.Number(_s.Screen, "signature pad"));
-            Assert.Contains("Have you finished filling in", Tap("check_white.png", "wait 2"));
-            return _s.Do("tap \"Confirm\"", "wait 2");
+            Tap("check_white.png");
+            Assert.True(_s.WaitFor(() => _s.Screen.Contains("Have you finished filling in")), _s.Screen);
+            _s.Do("tap \"Confirm\"");
+            Assert.True(_s.WaitFor(() => _s.Screen.Contains("== JobDetailsPage")), _s.Screen);
+            return _s.Do("wait 1");
         }
 
         /// <summary>The Collection form from its first page to the handover, with a damage and its photo.</summary>
@@ -58,12 +61,13 @@ namespace MoDel.Tests
             page = Next();
             Assert.Contains("flat car", page);
             var car = AppSession.Number(page, "flat car");
-            _s.Do($"photo {_photo}", $"draw {car} 0.3,0.5", "wait 1", $"draw {car} 0.5,0.5", "wait 1", "tap \"Scratch\"", "tap \"Deep\"", "tap \"Confirm\"", "wait 3");
-            Assert.Contains("Left rear door: Scratch - Deep", _s.Screen);
+            _s.Do($"photo {_photo}", $"draw {car} 0.3,0.5", "wait 1", $"draw {car} 0.5,0.5", "wait 1", "tap \"Scratch\"", "tap \"Deep\"", "tap \"Confirm\"");
+            Assert.True(_s.WaitFor(() => _s.Screen.Contains("Left rear door: Scratch - Deep")), _s.Screen);
             _s.Do($"type {AppSession.Number(_s.Screen, "editor [Add a comment]")} Deep scratch", "back", "wait 1");
             Assert.Contains("\"Scratch - Deep\" | \"Left rear door\" | \"1\"", _s.Screen);
             _s.Do($"photo {_photo}");
-            Tap("tap: image ic_add_a_photo.png", "wait 3");
+            Tap("tap: image ic_add_a_photo.png");
+            Assert.True(_s.WaitFor(() => _s.Screen.Contains("insert_photo_black.png")), _s.Screen);
 
             // Every region is looked at; one left without damage is confirmed.
             for (int i = 0; i < 10 && !_s.Screen.Contains("\"Extras\""); i++)
@@ -113,7 +117,9 @@ namespace MoDel.Tests
 
             int port = _s.Server.Port;
             _s.Server.Stop();
-            var details = _s.Do("tap \"Submit\"", "tap \"Yes\"", "wait 3");
+            _s.Do("tap \"Submit\"", "tap \"Yes\"");
+            _s.WaitFor(() => _s.Screen.Split("button \"Retry\"").Length == 3);
+            var details = _s.Screen;
             Assert.Matches(@"""Collection""\s+""Failed""\s+\[\d+\] button ""Retry""", details);
             Assert.Matches(@"""Delivery""\s+""Failed""\s+\[\d+\] button ""Retry""", details);
 

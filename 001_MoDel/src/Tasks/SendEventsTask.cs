@@ -139,6 +139,12 @@ namespace MoDel.Tasks
                 }
                 return SendResult.Success;
             }
+            catch (System.ServiceModel.ProtocolException pe) when (pe.Message.Contains("(413)"))
+            {
+                // .NET's WCF client reports the server's HTTP 413 this way rather than as a WebException.
+                await EventManager.LogException(pe, ww2w.EventLevel.Warning, "Upload failed (HTTP 413) in send events task, thread: " + Thread.CurrentThread.Name!);
+                return SendResult.Http413;
+            }
             catch (WebException we)
             {
                 // Only HTTP 413 triggers halving. Every other web failure is reported as
