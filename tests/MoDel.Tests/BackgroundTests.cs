@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading.Tasks;
 using MoDel.Data;
 using MoDel.DataLayer.Entities.Geolocation;
 using MoDel.Framework.Faults;
@@ -52,12 +53,12 @@ namespace MoDel.Tests
         }
 
         [Fact]
-        public void EventsTooLargeForTheServerInOneRequestGoInHalvedBatches()
+        public async Task EventsTooLargeForTheServerInOneRequestGoInHalvedBatches()
         {
             _session.LogIn();
             _session.Server.MaxRequestBytes = 12000;
             for (int i = 0; i < 12; i++)
-                EventManager.LogException(new InvalidOperationException($"event {i} " + new string('x', 600))).Wait();
+                await EventManager.LogException(new InvalidOperationException($"event {i} " + new string('x', 600)));
             for (int i = 0; i < 12 && StoredEvents() > 0; i++)
             {
                 AppSession.RetryDelaysPass();
@@ -68,18 +69,18 @@ namespace MoDel.Tests
         }
 
         [Fact]
-        public void NetworkFailuresWhileOfflineAndSecurityFaultsAreNotLogged()
+        public async Task NetworkFailuresWhileOfflineAndSecurityFaultsAreNotLogged()
         {
             int before = StoredEvents();
             _session.Do("offline");
-            EventManager.LogException(new EndpointNotFoundException("no route while offline")).Wait();
-            EventManager.LogException(new Exception("wrapped", new System.Net.Sockets.SocketException())).Wait();
-            EventManager.LogException(new FaultException<SecurityFault>(new SecurityFault())).Wait();
+            await EventManager.LogException(new EndpointNotFoundException("no route while offline"));
+            await EventManager.LogException(new Exception("wrapped", new System.Net.Sockets.SocketException()));
+            await EventManager.LogException(new FaultException<SecurityFault>(new SecurityFault()));
             Assert.Equal(before, StoredEvents());
 
             _session.Do("online");
-            EventManager.LogException(new EndpointNotFoundException("no route while online")).Wait();
-            EventManager.LogException(new FaultException<SecurityFault>(new SecurityFault())).Wait();
+            await EventManager.LogException(new EndpointNotFoundException("no route while online"));
+            await EventManager.LogException(new FaultException<SecurityFault>(new SecurityFault()));
             Assert.Equal(before + 1, StoredEvents());
         }
 
