@@ -108,10 +108,15 @@ namespace MoDel.Tests
             FillCollectionUpToHandover();
             SignAndFinish("Carla Collins");
 
-            // Delivery takes the mileage and comment from the Collection.
+            // Delivery takes the mileage from the Collection.
             _s.Do("tap \"Delivery\"", "wait 1");
             Tap("baseline_file_copy_black.png");
             Assert.Contains("entry [] \"12345\"", _s.Do("tap \"Collection\"", "tap \"Confirm\"", "wait 1"));
+
+            // A receiver clears the comment (the form's Clean event); the snackbar's undo brings it back.
+            _s.Do("tap \"Optional\"", "type 1 Left at the gate", "tap \"Confirm\"");
+            Assert.Contains("This field was removed: Comments", _s.Do($"type {AppSession.Number(_s.Screen, "entry [Optional]")} Bob"));
+            Assert.Contains("link \"Left at the gate\"", _s.Do("tap \"UNDO\"", "wait 1"));
             Next();
             Assert.Contains("\"Delivery\" | \"Completed\"", SignAndFinish("Dave Dee"));
 
@@ -132,7 +137,7 @@ namespace MoDel.Tests
             }
             var docs = _s.Server.Execute("docs");
             Assert.Matches(@"Collection .* Complete +fields 11, pictures 2/2", docs);
-            Assert.Matches(@"Delivery .* Complete +fields 4,", docs);
+            Assert.Matches(@"Delivery .* Complete +fields 5,", docs);
             Assert.DoesNotContain("AB12CDE", _s.Do("back", "wait 1"));
         }
     }

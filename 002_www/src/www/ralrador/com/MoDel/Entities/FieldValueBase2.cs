@@ -17,12 +17,15 @@ namespace www.ralrador.com.MoDel.Entities {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(SignatureFieldValue2))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(StringFieldValue2))]
     public class FieldValueBase2 : EntityBase {
+    }
+    
+    public static class FieldValueBase2Extensions {
         
         /// <summary>
-        /// This value as T, or null when it is of another kind.
+        /// The value as T, or null when it is of another kind or there is none.
         /// </summary>
-        public T As<T>() where T : FieldValueBase2 {
-            return this as T;
+        public static T As<T>(this FieldValueBase2 value) where T : FieldValueBase2 {
+            return value as T;
         }
     }
 }
