@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using MoDel.ViewModels;
 using Xunit;
 
@@ -18,9 +17,7 @@ namespace MoDel.Tests
         private string Until(string text, int seconds = 15, Func<string> of = null)
         {
             of ??= () => _s.Screen;
-            var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!of().Contains(text) && DateTime.UtcNow < end)
-                Thread.Sleep(200);
+            _s.WaitFor(() => of().Contains(text), seconds);
             Assert.Contains(text, of());
             return of();
         }
