@@ -45,11 +45,13 @@ namespace MoDel.Tests
             Assert.True(StoredEvents() > 0);
 
             _session.Server.Start(port);
-            AppSession.RetryDelaysPass();
-            _session.Do("wait 2");
-            Assert.Contains("token down1", _session.Server.Execute("devices"));
+            // Each retry may log its own failure: the queue is run again until both are out.
+            Assert.True(_session.WaitFor(() =>
+            {
+                AppSession.RetryDelaysPass();
+                return StoredEvents() == 0 && _session.Server.Execute("devices").Contains("token down1");
+            }));
             Assert.Contains("event(s) received", _serverLog.ToString());
-            Assert.Equal(0, StoredEvents());
         }
 
         [Fact]
