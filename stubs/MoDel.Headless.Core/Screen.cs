@@ -351,7 +351,10 @@ namespace MoDel.Headless
         {
             if (e == null) return;
             if (e is VisualElement ve && (!ve.IsVisible || ve.Opacity <= 0)) return;
-            bool enabled = !(e is VisualElement v2) || v2.IsEnabled;
+            // As on Android, a disabled layout takes the touches meant for what it holds.
+            bool enabled = true;
+            for (var up = e; up != null && enabled; up = up.Parent)
+                enabled = !(up is VisualElement v2) || v2.IsEnabled;
 
             foreach (var rule in _rules)
             {

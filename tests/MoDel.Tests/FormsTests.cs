@@ -81,7 +81,7 @@ namespace MoDel.Tests
         }
 
         [Fact]
-        public void FillingTheCollectionChecksEachPageKeepsTheDamageAndMarksTheDocumentCompleted()
+        public void FillingTheCollectionChecksEachPageKeepsTheDamageAndMarksTheDocumentCompletedAndReadOnly()
         {
             OpenJob();
             FillCollectionUpToHandover();
@@ -99,6 +99,10 @@ namespace MoDel.Tests
             Assert.Contains("\"Submit\" (disabled)", details);
             Assert.Equal(2L, _s.Scalar("select SubmitStatus from tDocumentModel d join tForm2 f on f.Id = d.FormId where f.TypeName = 'COLLECTION'"));
             Assert.Contains("\"Documents: 1/2\"", _s.Do("back", "wait 1"));
+
+            // Opened again, the finished document can't be changed.
+            _s.Do("tap " + AppSession.RowOf(_s.Screen, "AB12CDE"), "wait 1");
+            Assert.Contains("entry [] \"12345\" (disabled)", _s.Do("tap \"Collection\"", "wait 1"));
         }
 
         [Fact]
