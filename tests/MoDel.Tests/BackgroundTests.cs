@@ -31,8 +31,8 @@ namespace MoDel.Tests
         public void ATokenReachesTheServer()
         {
             _session.LogIn();
-            _session.Do("token abc", "wait 1");
-            Assert.Contains("token abc", _session.Server.Execute("devices"));
+            _session.Do("token abc");
+            Assert.True(_session.WaitFor(() => _session.Server.Execute("devices").Contains("token abc")));
         }
 
         [Fact]
@@ -94,16 +94,16 @@ namespace MoDel.Tests
             _session.Do("tap " + AppSession.Number(_session.Do("tap \"Yes\"", "wait 1"), "add_job.png"));
             _session.Do("type 1 EF56GHI", "type 2 2468", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
             // Activated by hand; the activation finds no fix within its five seconds and is queued without one.
-            _session.Do("tap " + AppSession.RowOf(_session.Screen, "EF56GHI"), "wait 1", "tap \"OK\"", "tap \"Activate\"", "tap \"Yes\"", "wait 6");
+            _session.Do("tap " + AppSession.RowOf(_session.Screen, "EF56GHI"), "wait 1", "tap \"OK\"", "tap \"Activate\"", "tap \"Yes\"");
+            Assert.True(_session.WaitFor(() => 1L.Equals(_session.Scalar($"select count(*) from tTrackingData where Type = {(int)ActivityType.JobActive} and TrackingActivityId <> 0"))));
             Assert.Contains("location service started", _session.Output.ToString());
-            Assert.Equal(1L, _session.Scalar($"select count(*) from tTrackingData where Type = {(int)ActivityType.JobActive} and TrackingActivityId <> 0"));
 
             _session.Do("gps 52.4 -1.51");
             Assert.True(_session.WaitFor(() => 1L.Equals(_session.Scalar("select count(*) from tLocationData where EncryptedLocation is not null"))));
             Assert.Equal(1L, _session.Scalar($"select count(*) from tTrackingData where Type = {(int)ActivityType.JobLocation} and LocationDataId <> 0 and TrackingActivityId <> 0 and Status = {(int)TrackingDataStatus.Pending}"));
 
-            _session.Do("gps off", "wait 1");
-            Assert.Contains("notification 12: \"Tracking timeout\"", _session.Output.ToString());
+            _session.Do("gps off");
+            Assert.True(_session.WaitFor(() => _session.Output.ToString().Contains("notification 12: \"Tracking timeout\"")));
         }
     }
 }
