@@ -48,6 +48,10 @@ namespace MoDel.Tests
         public string LogIn(string username = "driver1", string password = "Passw0rd1") =>
             Do($"type 1 {username}", $"type 2 {password}", "toggle 6", "tap 3", "wait 3");
 
+        /// <summary>Adds a job by its reg and PIN from Home and downloads it; the screen after, back on Home.</summary>
+        public string AddJob(string reg, string pin) =>
+            Do("tap " + Number(Screen, "add_job.png"), $"type 1 {reg}", $"type 2 {pin}", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
+
         /// <summary>The number the screen gives the first usable line that holds text.</summary>
         public static string Number(string screen, string text) =>
             Regex.Match(screen, @"\[(\d+)\][^\n]*" + Regex.Escape(text)).Groups[1].Value;
@@ -74,8 +78,11 @@ namespace MoDel.Tests
             return done();
         }
 
+        /// <summary>As WaitFor, with the queued tasks' retry delays over at each look.</summary>
+        public bool RetryUntil(Func<bool> done, int seconds = 15) => WaitFor(() => { RetryDelaysPass(); return done(); }, seconds);
+
         /// <summary>The queued tasks' retry delays (minutes on the phone) are over now.</summary>
-        public static void RetryDelaysPass()
+        private static void RetryDelaysPass()
         {
             var tasks = (List<ITaskBase>)typeof(TaskManager).GetField("_tasks", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(TaskManager.Instance)!;
             lock (tasks)

@@ -46,11 +46,7 @@ namespace MoDel.Tests
 
             _session.Server.Start(port);
             // Each retry may log its own failure: the queue is run again until both are out.
-            Assert.True(_session.WaitFor(() =>
-            {
-                AppSession.RetryDelaysPass();
-                return StoredEvents() == 0 && _session.Server.Execute("devices").Contains("token down1");
-            }));
+            Assert.True(_session.RetryUntil(() => StoredEvents() == 0 && _session.Server.Execute("devices").Contains("token down1")));
             Assert.Contains("event(s) received", _serverLog.ToString());
         }
 
@@ -61,12 +57,7 @@ namespace MoDel.Tests
             _session.Server.MaxRequestBytes = 12000;
             for (int i = 0; i < 12; i++)
                 await EventManager.LogException(new InvalidOperationException($"event {i} " + new string('x', 600)));
-            for (int i = 0; i < 12 && StoredEvents() > 0; i++)
-            {
-                AppSession.RetryDelaysPass();
-                _session.Do("wait 1");
-            }
-            Assert.Equal(0, StoredEvents());
+            Assert.True(_session.RetryUntil(() => StoredEvents() == 0, 12));
             Assert.Contains("→ 413", _serverLog.ToString());
         }
 
@@ -91,8 +82,8 @@ namespace MoDel.Tests
         {
             _session.Server.Execute("update EF56GHI SendJobActive=false");
             _session.LogIn("driver2", "Passw0rd2");
-            _session.Do("tap " + AppSession.Number(_session.Do("tap \"Yes\"", "wait 1"), "add_job.png"));
-            _session.Do("type 1 EF56GHI", "type 2 2468", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
+            _session.Do("tap \"Yes\"", "wait 1");
+            _session.AddJob("EF56GHI", "2468");
             // Activated by hand; the activation finds no fix within its five seconds and is queued without one.
             _session.Do("tap " + AppSession.RowOf(_session.Screen, "EF56GHI"), "wait 1", "tap \"OK\"", "tap \"Activate\"", "tap \"Yes\"");
             Assert.True(_session.WaitFor(() => 1L.Equals(_session.Scalar($"select count(*) from tTrackingData where Type = {(int)ActivityType.JobActive} and TrackingActivityId <> 0"))));

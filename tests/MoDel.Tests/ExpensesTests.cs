@@ -18,8 +18,8 @@ namespace MoDel.Tests
         private string LogInWithJob(string reg, string pin)
         {
             _s.LogIn();
-            _s.Do("tap " + AppSession.Number(_s.Do("tap \"Yes\"", "wait 1"), "add_job.png"));
-            var screen = _s.Do($"type 1 {reg}", $"type 2 {pin}", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
+            _s.Do("tap \"Yes\"", "wait 1");
+            var screen = _s.AddJob(reg, pin);
             Assert.True(screen.Contains(reg), _s.Output.ToString());
             return screen;
         }

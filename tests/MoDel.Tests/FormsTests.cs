@@ -31,8 +31,7 @@ namespace MoDel.Tests
         {
             _s.LogIn();
             _s.Do("tap \"Yes\"", "wait 1");
-            Tap("add_job.png");
-            _s.Do("type 1 AB12CDE", "type 2 1234", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
+            _s.AddJob("AB12CDE", "1234");
             _s.Do("tap " + AppSession.RowOf(_s.Screen, "AB12CDE"), "wait 1");
         }
 
@@ -134,11 +133,7 @@ namespace MoDel.Tests
 
             _s.Server.Start(port);
             _s.Do("tap \"Retry\"", "wait 2");
-            for (int i = 0; i < 8 && _s.Server.Execute("docs").Split('\n').Count(l => l.Contains(" Complete ")) < 2; i++)
-            {
-                AppSession.RetryDelaysPass();
-                _s.Do("wait 2");
-            }
+            _s.RetryUntil(() => _s.Server.Execute("docs").Split('\n').Count(l => l.Contains(" Complete ")) == 2, 16);
             var docs = _s.Server.Execute("docs");
             Assert.Matches(@"Collection .* Complete +fields 11, pictures 2/2", docs);
             Assert.Matches(@"Delivery .* Complete +fields 5,", docs);

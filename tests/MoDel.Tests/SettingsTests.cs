@@ -110,7 +110,7 @@ namespace MoDel.Tests
         [Fact]
         public void DeletingTheAccountNeedsTheRightEmailAndRemovesTheJobsAndTheCachedLogin()
         {
-            _s.Do("tap " + AppSession.Number(_s.Screen, "add_job.png"), "type 1 AB12CDE", "type 2 1234", "tap \"Confirm\"", "wait 2", "tap \"Confirm\"", "wait 3");
+            _s.AddJob("AB12CDE", "1234");
             Assert.Equal(1L, _s.Scalar("select count(*) from tVehicle2"));
             Open("Driver profile");
             Assert.Contains("The email address is not valid.", _s.Do("tap \"Delete account\"", "type 1 abc", "tap \"Yes\""));
