@@ -120,6 +120,13 @@ namespace MoDel.Tests
             // Read in the chat: no count on the list or the tab bar.
             var list = _s.Do("back");
             Assert.DoesNotContain("tab_messages.png | ", list);
+
+            // A new message counts alone: the ones read stay read when the day is fetched again.
+            _s.Server.SendMessage("AB12CDE", "Ring the bell");
+            PushLast();
+            Until("tab_messages.png | \"", of: () => _s.Do("wait 0.5"));
+            Assert.Contains("tab_messages.png | \"1\"", _s.Screen);
+            Assert.Equal(1L, _s.Scalar("SELECT COUNT(*) FROM tChatMessage WHERE IsViewed = 0"));
         }
 
         /// <summary>The number the screen gives the element shown as the text.</summary>

@@ -24,7 +24,7 @@ namespace MoDel.Helpers
             // A vehicle is identified by its base id when it has one, which is what incoming
             // messages are matched against.
             var vehicles = context.Vehicles.Select(v => v.BaseUniqueId ?? v.UniqueId).Distinct().ToList();
-            var lastMessages = context.ChatMessages.Select(cm => new { cm.Id, cm.Guid }).ToList().ToDictionary(cm => cm.Guid, cm => cm);
+            var lastMessages = context.ChatMessages.Select(cm => new { cm.Id, cm.Guid, cm.IsViewed }).ToList().ToDictionary(cm => cm.Guid, cm => cm);
 
             var userGuid = App.CurrentIdentity.Guid;
             foreach (var message in messages)
@@ -40,11 +40,12 @@ namespace MoDel.Helpers
 
                 long lastMessageId = 0;
                 // A known Guid reuses the local Id so the message is updated instead of stored
-                // twice.
+                // twice, and keeps whether it was read.
                 if (lastMessages.ContainsKey(message.Guid))
                 {
                     lastMessageId = lastMessages[message.Guid].Id;
                     chatMessage.Id = lastMessageId;
+                    chatMessage.IsViewed = lastMessages[message.Guid].IsViewed;
                 }
                 context.AddOrUpdate(chatMessage, lastMessageId);
             }
