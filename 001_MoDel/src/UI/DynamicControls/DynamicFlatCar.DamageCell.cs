@@ -1,70 +1,73 @@
 using FFImageLoading.Forms;
 using MoDel.Data;
-using MoDel.Resx;
+using MoDel.Localization;
 using MoDel.UI.Controls;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace MoDel.UI.DynamicControls
 {
     public partial class DynamicFlatCar
     {
         /// <summary>
-        /// The row of a damage in the damages list.
+        /// Gets the template of the cells that show a damage.
         /// </summary>
         DataTemplate DamageCellTemplate => new DataTemplate(CreateDamageCell);
 
-        /// <summary>
-        /// Own resources (with the merged default styles) first, then the application's.
-        /// </summary>
         object FindResource(string key)
         {
+            // Page-level resources win over application resources; a key missing from both makes
+            // the application lookup throw instead of returning null.
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return value;
             return Application.Current.Resources[key];
         }
 
-        /// <summary>
-        /// A framed row with the damage's first photo, its name, its area and its number of
-        /// photos. A copied damage has the read-only background, and the outlines turn read-only
-        /// with the whole control. The "remove" action passes the damage to DamageRemoveCommand.
-        /// </summary>
         ViewCell CreateDamageCell()
         {
             var removeItem = new MenuItem
             {
-                Text = TextResources.remove,
+                Text = (string)((IMarkupExtension)new TranslateExtension { Text = "remove" }).ProvideValue(null),
                 IsDestructive = true
             };
-            // Each cell's binding context is its damage, so the command comes from the control.
-            removeItem.SetBinding(MenuItem.CommandProperty, new Binding(nameof(DamageRemoveCommand), source: RootContext));
+            // The command comes from RootContext rather than the cell's own binding context,
+            // because each cell's context is the damage item itself; the item is passed separately
+            // as the parameter.
+            removeItem.SetBinding(MenuItem.CommandProperty, new Binding("DamageRemoveCommand", source: RootContext));
+            // Binding "." hands the whole damage item to the remove command, so the command knows
+            // which entry to remove.
             removeItem.SetBinding(MenuItem.CommandParameterProperty, new Binding("."));
 
             var frame = new Forms9Patch.Frame
             {
                 HasShadow = true,
-                BackgroundColor = (Color)FindResource("LightColor"),
-                OutlineColor = (Color)FindResource("DataControlTintColor"),
+                BackgroundColor = (Xamarin.Forms.Color)FindResource("LightColor"),
+                OutlineColor = (Xamarin.Forms.Color)FindResource("DataControlTintColor"),
                 OutlineWidth = 1,
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 Padding = new Thickness(10, 3, 6, 3),
                 BorderRadius = 15
             };
+            // A copied damage gets the read-only background colour; only the fill changes, so the
+            // outline still reflects the form's own state.
             frame.Triggers.Add(new DataTrigger(typeof(Forms9Patch.Frame))
             {
                 Binding = new Binding("IsCopy"),
                 Value = true,
                 Setters =
                 {
-                    new Setter { Property = VisualElement.BackgroundColorProperty, Value = FindResource("ReadonlyDamageBackgroundColor") }
+                    new Setter { Property = Forms9Patch.Frame.BackgroundColorProperty, Value = FindResource("ReadonlyDamageBackgroundColor") }
                 }
             });
+            // This trigger binds to RootContext, not the item, so every cell's outline follows the
+            // read-only state of the whole form at once.
             frame.Triggers.Add(new DataTrigger(typeof(Forms9Patch.Frame))
             {
-                Binding = new Binding(nameof(IsReadOnly), source: RootContext),
+                Binding = new Binding("IsReadOnly", source: RootContext),
                 Value = true,
                 Setters =
                 {
-                    new Setter { Property = Forms9Patch.ContentView.OutlineColorProperty, Value = FindResource("ReadonlyDamageBorderColor") }
+                    new Setter { Property = Forms9Patch.Frame.OutlineColorProperty, Value = FindResource("ReadonlyDamageBorderColor") }
                 }
             });
 
@@ -81,6 +84,8 @@ namespace MoDel.UI.DynamicControls
                 }
             };
 
+            // Downsampling to the 76 x 57 request keeps decoded thumbnails small, since a list may
+            // hold many full-size damage photos.
             var photo = new CachedImage
             {
                 DownsampleToViewSize = true,
@@ -90,6 +95,8 @@ namespace MoDel.UI.DynamicControls
                 HeightRequest = 57,
                 CacheKeyFactory = new DamagePhotoCacheKeyFactory()
             };
+            // The source binding is set after CacheKeyFactory so the first load already uses the
+            // damage-specific cache key.
             photo.SetBinding(CachedImage.SourceProperty, "PreviewImageSource");
 
             var photoFrame = new CustomFrameF9P
@@ -97,8 +104,8 @@ namespace MoDel.UI.DynamicControls
                 BorderRadius = 0,
                 IsClippedToBounds = true,
                 Padding = new Thickness(1),
-                OutlineColor = (Color)FindResource("DataControlBorderColor"),
-                BackgroundColor = (Color)FindResource("PhotoBackgroundColor"),
+                OutlineColor = (Xamarin.Forms.Color)FindResource("DataControlBorderColor"),
+                BackgroundColor = (Xamarin.Forms.Color)FindResource("PhotoBackgroundColor"),
                 OutlineRadius = 0,
                 OutlineWidth = 1,
                 Margin = new Thickness(0, 6, 6, 6),
@@ -108,52 +115,54 @@ namespace MoDel.UI.DynamicControls
             };
             grid.Children.Add(photoFrame, 0, 0);
 
-            var nameLabel = new Label
+            var nameLabel = new Xamarin.Forms.Label
             {
                 Style = (Style)FindResource("TextLabelTruncatedStyle"),
-                FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),
+                FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Xamarin.Forms.Label)),
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 VerticalOptions = LayoutOptions.StartAndExpand,
                 MaxLines = 2
             };
-            nameLabel.SetBinding(Label.TextProperty, "Name");
+            nameLabel.SetBinding(Xamarin.Forms.Label.TextProperty, "Name");
 
-            var detailLabel = new Label
+            var detailLabel = new Xamarin.Forms.Label
             {
                 Style = (Style)FindResource("TextLabelTruncatedStyle"),
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
+                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Xamarin.Forms.Label)),
                 Margin = new Thickness(0, 6, 0, 0)
             };
-            detailLabel.SetBinding(Label.TextProperty, "Detail");
+            detailLabel.SetBinding(Xamarin.Forms.Label.TextProperty, "Detail");
 
-            var picturesLabel = new Label
+            var picturesLabel = new Xamarin.Forms.Label
             {
                 Style = (Style)FindResource("TextLabelStyle"),
                 HorizontalOptions = LayoutOptions.End,
-                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label))
+                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Xamarin.Forms.Label))
             };
-            picturesLabel.SetBinding(Label.TextProperty, "PicturesNumber");
+            // The picture count sits at the end of the same row as the detail so the detail can
+            // truncate without pushing the count off the cell.
+            picturesLabel.SetBinding(Xamarin.Forms.Label.TextProperty, "PicturesNumber");
 
-            var textStack = new StackLayout
+            var bottomStack = new Xamarin.Forms.StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                VerticalOptions = LayoutOptions.End,
+                Children = { detailLabel, picturesLabel }
+            };
+
+            var textStack = new Xamarin.Forms.StackLayout
             {
                 Orientation = StackOrientation.Vertical,
                 Margin = new Thickness(0, 6, 3, 6),
-                Children =
-                {
-                    nameLabel,
-                    new StackLayout
-                    {
-                        Orientation = StackOrientation.Horizontal,
-                        VerticalOptions = LayoutOptions.End,
-                        Children = { detailLabel, picturesLabel }
-                    }
-                }
+                Children = { nameLabel, bottomStack }
             };
             grid.Children.Add(textStack, 1, 0);
 
             frame.Content = grid;
 
+            // The remove item is attached as a context action, so it appears on swipe or long
+            // press rather than inside the visible cell.
             return new ViewCell
             {
                 View = frame,

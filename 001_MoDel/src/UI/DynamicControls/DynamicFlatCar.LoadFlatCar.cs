@@ -7,96 +7,117 @@ using www.ralrador.com.MoDel.Entities;
 
 namespace MoDel.UI.DynamicControls
 {
-    public partial class DynamicFlatCar
-    {
-        /// <summary>
-        /// The control itself; the damage cells bind their commands to it.
-        /// </summary>
-        private DynamicFlatCar RootContext;
+	public partial class DynamicFlatCar
+	{
+		/// <summary>
+		/// The control itself; the damage cells bind their commands to it.
+		/// </summary>
+		private DynamicFlatCar RootContext;
 
-        /// <summary>
-        /// The damages list, whose header is the flat-car picture.
-        /// </summary>
-        private AutoSizedListView ScrollableView;
+		/// <summary>
+		/// The damages list, whose header is the flat-car picture.
+		/// </summary>
+		private AutoSizedListView ScrollableView;
 
-        /// <summary>
-        /// Picks the flat car to show and loads it. A selector named by the configuration wins:
-        /// the selector group stored for the vehicle gives the selector whose type matches the
-        /// document's "VehicleTypeSelector" value, or else its first selector. Without one, the
-        /// configured flat car is used, and the type defaults to "car". Per-vehicle form settings
-        /// decide whether damages may be copied, over the configuration. The regions' colours
-        /// become the incomplete highlights and the section marks start empty. Left-hand drive
-        /// vehicles are drawn mirrored.
-        /// </summary>
-        private async Task LoadFlatCar(FlatCarConfiguration2 flatCarConfiguration)
-        {
-            _isFlatCarFullyLoaded = false;
-            IsReview = flatCarConfiguration.IsReview;
-            var dc = EditingContext.Scope.GetDataContext();
+		public async Task LoadFlatCar(FlatCarConfiguration2 flatCarConfiguration)
+		{
+			// Cleared first and set only after the diagram finishes loading, so an exception part
+			// way leaves the flag false.
+			_isFlatCarFullyLoaded = false;
+			IsReview = flatCarConfiguration.IsReview;
+			var dc = this.EditingContext.Scope.GetDataContext();
 
-            var vehicle = await dc.Vehicles.Where(v => v.Id == EditingContext.VehicleId)
-                                  .Select(v => new
-                                  {
-                                      v.HasFormSettings,
-                                      v.CopyDamages,
-                                      v.UniqueId,
-                                      v.VehicleType,
-                                      v.DamageTreeId
-                                  })
-                                  .FirstOrDefaultAsync();
+			long? damageTreeId = null;
+			var results = await dc.Vehicles.Where(v => v.Id == EditingContext.VehicleId)
+			                      .Select(v => new
+			                                   {
+				                                   v.VehicleSource,
+				                                   v.HasFormSettings,
+				                                   v.CopyDamages,
+				                                   v.UniqueId,
+				                                   v.VehicleType,
+				                                   v.DamageTreeId
+			                                   })
+			                      .FirstOrDefaultAsync();
+			// FirstOrDefaultAsync returns null when no vehicle has this id, so this line assumes
+			// the vehicle row exists.
+			damageTreeId = results.DamageTreeId;
+			// Per-vehicle form settings override the configuration; the configuration value
+			// applies only when the vehicle has none.
+			_allowCopyDamages = results.HasFormSettings
+				? results.CopyDamages
+				: flatCarConfiguration.AllowCopyDamages;
 
-            _allowCopyDamages = vehicle.HasFormSettings
-                ? vehicle.CopyDamages
-                : flatCarConfiguration.AllowCopyDamages;
+			var selectorName = flatCarConfiguration.Selector;
 
-            var selectorName = flatCarConfiguration.Selector;
-            var flatCarId = 0L;
-            if (!string.IsNullOrEmpty(selectorName))
-            {
-                var vehicleUid = vehicle.UniqueId;
-                var selectorGroup = await dc.FlatCarSelectorGroups
-                                            .AsNoTracking()
-                                            .Where(s => s.VehicleUid == vehicleUid && s.SelectorName == selectorName)
-                                            .FirstOrDefaultAsync();
-                if (selectorGroup?.Selectors != null && selectorGroup.Selectors.Length > 0)
-                {
-                    var document = await EditingContext.GetDocument();
-                    FlatCarSelector2 selectedSelector = null;
-                    if (document["VehicleTypeSelector"] is StringFieldValue2 typeSelector)
-                    {
-                        selectedSelector = selectorGroup.Selectors.FirstOrDefault(s => s.Type == typeSelector.Value);
-                        flatCarId = selectedSelector?.FlatCarId ?? 0;
-                    }
+			var flatCarId = 0L;
+			if (!string.IsNullOrEmpty(selectorName))
+			{
+				var vehicleUid = results.UniqueId;
+				var fcs = await dc.FlatCarSelectorGroups
+				                  .AsNoTracking()
+				                  .Where(s =>
+					                         s.VehicleUid == vehicleUid &&
+					                         s.SelectorName == selectorName)
+				                  .FirstOrDefaultAsync();
+				var fcsgs = fcs?.Selectors;
+				if(fcsgs != null){
+					var selector = fcsgs?.FirstOrDefault();
+					if (selector != null)
+					{
+						var document = await EditingContext.GetDocument();
+						var svt = document["VehicleTypeSelector"];
+						FlatCarSelector2 selectedFcs = null;
+						if (svt is StringFieldValue2 typeSelector)
+						{
+							selectedFcs = fcs.Selectors
+							                 .FirstOrDefault(s => s.Type == typeSelector.Value);
+							flatCarId = selectedFcs?.FlatCarId ?? 0;
+						}
 
-                    if (flatCarId <= 0)
-                    {
-                        selectedSelector = selectorGroup.Selectors.First();
-                        flatCarId = selectedSelector.FlatCarId;
-                    }
+						// A matching type selector wins; otherwise the first selector of the group
+						// is used, so a group with selectors always yields a diagram id even when
+						// the document has no usable "VehicleTypeSelector".
+						if (flatCarId <= 0)
+						{
+							selectedFcs = fcs.Selectors
+							                 .First();
+							flatCarId = selectedFcs.FlatCarId;
+						}
 
-                    _type = selectedSelector.Type;
-                    _flatCarDefinitionId = selectedSelector.FlatCarDefinitionId;
-                    _flatCarSelector = selectedSelector;
-                }
-            }
+						if (selectedFcs != null)
+						{
+							this._type = selectedFcs.Type;
+							this._flatCarDefinitionId = selectedFcs.FlatCarDefinitionId;
+						}
+						_flatCarSelector = selectedFcs;
+					}
+				}
+			}
 
-            if (flatCarId <= 0)
-                flatCarId = flatCarConfiguration.FlatCarId;
+			// Zero or negative means no selector matched or none was configured, so the configured
+			// diagram id is the fallback.
+			if (flatCarId <= 0)
+				flatCarId = flatCarConfiguration.FlatCarId;
 
-            if (string.IsNullOrEmpty(_type))
-                _type = "car";
+			// Neither the selector nor the caller supplied a type, so the diagram defaults to
+			// "car".
+			if (string.IsNullOrEmpty(_type))
+				_type = "car";
 
-            _isSkipped = false;
+			_isSkipped = false;
 
-            _flatCarContext = new FlatCarContext(dc, flatCarId, vehicle.DamageTreeId);
-            // The driver side must be known before the mirroring flag is set below.
-            await _flatCarContext.LoadIsRightSideData(EditingContext.VehicleId);
-            await _flatCarContext.LoadFlatCar(regions => _ = UpdateData(regions));
-            _isFlatCarFullyLoaded = true;
+			_flatCarContext = new FlatCarContext(dc, flatCarId, damageTreeId);
+			// Driver side is loaded before the diagram so that IsRightSideDriverCar is known when
+			// the mirroring flag is set below.
+			await _flatCarContext.LoadIsRightSideData(EditingContext.VehicleId);
+			await _flatCarContext.LoadFlatCar(regions => _ = UpdateData(regions));
+			_isFlatCarFullyLoaded = true;
 
-            _currentFlatCarId = flatCarId;
-            _shouldMirror = !_flatCarContext.IsRightSideDriverCar;
-            await UpdateVehicleType(vehicle.VehicleType, dc);
-        }
-    }
+			_currentFlatCarId = flatCarId;
+			// Left-hand drive vehicles are drawn mirrored; right-hand drive ones are not.
+			_shouldMirror = !_flatCarContext.IsRightSideDriverCar;
+			await UpdateVehicleType(results.VehicleType, dc);
+		}
+	}
 }
