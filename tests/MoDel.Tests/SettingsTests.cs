@@ -97,7 +97,8 @@ namespace MoDel.Tests
             File.WriteAllBytes(photo, Convert.FromBase64String(
                 "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
             Open("Driver profile");
-            _s.Do($"photo {photo}", "tap 2", "tap \"Save\"", "wait 1");
+            _s.Do($"photo {photo}", "tap 2", "tap \"Save\"");
+            _s.WaitFor(() => _s.Screen.Contains("Your profile photo has been updated."));
             Assert.Contains("Your profile photo has been updated.", _s.Screen);
             Assert.Contains("== MainPage", _s.Do("tap \"Confirm\"", "wait 1"));
             Assert.Contains("profile photo of driver1 stored", _serverLog.ToString());
