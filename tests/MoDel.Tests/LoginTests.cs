@@ -14,8 +14,6 @@ namespace MoDel.Tests
 
         public void Dispose()
         {
-            // The network is the phone's (process-wide here): the next session starts online.
-            _s.Do("online");
             _s.Dispose();
             _restarted?.Stop();
         }
@@ -121,6 +119,10 @@ namespace MoDel.Tests
             _restarted.Start(port);
 
             Assert.Contains("== LoginPage", _s.Do("sleep", "resume", "wait 1"));
+            // Once: the stale session is not tried again in the background, so what the driver types stays.
+            _s.Do("type 2 secret");
+            _s.RetryUntil(() => !_s.Screen.Contains("entry [Password] \"••••••\""), 5);
+            Assert.Contains("entry [Password] \"••••••\"", _s.Screen);
         }
     }
 }

@@ -34,6 +34,8 @@ namespace MoDel.Tasks
 
         private PushedNotificationsEventArgs _args;
 
+        private bool _sessionExpired;
+
         public ProcessNotificationDataTask(PushedNotificationsEventArgs args)
             : base("Process received notification task")
         {
@@ -44,7 +46,8 @@ namespace MoDel.Tasks
 
         public override bool ReEnqueueOnSuccess => false;
 
-        public override bool ReEnqueueOnError => true;
+        // A stale session is not tried again: the next login starts a fresh sync.
+        public override bool ReEnqueueOnError => !_sessionExpired;
 
         public override TimeSpan ReEnqueueDelay => SEND_INTERVAL;
 
@@ -53,7 +56,7 @@ namespace MoDel.Tasks
             var startDate = GetLastPushRequestTime(_args.RequestNames);
             startDate = startDate?.SpecifyKindUTC();
 
-            // Get push requests; a security fault (the session is no longer valid) puts the login page back
+            // Get push requests; a security fault (the session is no longer valid) puts the login page back once
             DevicePushRequestInfo[] requests;
             try
             {
@@ -63,6 +66,7 @@ namespace MoDel.Tasks
             }
             catch (System.ServiceModel.FaultException<MoDel.Framework.Faults.SecurityFault> e)
             {
+                _sessionExpired = true;
                 App.HandleServiceSecurityException(e);
                 throw;
             }
