@@ -12,6 +12,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Threading;
@@ -56,6 +59,7 @@ namespace MoDel.Headless
         readonly Dictionary<int, string> _notificationsShown = new Dictionary<int, string>();
         readonly List<Action> _unhook = new List<Action>();
         Timer _notificationPoll;
+        static readonly IWebProxy _network = HttpClient.DefaultProxy;
         string _nextPhoto;
         bool _disposed;
 
@@ -297,11 +301,18 @@ namespace MoDel.Headless
             Commands.Register("offline", a =>
             {
                 Connectivity.SetNetworkAccess(NetworkAccess.None);
+                // The app's calls go through a proxy on a loopback port that nothing listens on, so they fail to connect.
+                var nowhere = new TcpListener(IPAddress.Loopback, 0);
+                nowhere.Start();
+                var proxy = new WebProxy("http://" + nowhere.LocalEndpoint);
+                nowhere.Stop();
+                WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = proxy;
                 Print("the phone has no network");
             });
             Commands.Register("online", a =>
             {
                 Connectivity.SetNetworkAccess(NetworkAccess.Internet);
+                WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = _network;
                 Print("the phone is online");
             });
             Commands.Register("gps", Gps);

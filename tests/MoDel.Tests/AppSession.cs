@@ -84,11 +84,14 @@ namespace MoDel.Tests
         /// <summary>The queued tasks' retry delays (minutes on the phone) are over now.</summary>
         private static void RetryDelaysPass()
         {
-            var tasks = (List<ITaskBase>)typeof(TaskManager).GetField("_tasks", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(TaskManager.Instance)!;
-            lock (tasks)
-                foreach (var task in tasks)
+            lock (Tasks)
+                foreach (var task in Tasks)
                     task.ExecuteOnTime = DateTime.Now;
         }
+
+        /// <summary>The task runner's queue (the process's, like the runner).</summary>
+        private static List<ITaskBase> Tasks =>
+            (List<ITaskBase>)typeof(TaskManager).GetField("_tasks", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(TaskManager.Instance)!;
 
         public void Dispose()
         {
@@ -98,10 +101,14 @@ namespace MoDel.Tests
                 foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
                     PopupNavigation.Instance.RemovePageAsync(popup, false);
             });
+            // So is the network: the next session starts online.
+            App.Commands.Execute("online");
             App.Dispose();
+            // And the task queue: this session's retries must not run in the next one.
+            lock (Tasks)
+                Tasks.Clear();
             // So are the message subscriptions: view models of this session must not answer the next one's messages.
             typeof(Xamarin.Forms.MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            Connectivity.SetNetworkAccess(NetworkAccess.Internet);
             // And the phone's location: switched on, no fix yet.
             Plugin.Geolocator.CrossGeolocator.Current.IsGeolocationEnabled = true;
             Xamarin.Essentials.Geolocation.SetLocation(null);
