@@ -124,7 +124,7 @@ namespace MoDel.Tests
             // A new message counts alone: the ones read stay read when the day is fetched again.
             _s.Server.SendMessage("AB12CDE", "Ring the bell");
             PushLast();
-            Until("tab_messages.png | \"", of: () => _s.Do("wait 0.5"));
+            Until("tab_messages.png | \"");
             Assert.Contains("tab_messages.png | \"1\"", _s.Screen);
             Assert.Equal(1L, _s.Scalar("SELECT COUNT(*) FROM tChatMessage WHERE IsViewed = 0"));
         }
