@@ -214,6 +214,7 @@ namespace MoDel.Data
 			await Context.SaveChangesAsync();
 			
 			long documentId = encryptedDocument.Id;
+			document.Id = documentId;
 
 			// The plain document is cached under the Id assigned by SaveChangesAsync, so the next
 			// read skips decryption.
@@ -253,7 +254,7 @@ namespace MoDel.Data
             				object databaseValue = databaseValues[property];
             				object valueToWrite;
             				
-            				if (proposedValue == document)
+            				if (!Equals(proposedValue, databaseValue))
             				{
             					valueToWrite = proposedValue;
             				}
@@ -274,6 +275,8 @@ namespace MoDel.Data
 						throw new NotSupportedException("Unexpected concurrency conflicts for " + entry.Metadata.Name);
 					}
 				}
+
+				await Context.SaveChangesAsync();
 			}
 		}
 
