@@ -31,6 +31,9 @@ namespace MoDel.DataForms
     {
         private readonly EditingContext _editingContext;
 
+        // Signature value filled from the email part, reused by the signature's own map.
+        private SignatureFieldValue _loadedSignatureValue;
+
         private const string DEPENDANT_SCOPE_VEHICLE = "Vehicle";
         private const string DEPENDANT_SCOPE_DOCUMENT = "Document";
         private const string DEPENDANT_PROPERTY_DELIVERY_DRIVER = "DeliveryDriver";
@@ -310,7 +313,8 @@ namespace MoDel.DataForms
             try
             {
                 bool anyPropertySet = false;
-                FieldValueBase controlValue = FormControlRenderer.CreateControlValue(control.Type);
+                FieldValueBase controlValue = (config is SignatureConfiguration ? _loadedSignatureValue : null) ?? FormControlRenderer.CreateControlValue(control.Type);
+                _loadedSignatureValue = null;
                 Vehicle vehicle = await _editingContext.GetVehicle();
                 FieldValueBase srcControlValue;
                 // For the email part of a signature the properties go onto the nested email value,
@@ -325,6 +329,7 @@ namespace MoDel.DataForms
                         signatureFieldValue.Email.DefaultCCEmail = vehicle.DefaultCCEmail;
                     }
                     srcControlValue = emailValue;
+                    _loadedSignatureValue = signatureFieldValue;
                 }
                 else
                 {
