@@ -311,18 +311,18 @@ namespace MoDel.Geolocation
                 return;
             }
 
-            // The previous timestamp is read before the field is overwritten, so even a skipped
-            // duplicate moves the baseline forward; a steady stream of fixes under 30 seconds
-            // apart keeps being dropped. On the first call the baseline is
+            // The baseline only moves forward when a fix is kept, so a steady stream of fixes
+            // under 30 seconds apart still records one about every 30 seconds. On the first call the baseline is
             // DateTimeOffset.MinValue, so the difference is huge and the fix is kept.
             var lastTimestamp = _lastTimestamp;
-            var lastUpdated = _lastTimestamp = position.Timestamp;
+            var lastUpdated = position.Timestamp;
             // Example: fixes at 10:00:00 and 10:00:20 differ by 20 seconds, under the 30-second
             // window, so the second is dropped when ignoreDuplicates is true.
             if (ignoreDuplicates && lastUpdated.Subtract(lastTimestamp) < _duplicatedUpdateInterval)
             {
                 return;
             }
+            _lastTimestamp = lastUpdated;
 
 
             LocationData locationData = new LocationData
