@@ -37,8 +37,14 @@ namespace MoDel.Helpers
         {
             var finalFunc = wrapWithHandler(func);
             // The token only prevents the task from starting; once running, the function is not
-            // cancelled by it, and a cancelled start throws inside this async void method.
-            await Task.Run(finalFunc, cancellationToken);
+            // cancelled by it, and a cancelled start is caught inside this async void method.
+            try
+            {
+                await Task.Run(finalFunc, cancellationToken);
+            }
+            catch (OperationCanceledException)
+            {
+            }
         
 
         }
