@@ -453,7 +453,7 @@ namespace MoDel.Helpers
 
                         groups.ForEach(group => group.VehicleId = newVehicle.Id);
 
-                        var vehs = context.ActiveVehicles.Where(veh => veh.Id == oldVehicle.Id).ToList();
+                        var vehs = context.ActiveVehicles.Where(veh => veh.VehicleId == oldVehicle.Id).ToList();
 
                         vehs.ForEach(veh => veh.VehicleId = newVehicle.Id);
 
