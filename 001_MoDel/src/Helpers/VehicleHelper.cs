@@ -289,13 +289,14 @@ namespace MoDel.Helpers
                         // after removal.
                         foreach (var id in vehiclesIds)
                         {
+                            var vehicle = _context.Vehicles.IgnoreQueryFilters().Where(v => v.Id == id);
+                            var guid = vehicle.Select(v => new {UniqueId = v.UniqueId, BaseUniqueId = v.BaseUniqueId}).FirstOrDefault();
+
                             //удаляем машину
                             await _context.CallInTransaction(
                                 TryCloseVehicle(id, cancelled));
 
                             //оповещаем сервер, что машина удалена чтобы не отображать push после этого 
-                            var vehicle = _context.Vehicles.IgnoreQueryFilters().Where(v => v.Id == vehicleId);
-                            var guid = vehicle.Select(v => new {UniqueId = v.UniqueId, BaseUniqueId = v.BaseUniqueId}).FirstOrDefault();
 
                             if (guid != null)
                             {
@@ -480,7 +481,7 @@ namespace MoDel.Helpers
             //документные группы
             await _context.DocumentGroups.IgnoreQueryFilters().Remove(v => v.VehicleId == vehicleId, _context);
             await _context.FlatCarSelectorGroups
-                .Remove(fsg => fsg.VehicleUid == vehicleUid && vehicle.UserGuid == userGuid, _context);
+                .Remove(fsg => fsg.VehicleUid == vehicleUid && fsg.UserGuid == userGuid, _context);
 
             await _context.VehicleFormOrdering
                 .Remove(fsg => fsg.VehicleUid == vehicleUid && fsg.UserGuid == userGuid, _context);
