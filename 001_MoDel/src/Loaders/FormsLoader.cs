@@ -352,7 +352,10 @@ namespace MoDel.Loaders
 
         private async Task AddOrUpdateFlatCar(FlatCarOverall2 flatCar)
         {
-            _context.Add(flatCar);
+            if (await _context.FlatCars.AnyAsync(fc => fc.Id == flatCar.Id))
+                _context.Update(flatCar);
+            else
+                _context.Add(flatCar);
             try
             {
                 await _context.SaveChangesAsync();
