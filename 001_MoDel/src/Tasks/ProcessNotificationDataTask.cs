@@ -341,7 +341,7 @@ namespace MoDel.Tasks
 
             foreach (var request in requestsLastDates)
             {
-                var requestTime = request.Date.Value.ToString(DATETIME_FORMAT);
+                var requestTime = request.Date.Value.ToString(DATETIME_FORMAT, CultureInfo.InvariantCulture);
                 // Times are stored per user, so switching identity does not reuse another user's
                 // fetch window.
                 Preferences.Set("notification_type_" + request.RequestName, requestTime, userGuid);
@@ -369,12 +369,13 @@ namespace MoDel.Tasks
             // The stored times are per request name, and the earliest fetch start is the latest of
             // them minus one day. Example: push_job stored at 2024-01-10 08:00 and send_message at
             // 2024-01-12 09:30 gives 2024-01-11 09:30. An unparseable value becomes
-            // DateTime.MinValue, and subtracting a day from it throws.
+            // default(DateTime) and is not shifted by a day.
             var lastDate = requestNames.Select(n => Preferences.Get("notification_type_" + n, null, userGuid))
                 .Where(n => n != null)
                 .Select(n =>
                 {
-                    DateTime.TryParseExact(n, DATETIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date);
+                    if (!DateTime.TryParseExact(n, DATETIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                        return default(DateTime);
 
                     // 1 day overlap in case some is generated during fetch
                     date = date.AddDays(-1);
