@@ -14,6 +14,7 @@ namespace MoDel.Tasks
         readonly Guid _userGuid;
         readonly string? _regNo;
         readonly string? _orderNo;
+        readonly DateTime _activityTime;
         public SendDeviceActivityTask(ww2w.DeviceActivityType activityType, string? userName, Guid userGuid, string? regNo, string? orderNo)
             : base("Send device activity task")
         {
@@ -22,6 +23,7 @@ namespace MoDel.Tasks
 			_userGuid = userGuid;
 			_regNo = regNo;
 			_orderNo = orderNo;
+			_activityTime = DateTime.Now;
         }
 
 		/// <summary>
@@ -46,11 +48,11 @@ namespace MoDel.Tasks
         {
 			await ServiceHelper.Using<XamarinServiceClient>(async client =>
 			{
-				// No exception is caught here. ActivityTime is the local time of each attempt, so
-				// a retried activity carries the retry time, not the original one.
+				// No exception is caught here. ActivityTime is the local time captured when the task
+				// was created, so a retried activity keeps the original time.
 				await client.AddDeviceActivityAsync(new ww2w.DeviceActivity
                 {
-                    ActivityTime = DateTime.Now,
+                    ActivityTime = _activityTime,
                     DeviceNo = App.DeviceId,
     					ActivityType = _activityType,
                     UserGuid = _userGuid,
