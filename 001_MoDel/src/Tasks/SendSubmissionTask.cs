@@ -125,6 +125,13 @@ namespace MoDel.Tasks
 						})
 						.FirstOrDefaultAsync();
 					_vehicle = vehicle;
+					if (_vehicle == null)
+					{
+						await EventManager.LogEvent(EventLevel.Error,
+							@"SendSubmissionTask failed: Vehicle is missing. Probably already removed. Document GUID={0}",
+							_document.Guid);
+						return true;
+					}
 
 					var sendJobStatus = await context.AllVehicles.IgnoreQueryFilters().AsNoTracking().Where(v => v.Id == _vehicle.Id).Select(v => v.SendJobActive).FirstOrDefaultAsync();
 					this._sendJobActive = sendJobStatus;
@@ -140,17 +147,7 @@ namespace MoDel.Tasks
 						.Where(dg => dg.VehicleId == _document.VehicleId)
 						.FirstOrDefaultAsync();
 
-					// Checked only after the queries above have dereferenced _vehicle, so a
-					// missing vehicle throws there and goes to the catch instead of reaching this
-					// log.
-					if (_vehicle == null)
-					{
-						await EventManager.LogEvent(EventLevel.Error,
-							@"SendSubmissionTask failed: Vehicle is missing. Probably already removed. Document GUID={0}",
-							_document.Guid);
-						return true;
-					}
-					else if (documentGroup == null && !isExpensesDocument)
+					if (documentGroup == null && !isExpensesDocument)
 					{
 						await EventManager.LogEvent(EventLevel.Error,
 							@"SendSubmissionTask failed: DocumentGroup is missing. Probably already removed. Document GUID={0}",
@@ -275,9 +272,9 @@ namespace MoDel.Tasks
 						}
 					}
 
-					// && binds tighter than ||, so this is (tracking && Confirmed && _isFinal) ||
-					// IsLastDocumentConfirmed(); the second part alone can turn tracking off.
-					if (IsSendJobActiveAndLocationTrackingEnabled() && IsValidDocumentStatus(documentStatus) && _isFinal || await IsLastDocumentConfirmed()) //we turn off hoopwear job when last document in form is confirmed
+					// Tracking is turned off only when it is enabled and the document is Confirmed,
+					// and either this is the final form or IsLastDocumentConfirmed() is true.
+					if (IsSendJobActiveAndLocationTrackingEnabled() && IsValidDocumentStatus(documentStatus) && (_isFinal || await IsLastDocumentConfirmed())) //we turn off hoopwear job when last document in form is confirmed
 					{
 						if (await vehicleHelper.IsLocationTrackingActivatedFor(_vehicle.Id))
 						{
