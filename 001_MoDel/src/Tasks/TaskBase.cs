@@ -146,8 +146,7 @@ namespace MoDel.Tasks
 			{
 				try
 				{
-					if (_syncQueue.Count > 0)
-						_syncQueue.Take();
+					_syncQueue.Take();
 					return;
 				}
 				catch (Exception e)
