@@ -135,13 +135,20 @@ namespace MoDel.Tasks
                     foreach (var t in tasksToExecute)
                     {
 
-						var taskInfo = await t.Exec().ConfigureAwait(false);
-
-                        if (taskInfo.Status == TaskResultStatus.Retry ||
-                            (taskInfo.Status == TaskResultStatus.Success && taskInfo.Task.ReEnqueueOnSuccess))
+                        try
                         {
-                            t.ExecuteOnTime = DateTime.Now.Add(taskInfo.ReEnqueueDelay);
-                            tasksToRetry.Add(t);
+						    var taskInfo = await t.Exec().ConfigureAwait(false);
+
+                            if (taskInfo.Status == TaskResultStatus.Retry ||
+                                (taskInfo.Status == TaskResultStatus.Success && taskInfo.Task.ReEnqueueOnSuccess))
+                            {
+                                t.ExecuteOnTime = DateTime.Now.Add(taskInfo.ReEnqueueDelay);
+                                tasksToRetry.Add(t);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            System.Diagnostics.Debug.WriteLine(ex);
                         }
                     }
                     tasksToExecute.Clear();
