@@ -36,6 +36,7 @@ namespace MoDel.UI.DynamicControls
             FlatCarContext dstFlatCarContext = _flatCarContext; // currently edited flat car context - destination for copied damages
             DocumentModel dstDocument = await EditingContext.GetDocument();
             FlatCarRecord dstFlatCarRecord = GetOrCreateFlatCarRecord(dstDocument);
+            dstFlatCarRecord.FlatCarId = _currentFlatCarId;
             List<DamageFieldValue2> dstDamages = dstFlatCarRecord.Damages?.ToList() ?? new List<DamageFieldValue2>();
             
             // The source flat car is loaded with the destination's damage tree id, so both sides
@@ -77,7 +78,7 @@ namespace MoDel.UI.DynamicControls
             
             // Copied damages are appended to the destination's existing damages. Nothing already
             // recorded is replaced.
-            foreach (DamageFieldValue2 srcDamage in srcFlatCarRecord.Damages)
+            foreach (DamageFieldValue2 srcDamage in srcFlatCarRecord.Damages ?? Array.Empty<DamageFieldValue2>())
             {
                 // Each copy gets a new lower-case GUID as its DamageId, so it never collides with
                 // the source damage's id. IsCopy later makes it read-only in the list and in the
@@ -189,6 +190,11 @@ namespace MoDel.UI.DynamicControls
             // destination slots that are still 0 are filled, so marks the inspector has already
             // set are never overwritten.
             long[] srcSectionMarks = srcFlatCarRecord.SectionMarks ?? new long[srcFlatCarContext.RegionsCount];
+            if (dstSectionMarks == null)
+            {
+                dstSectionMarks = new long[srcSectionMarks.Length];
+                dstFlatCarRecord.SectionMarks = dstSectionMarks;
+            }
             for (int i = 0; i < srcSectionMarks.Length; i++)
             {
                 if (dstSectionMarks[i] != 0)
