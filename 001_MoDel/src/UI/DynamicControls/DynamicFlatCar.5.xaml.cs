@@ -67,8 +67,8 @@ namespace MoDel.UI.DynamicControls
                                                                     .FirstOrDefaultAsync();
                     // Only earlier records whose overall flat-car name and type both match this
                     // car are offered. FirstOrDefaultAsync returns null when the FlatCarId has no
-                    // row, so the match test then dereferences null.
-                    if (_flatCarContext.FlatCarOverall.Name.Equals(otherFlatCarOverall.Name) && _type.Equals(otherFlatCarOverall.Type))
+                    // row, so such records are passed over.
+                    if (otherFlatCarOverall != null && _flatCarContext.FlatCarOverall.Name.Equals(otherFlatCarOverall.Name) && _type.Equals(otherFlatCarOverall.Type))
                     {
                         long formId = doc.FormId;
                         string formName = await context.Forms.Where(f => f.Id == formId)
