@@ -137,18 +137,19 @@ namespace MoDel.UI.DynamicControls
 		private void RenderRepeaterNested(RepeaterFieldValue repeaterValue, RepeaterControlsContext repeaterContext, ICollection<RepeaterControlsContext> repeaterControls)
 		{
 			var dataSets = repeaterValue.Value;
+			var parentContext = repeaterContext;
 
 			foreach (var dataSet in dataSets)
 			{
 				var isPreviewNotLastNested = false;
 
-				if( repeaterContext == null)
+				if( parentContext == null)
 				{
 					repeaterContext = new RepeaterControlsContext(EditingContext);
 				}
 				else
 				{
-					repeaterContext = new RepeaterControlsContext(repeaterContext);
+					repeaterContext = new RepeaterControlsContext(parentContext);
 				}
 
 				foreach (var fields in dataSet)
