@@ -290,8 +290,7 @@ namespace MoDel.UI.DynamicControls.ViewModels
         }
 
         /// <summary>
-        /// Only the CC field is checked here; the main address is reset as valid but never
-        /// validated.
+        /// The main address, when given, and the CC field are checked here.
         /// </summary>
         public virtual string Validate(ControlConfigurationBase configuration)
         {
@@ -299,6 +298,11 @@ namespace MoDel.UI.DynamicControls.ViewModels
             InvalidCustomerEmailCC = false;
             if (ReceiveEmailAnswer == Answer.No || (configuration is EmailControlConfiguration emailControl && emailControl.Hidden))
                 return null;
+            if (!string.IsNullOrEmpty(CustomerEmail) && !ValidateEmail(CustomerEmail))
+            {
+                InvalidCustomerEmail = true;
+                return TextResources.err_email_incorrect;
+            }
             // An empty CC is allowed and skips checking.
             if (string.IsNullOrEmpty(CustomerEmailCC))
                 return null;
