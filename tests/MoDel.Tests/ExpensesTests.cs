@@ -40,6 +40,9 @@ namespace MoDel.Tests
             var row = int.Parse(AppSession.Number(screen, "entry [] \"\""));
             screen = _s.Do($"type {row} Hotel", $"type {row + 1} 40");
             Assert.Matches("entry \\[\\] \"52[.,]50*\"", screen);
+            // A thousands separator stays part of the amount.
+            screen = _s.Do($"type {row + 1} 1.040,00");
+            Assert.Matches("entry \\[\\] \"1052[.,]50*\"", screen);
 
             var photo = Path.Combine(_s.Folder, "receipt.png");
             using (var bitmap = new SKBitmap(40, 30))

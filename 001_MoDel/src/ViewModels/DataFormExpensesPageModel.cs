@@ -264,14 +264,13 @@ namespace MoDel.ViewModels
         {
             try
             {
-                // Commas become dots and only the last two dot-separated parts are kept, so
-                // "1.234,56" is read as 234.56 and "12,5" as 12.5; anything unparsable, including
-                // null text, counts as 0.
-                var value = string.Join(".", text.Replace(",", ".")
-                                                     .Split('.')
-                                                     .Reverse()
-                                                     .Take(2)
-                                                     .Reverse());
+                // Commas become dots; the last dot-separated part is the fraction and the earlier
+                // parts are joined as the whole number, so "1.234,56" is read as 1234.56 and
+                // "12,5" as 12.5; anything unparsable, including null text, counts as 0.
+                var parts = text.Replace(",", ".").Split('.');
+                var value = parts.Length > 1
+                    ? string.Concat(parts.Take(parts.Length - 1)) + "." + parts.Last()
+                    : parts[0];
 
                 return Decimal.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             }
