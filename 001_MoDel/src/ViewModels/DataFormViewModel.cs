@@ -905,7 +905,7 @@ namespace MoDel.ViewModels
                     JobAction = jobAction
                 };
                 dataContext.Add(jobActionRecord);
-                dataContext.SaveChangesAsync();
+                dataContext.SaveChanges();
             }
         }
 
@@ -1125,9 +1125,10 @@ namespace MoDel.ViewModels
                                     documentCopyFrom.DataSet.TryGetValue(dataSetKey, out FieldValueBase2 existItemValue);
                                     if (existItemValue != null)
                                     {
-                                        // Dictionary.Add throws if two source controls resolve to
-                                        // the same link within one document.
-                                        copyFrom.Add(copyFormControlLink, dataSetKey);
+                                        // When two source controls resolve to the same link
+                                        // within one document, the first one is kept.
+                                        if (!copyFrom.ContainsKey(copyFormControlLink))
+                                            copyFrom.Add(copyFormControlLink, dataSetKey);
                                     }
                                 }
                             }
