@@ -218,10 +218,10 @@ namespace MoDel.ViewModels
                     foreach (var jobGroup in _allVehicles)
                     {
                         // Rebuilds each group under its original key; groups left empty by the
-                        // filter are dropped. The search matches RegNo case-insensitively, yet an
-                        // item is considered only when Title is non-null.
+                        // filter are dropped. The search matches RegNo case-insensitively; an
+                        // item with no RegNo does not match a search.
                         PrepareJobsList(filteredItems, jobGroup
-                            .Where(item => (!hasSearch || (item.Title != null &&
+                            .Where(item => (!hasSearch || (item.RegNo != null &&
                                            item.RegNo.ToLowerInvariant().Contains(search))) &&
                                             (!ExcludeSubmitted || ShouldExpensesBeNotSubmitted(item))).Select(item =>
                                             {
