@@ -739,7 +739,7 @@ namespace MoDel.ViewModels
                     JobAction = JobAction.HasBeenViewed
                 };
                 context.Add(record);
-                context.SaveChangesAsync();
+                context.SaveChanges();
             }
         }
 
