@@ -172,8 +172,8 @@ namespace MoDel.ViewModels
             }
 
             // Stopped, Sent and CollectionFormCreated mean submission has begun or finished.
-            // Remove stays hidden from then on. Any other status makes it visible again, even if
-            // an earlier document had hidden it.
+            // Remove stays hidden from then on. Any other status shows it again only when no
+            // document in the list is in one of those states.
             if (args.NewStatus == SubmitDocumentStatus.Stopped || args.NewStatus == SubmitDocumentStatus.Sent || args.NewStatus == SubmitDocumentStatus.CollectionFormCreated)
             {
                 if (_isSubmitVisible)
@@ -185,7 +185,7 @@ namespace MoDel.ViewModels
             }
             else
             {
-                IsRemoveVisible = true;
+                IsRemoveVisible = !(Documents?.Any(d => d.Status == SubmitDocumentStatus.Stopped || d.Status == SubmitDocumentStatus.Sent || d.Status == SubmitDocumentStatus.CollectionFormCreated) ?? false);
             }
 
             // The ordered-documents refresh only runs while the job's send flag is set.
