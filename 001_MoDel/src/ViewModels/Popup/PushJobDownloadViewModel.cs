@@ -79,7 +79,7 @@ namespace MoDel.ViewModels.Popup
                     await downloadHelper.NotifyJobDownloaded(vehicle.BaseUniqueId ?? vehicle.UniqueId, true);
                     await this.CloseView();
                     // Unsubscribes after the view is closed. If an exception is thrown before this
-                    // line, the subscription stays in place.
+                    // line, the catch below unsubscribes and puts the popup back in preview.
                     UnsubscribeProgress();
                 
                     // The pushed entry is removed and the result is sent only when preparation
@@ -97,14 +97,18 @@ namespace MoDel.ViewModels.Popup
                 }
                 catch (VehicleDownloadHelper.VehicleHelperException e)
                 {
+                    UnsubscribeProgress();
                     Error = e.Message;
+                    SetMode(Mode.Preview);
                 }
                 catch (Exception e)
                 {
                     // A cancellation from CancelCommand sets no error text, so a user-initiated
                     // cancel shows no message.
+                    UnsubscribeProgress();
                     if (!(e is OperationCanceledException))
                         Error = TextResources.check_internet_connection;
+                    SetMode(Mode.Preview);
                 }
             });
         }), CanExecuteCommand);
