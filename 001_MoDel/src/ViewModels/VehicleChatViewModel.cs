@@ -84,6 +84,7 @@ namespace MoDel.ViewModels
                 if (string.IsNullOrEmpty(NewMessage)) return;
                 
                 UpdateIsBusy(true, true);
+                SendCommand.ChangeCanExecute();
                 Error = null;
                 
                 using (var scope = App.CreateScope())
@@ -98,7 +99,7 @@ namespace MoDel.ViewModels
                         // The input is cleared only after both the send and the download succeed,
                         // so a failed send leaves the text for retry.
                         NewMessage = "";
-                        UpdateChat(context);
+                        await UpdateChat(context);
                     }
                     catch (Exception e)
                     {
@@ -111,6 +112,7 @@ namespace MoDel.ViewModels
                 }
                 
                 UpdateIsBusy(false, true);
+                SendCommand.ChangeCanExecute();
             }, () => !IsBusy);
 
             KeyboardToggled = new Command<bool>((b) => {
@@ -122,23 +124,31 @@ namespace MoDel.ViewModels
         {
             base.OnAppearing();
 
-            using (var scope = App.CreateScope())
-            {
-                DataContext context = ContextFactory.GetDataContext(scope);
-                UpdateChat(context);
-            }
+            LoadChat();
             
             // Every handled push reloads the chat from a fresh scope; unsubscribed in
             // OnDisappearing so a hidden page stops refreshing.
             MessagingCenter.Subscribe<BroadcastSource, PushNotificationHandledEventArgs>(this, "PushedNotificationsReceived",
                 (BroadcastSource source, PushNotificationHandledEventArgs args) =>
                 {
-                    using (var scope = App.CreateScope())
-                    {
-                        DataContext context = ContextFactory.GetDataContext(scope);
-                        UpdateChat(context);
-                    }
+                    LoadChat();
                 });
+        }
+
+        private async void LoadChat()
+        {
+            try
+            {
+                using (var scope = App.CreateScope())
+                {
+                    DataContext context = ContextFactory.GetDataContext(scope);
+                    await UpdateChat(context);
+                }
+            }
+            catch (Exception e)
+            {
+                await EventManager.LogException(e);
+            }
         }
 
         public override void OnDisappearing()
@@ -152,7 +162,7 @@ namespace MoDel.ViewModels
         /// database, items 5 to 7 are added. This assumes the query keeps earlier rows in the same
         /// order, and GetRange throws if fewer rows come back than are shown.
         /// </summary>
-        public async void UpdateChat(DataContext context) {
+        public async Task UpdateChat(DataContext context) {
             Guid vehicleGuid = Vehicle.BaseUniqueId ?? Vehicle.UniqueId;
             Guid currentGuid = App.CurrentIdentity.Guid;
             
