@@ -48,7 +48,7 @@ namespace MoDel.Views
             // insets, not only at init.
             PropertyChanged += (sender, e) =>
             {
-                if (e.PropertyName == "SafeAreaInsets")
+                if (e.PropertyName == "SafeAreaInsets" && _viewModel != null)
                 {
                     UpdateSafeArea();
                 }
