@@ -62,9 +62,9 @@ namespace MoDel.Views
             {
 
                 // The last logical child is taken as the last entry's cell. If the list has no
-                // children yet, this is null and FindByName is called on null.
+                // children yet, this is null and the lookup is skipped.
                 var lastCell = DamagesListView.LogicalChildren.LastOrDefault();
-                var commentEditor = lastCell.FindByName<MultilineEditor>("CommentEditor");
+                var commentEditor = lastCell?.FindByName<MultilineEditor>("CommentEditor");
                 if (commentEditor != null)
                 {
                     // Scrolls to the last picture index before focusing; a count of zero gives -1.
