@@ -58,7 +58,7 @@ namespace MoDel.DataLayer.Entities
         [DataMember(Name = "UserGuid", Order = 11)]
         public Guid? UserGuid { get; set; }
 
-        [DataMember(Name = "VehicleType", Order = 12)]
+        [DataMember(Name = "IsReturnVehicle", Order = 12)]
         public virtual bool IsReturnVehicle { get; set; }
 
         [DataMember(Name = "BaseGuid", Order = 13)]
