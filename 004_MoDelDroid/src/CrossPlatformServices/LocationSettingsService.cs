@@ -44,7 +44,7 @@ namespace MoDel.Droid.CrossPlatformServices
         {
             // Prefers the current activity and falls back to the application context when no
             // activity is tracked.
-            var context = Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
+            Context context = Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
             if (context is null)
             {
                 context = Plugin.CurrentActivity.CrossCurrentActivity.Current.AppContext;
