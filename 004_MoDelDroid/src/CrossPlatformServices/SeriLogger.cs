@@ -28,6 +28,7 @@ namespace MoDel.Droid.CrossPlatformServices
         static public void InitializeLogger()
         {
             Log.Logger = new LoggerConfiguration()
+                .MinimumLevel.Verbose()
                 .WriteTo.AndroidLog(Serilog.Events.LogEventLevel.Verbose, "[{Level}] {Message:l}{NewLine:l}{Exception:l}", null)
                 .Enrich.WithProperty("SourceContext", "MoDel_v4",false)
                 .CreateLogger();
