@@ -33,6 +33,12 @@ namespace MoDel.Droid.Helpers
             var newBitmapHeight = originalBitmapHeight < originalBitmapWidth ? shortestSize : shortestSize / (originalBitmapWidth / (float)originalBitmapHeight);
             // The int casts drop any fractional pixel, so a side can come out one pixel short.
             var resizedBitmap = Bitmap.CreateScaledBitmap(originalBitmap, (int)newBitmapWidth, (int)newBitmapHeight, true);
+            if (!ReferenceEquals(resizedBitmap, originalBitmap))
+            {
+                originalBitmap.Recycle();
+                originalBitmap.Dispose();
+            }
+            var scaledBitmap = resizedBitmap;
 
             // Rotate Image (if needed)
             switch (originalImageOrientation)
@@ -93,6 +99,11 @@ namespace MoDel.Droid.Helpers
                     }
                 default:
                     break;
+            }
+            if (!ReferenceEquals(resizedBitmap, scaledBitmap))
+            {
+                scaledBitmap.Recycle();
+                scaledBitmap.Dispose();
             }
 
             // Return Image Byte Array
