@@ -64,6 +64,7 @@ namespace MoDel.Droid
     {
         private static bool? _isLollipopOrNewer;
         private static bool? _isMarshmallowOrNewer;
+        private static bool _servicesRegistered;
         internal static readonly int NOTIFICATION_ID = 100;
 
         private PendingIntent alarmIntent;
@@ -102,13 +103,15 @@ namespace MoDel.Droid
                 );
                 Forms.Init(this, savedInstanceState);
 
-                // A null bundle means a fresh launch. On recreation from saved state this is
+                // A null bundle means a fresh launch, and a new process restored from saved state
+                // has not registered yet. On recreation within the same process this is
                 // skipped, so registrations and message subscriptions are not added twice.
-                if (savedInstanceState == null)
+                if (savedInstanceState == null || !_servicesRegistered)
                 {
                     DependencyService.Register<SeriLogger>();
                     DependencyService.Register<ApplicationCloser>();
                     SubscribeServiceMessages();
+                    _servicesRegistered = true;
                 }
 
                 XF.Material.Droid.Material.Init(this, savedInstanceState);
