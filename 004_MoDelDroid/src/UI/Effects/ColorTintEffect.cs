@@ -23,7 +23,7 @@ namespace MoDel.Droid.UI.Effects
             {
                 // SrcIn recolors the existing background and keeps its shape. A default tint color
                 // leaves it untouched.
-                _view.Background.SetColorFilter(tint.BackgroundColor.ToAndroid(), PorterDuff.Mode.SrcIn);
+                _view.Background?.SetColorFilter(tint.BackgroundColor.ToAndroid(), PorterDuff.Mode.SrcIn);
             }
         }
 
