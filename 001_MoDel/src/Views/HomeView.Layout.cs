@@ -28,7 +28,7 @@ namespace MoDel.Views
         }
 
         /// <summary>
-        /// Makes the card of one vehicle from the template HomeView.2.xaml sets.
+        /// Makes the card of one vehicle from the template HomeView.VehicleTemplate.xaml sets.
         /// </summary>
         private sealed class VehicleTemplateLoader
         {

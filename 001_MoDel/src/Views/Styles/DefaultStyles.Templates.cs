@@ -6,8 +6,8 @@ namespace MoDel.Views.Styles
     {
         /// <summary>
         /// The frames popups draw their content in: PopupFrameTemplate is the dialog of fixed
-        /// width (DefaultStyles.2), PopupFrameTemplateMax the card as wide as the screen
-        /// (DefaultStyles.3).
+        /// width (DefaultStyles.DialogTemplate), PopupFrameTemplateMax the card as wide as the screen
+        /// (DefaultStyles.CardTemplate).
         /// </summary>
         private void AddFrameTemplates()
         {
