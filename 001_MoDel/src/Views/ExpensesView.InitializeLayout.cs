@@ -128,7 +128,7 @@ namespace MoDel.Views
             };
             vehiclesView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("Vehicles"));
 
-            var groupHeaderLoader = new cw { root = this };
+            var groupHeaderLoader = new GroupHeaderTemplateLoader { root = this };
             var groupHeaderTemplate = new DataTemplate(groupHeaderLoader.LoadDataTemplate);
             groupHeaderLoader.parentValues = new object[] { groupHeaderTemplate, vehiclesView, contentStack, grid, this };
             vehiclesView.GroupHeaderTemplate = groupHeaderTemplate;
@@ -180,7 +180,7 @@ namespace MoDel.Views
                 Content = emptyCard
             };
 
-            var itemLoader = new cy { root = this };
+            var itemLoader = new VehicleTemplateLoader { root = this };
             var itemTemplate = new DataTemplate(itemLoader.LoadDataTemplate);
             itemLoader.parentValues = new object[] { itemTemplate, vehiclesView, contentStack, grid, this };
             vehiclesView.ItemTemplate = itemTemplate;

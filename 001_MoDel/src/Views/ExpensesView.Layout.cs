@@ -5,7 +5,7 @@ namespace MoDel.Views
         /// <summary>
         /// Makes the header of a group of vehicles (this week's jobs, last week's jobs).
         /// </summary>
-        private sealed class cw
+        private sealed class GroupHeaderTemplateLoader
         {
             internal ExpensesView root;
             internal object[] parentValues;
@@ -19,7 +19,7 @@ namespace MoDel.Views
         /// <summary>
         /// Makes the card of one vehicle from the template ExpensesView.xaml sets.
         /// </summary>
-        private sealed class cy
+        private sealed class VehicleTemplateLoader
         {
             internal ExpensesView root;
             internal object[] parentValues;

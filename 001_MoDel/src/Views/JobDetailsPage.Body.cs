@@ -52,7 +52,7 @@ namespace MoDel.Views
                 Margin = new Thickness(10, 0)
             };
             DocumentsList.SetBinding(ItemsView.ItemsSourceProperty, "Documents");
-            var documentTemplateLoader = new dd { root = this };
+            var documentTemplateLoader = new DocumentTemplateLoader { root = this };
             var documentTemplate = new DataTemplate(documentTemplateLoader.LoadDataTemplate);
             documentTemplateLoader.parentValues = new object[] { documentTemplate, DocumentsList, page, rootGrid, this };
             DocumentsList.ItemTemplate = documentTemplate;

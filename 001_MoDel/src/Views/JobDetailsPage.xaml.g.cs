@@ -7,7 +7,7 @@ namespace MoDel.Views {
 
     public partial class JobDetailsPage : ContentPageBase {
 
-        private sealed partial class dd {
+        private sealed partial class DocumentTemplateLoader {
 
             internal object LoadDataTemplate() {
                 var frame = new Forms9Patch.Frame();
