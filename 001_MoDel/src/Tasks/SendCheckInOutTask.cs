@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ww1w = www.ralrador.com.MoDel.Entities;
+using WebModels = www.ralrador.com.MoDel.Entities;
 
 namespace MoDel.Tasks
 {
@@ -17,7 +17,7 @@ namespace MoDel.Tasks
         : TaskBase
     {
         List<CheckInOut> notSentData;
-        Dictionary<Guid, ww1w.CheckInOut[]> dataForSending;
+        Dictionary<Guid, WebModels.CheckInOut[]> dataForSending;
         public SendCheckInOutTask()
             : base("Send Check In/Out task")
         { }
@@ -32,13 +32,13 @@ namespace MoDel.Tasks
 
         void GenereateDataForSending(DataContext context)
         {
-            dataForSending = new Dictionary<Guid, ww1w.CheckInOut[]>();
+            dataForSending = new Dictionary<Guid, WebModels.CheckInOut[]>();
             // IgnoreQueryFilters also picks up rows that the context's global filters would hide,
             // so every row not yet marked Sent is uploaded, whatever those filters exclude.
             notSentData = context.CheckInOut.IgnoreQueryFilters().Where(d => d.Status != DataStatus.Sent).ToList();
             foreach (var cio in notSentData)
             {
-                var d = new ww1w.CheckInOut
+                var d = new WebModels.CheckInOut
                 {
                     Action = cio.Action,
                     SubmittedAt = cio.ActionDateTime,
@@ -54,7 +54,7 @@ namespace MoDel.Tasks
             }
         }
 
-        void AddDataForSending(Guid vehicleGuid, ww1w.CheckInOut action)
+        void AddDataForSending(Guid vehicleGuid, WebModels.CheckInOut action)
         {
             // Each add copies the array into a list and back. A vehicle with n pending rows costs
             // O(n²) copies, which only matters for large backlogs.
@@ -100,7 +100,7 @@ namespace MoDel.Tasks
                     {
                         // The failure is only logged. DoInBackground still returns true, so the
                         // task reports success even when nothing was sent.
-                        await EventManager.LogException(e, ww1w.EventLevel.Error);
+                        await EventManager.LogException(e, WebModels.EventLevel.Error);
                     }
                 });
             }

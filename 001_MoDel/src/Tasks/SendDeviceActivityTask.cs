@@ -2,20 +2,20 @@ using MoDel.ApiClient;
 using MoDel.Helpers;
 using System;
 using System.Threading.Tasks;
-using ww2w = www.ralrador.com.MoDel.Entities;
+using WebModels = www.ralrador.com.MoDel.Entities;
 
 namespace MoDel.Tasks
 {
     public class SendDeviceActivityTask
         : TaskBase
     {
-        readonly ww2w.DeviceActivityType _activityType;
+        readonly WebModels.DeviceActivityType _activityType;
         readonly string? _userName;
         readonly Guid _userGuid;
         readonly string? _regNo;
         readonly string? _orderNo;
         readonly DateTime _activityTime;
-        public SendDeviceActivityTask(ww2w.DeviceActivityType activityType, string? userName, Guid userGuid, string? regNo, string? orderNo)
+        public SendDeviceActivityTask(WebModels.DeviceActivityType activityType, string? userName, Guid userGuid, string? regNo, string? orderNo)
             : base("Send device activity task")
         {
 			_activityType = activityType;
@@ -50,7 +50,7 @@ namespace MoDel.Tasks
 			{
 				// No exception is caught here. ActivityTime is the local time captured when the task
 				// was created, so a retried activity keeps the original time.
-				await client.AddDeviceActivityAsync(new ww2w.DeviceActivity
+				await client.AddDeviceActivityAsync(new WebModels.DeviceActivity
                 {
                     ActivityTime = _activityTime,
                     DeviceNo = App.DeviceId,

@@ -11,7 +11,7 @@ using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
-using ww2w = www.ralrador.com.MoDel.Entities;
+using WebModels = www.ralrador.com.MoDel.Entities;
 
 namespace MoDel.Tasks
 {
@@ -133,7 +133,7 @@ namespace MoDel.Tasks
                 // An empty list is reported as Success without contacting the broker.
                 if (events.Count > 0)
                 {
-                    var eventsToSend = events.AsQueryable().ProjectTo<ww2w.PdaClientEvent2>().ToArray();
+                    var eventsToSend = events.AsQueryable().ProjectTo<WebModels.PdaClientEvent2>().ToArray();
                     var broker = XamarinBrokerServiceClient.Create(App.GetXamarinBrokerServiceBehaviour());
                     await broker.SendEventsAsync(eventsToSend);
                 }
@@ -142,7 +142,7 @@ namespace MoDel.Tasks
             catch (System.ServiceModel.ProtocolException pe) when (pe.Message.Contains("(413)"))
             {
                 // .NET's WCF client reports the server's HTTP 413 this way rather than as a WebException.
-                await EventManager.LogException(pe, ww2w.EventLevel.Warning, "Upload failed (HTTP 413) in send events task, thread: " + Thread.CurrentThread.Name!);
+                await EventManager.LogException(pe, WebModels.EventLevel.Warning, "Upload failed (HTTP 413) in send events task, thread: " + Thread.CurrentThread.Name!);
                 return SendResult.Http413;
             }
             catch (WebException we)
@@ -154,13 +154,13 @@ namespace MoDel.Tasks
                 {
                     string threadName = Thread.CurrentThread.Name!;
                     var message = "Upload failed (HTTP 413) in send events task, thread: " + threadName;
-                    await EventManager.LogException(we, ww2w.EventLevel.Warning, message);
+                    await EventManager.LogException(we, WebModels.EventLevel.Warning, message);
                     return SendResult.Http413;
                 }
                 else
                 {
                     var message = "Upload failed (HTTP exception) in send events task, thread: " + Thread.CurrentThread.Name!;
-                    await EventManager.LogException(we, ww2w.EventLevel.Warning, message);
+                    await EventManager.LogException(we, WebModels.EventLevel.Warning, message);
                     return SendResult.HttpError;
                 }
             }
@@ -168,7 +168,7 @@ namespace MoDel.Tasks
             {
                 string threadName = Thread.CurrentThread.Name!;
                 var message = "Upload failed in send events task, thread: " + threadName;
-                await EventManager.LogException(e, ww2w.EventLevel.Warning, message);
+                await EventManager.LogException(e, WebModels.EventLevel.Warning, message);
             }
 
             return SendResult.Error;
@@ -186,7 +186,7 @@ namespace MoDel.Tasks
             }
             catch (Exception e)
             {
-                await EventManager.LogException(e, ww2w.EventLevel.Error);
+                await EventManager.LogException(e, WebModels.EventLevel.Error);
             }
 
             return new List<PdaClientEvent>();
@@ -203,7 +203,7 @@ namespace MoDel.Tasks
             }
             catch (Exception e)
             {
-                await EventManager.LogException(e, ww2w.EventLevel.Error);
+                await EventManager.LogException(e, WebModels.EventLevel.Error);
             }
         }
     }
