@@ -35,9 +35,9 @@ namespace MoDel.ViewModels
         private bool _isReadOnly;
         private readonly EditingContext _editingContext;
 
-        public DamageEditorViewModel(DamageRecord damageRecord, FlatCarSource flatCarSource, long vehicleId, EditingContext cx)
+        public DamageEditorViewModel(DamageRecord damageRecord, FlatCarSource flatCarSource, long vehicleId, EditingContext editingContext)
         {
-            _editingContext = cx;
+            _editingContext = editingContext;
             _damageRecord = damageRecord;
             Title = damageRecord.RegionTitle;
 
@@ -60,7 +60,7 @@ namespace MoDel.ViewModels
 
             // The photo helper comes from the editing context's scope, so it lives as long as that
             // context.
-            _photoHelper = ContextFactory.GetService<PhotoHelper>(cx.Scope);
+            _photoHelper = ContextFactory.GetService<PhotoHelper>(editingContext.Scope);
         }
 
         #region Public Properties

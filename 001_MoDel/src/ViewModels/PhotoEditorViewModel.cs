@@ -40,9 +40,9 @@ namespace MoDel.ViewModels
         private bool _isSaved;
         private readonly EditingContext _editingContext;
 
-        public PhotoEditorViewModel(long vehicleId, IServiceScope scope, EditingContext cx)
+        public PhotoEditorViewModel(long vehicleId, IServiceScope scope, EditingContext editingContext)
         {
-            _editingContext = cx;
+            _editingContext = editingContext;
             _vehicleId = vehicleId;
             _photoHelper = MoDel.Data.ContextFactory.GetService<PhotoHelper>(scope);
         }

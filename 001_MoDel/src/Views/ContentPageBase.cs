@@ -58,12 +58,12 @@ namespace MoDel.Views
         #region UpdateSafeArea        
         protected virtual void UpdateSafeArea()
         {
-            var ssap = DependencyService.Get<ISafeAreaInsetsProvider>();
-            var sai = ssap.GetSafeAreaInsets(this);
+            var safeAreaInsetsProvider = DependencyService.Get<ISafeAreaInsetsProvider>();
+            var safeAreaInsets = safeAreaInsetsProvider.GetSafeAreaInsets(this);
             // Throws if no view model is set yet, since unlike the popup base there is no null
             // guard here.
-            _viewModel.SafeAreaInsets = sai;
-            var statusBarHeight = ssap.GetStatusBarHeight();
+            _viewModel.SafeAreaInsets = safeAreaInsets;
+            var statusBarHeight = safeAreaInsetsProvider.GetStatusBarHeight();
             this._viewModel.SafeAreaStatusBar = new Thickness(0, statusBarHeight, 0, 0);
         }
         #endregion

@@ -45,10 +45,10 @@ namespace MoDel.Views
             if (this._viewModel == null)
                 return;
 
-            var ssap = DependencyService.Get<ISafeAreaInsetsProvider>();
-            var sai = ssap.GetSafeAreaInsets(this);
-            _viewModel.SafeAreaInsets = sai;
-            var statusBarHeight = ssap.GetStatusBarHeight();
+            var safeAreaInsetsProvider = DependencyService.Get<ISafeAreaInsetsProvider>();
+            var safeAreaInsets = safeAreaInsetsProvider.GetSafeAreaInsets(this);
+            _viewModel.SafeAreaInsets = safeAreaInsets;
+            var statusBarHeight = safeAreaInsetsProvider.GetStatusBarHeight();
             this._viewModel.SafeAreaStatusBar = new Thickness(0, statusBarHeight, 0, 0);
         }
         #endregion

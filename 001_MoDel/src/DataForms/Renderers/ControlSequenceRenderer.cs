@@ -29,12 +29,12 @@ namespace MoDel.DataForms.Renderers
             string sectionName,
             System.Action<object, FocusEventArgs, IDynamicControl> unfocusedEvent)
         {
-            var fcp = new FormControlRenderer(_editingContext);
+            var renderer = new FormControlRenderer(_editingContext);
             var tasks = new List<Task<IDynamicControl>>();
 
             foreach (var formControl in controls)
             {
-                var task = RenderControlAsync(fcp, formControl, sectionName, unfocusedEvent);
+                var task = RenderControlAsync(renderer, formControl, sectionName, unfocusedEvent);
                 tasks.Add(task);
             }
 
@@ -43,10 +43,10 @@ namespace MoDel.DataForms.Renderers
             return results;
         }
 
-        private async Task<IDynamicControl> RenderControlAsync(FormControlRenderer fcp, FormControl2 formControl, string sectionName,
+        private async Task<IDynamicControl> RenderControlAsync(FormControlRenderer renderer, FormControl2 formControl, string sectionName,
             System.Action<object, FocusEventArgs, IDynamicControl> unfocusedEvent)
         {
-            IDynamicControl dynamicControl = await fcp.RenderControl(formControl);
+            IDynamicControl dynamicControl = await renderer.RenderControl(formControl);
             // The key is set before Init so that Init can read or write the control's value under
             // the form.section.name key.
             if (dynamicControl is IHasControlKey hasControlKey)
@@ -59,7 +59,7 @@ namespace MoDel.DataForms.Renderers
             // locked.
             if (_editingContext.IsReadOnly)
             {
-                dynamicControl = fcp.MakeReadOnly(dynamicControl);
+                dynamicControl = renderer.MakeReadOnly(dynamicControl);
             }
 
             await dynamicControl.Init();

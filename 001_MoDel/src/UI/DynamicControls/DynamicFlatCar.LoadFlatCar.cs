@@ -28,7 +28,7 @@ namespace MoDel.UI.DynamicControls
 			var dc = this.EditingContext.Scope.GetDataContext();
 
 			long? damageTreeId = null;
-			var results = await dc.Vehicles.Where(v => v.Id == EditingContext.VehicleId)
+			var vehicle = await dc.Vehicles.Where(v => v.Id == EditingContext.VehicleId)
 			                      .Select(v => new
 			                                   {
 				                                   v.VehicleSource,
@@ -41,11 +41,11 @@ namespace MoDel.UI.DynamicControls
 			                      .FirstOrDefaultAsync();
 			// FirstOrDefaultAsync returns null when no vehicle has this id, so this line assumes
 			// the vehicle row exists.
-			damageTreeId = results.DamageTreeId;
+			damageTreeId = vehicle.DamageTreeId;
 			// Per-vehicle form settings override the configuration; the configuration value
 			// applies only when the vehicle has none.
-			_allowCopyDamages = results.HasFormSettings
-				? results.CopyDamages
+			_allowCopyDamages = vehicle.HasFormSettings
+				? vehicle.CopyDamages
 				: flatCarConfiguration.AllowCopyDamages;
 
 			var selectorName = flatCarConfiguration.Selector;
@@ -53,26 +53,26 @@ namespace MoDel.UI.DynamicControls
 			var flatCarId = 0L;
 			if (!string.IsNullOrEmpty(selectorName))
 			{
-				var vehicleUid = results.UniqueId;
-				var fcs = await dc.FlatCarSelectorGroups
+				var vehicleUid = vehicle.UniqueId;
+				var selectorGroup = await dc.FlatCarSelectorGroups
 				                  .AsNoTracking()
 				                  .Where(s =>
 					                         s.VehicleUid == vehicleUid &&
 					                         s.SelectorName == selectorName)
 				                  .FirstOrDefaultAsync();
-				var fcsgs = fcs?.Selectors;
-				if(fcsgs != null){
-					var selector = fcsgs?.FirstOrDefault();
+				var selectors = selectorGroup?.Selectors;
+				if(selectors != null){
+					var selector = selectors?.FirstOrDefault();
 					if (selector != null)
 					{
 						var document = await EditingContext.GetDocument();
-						var svt = document["VehicleTypeSelector"];
-						FlatCarSelector2 selectedFcs = null;
-						if (svt is StringFieldValue2 typeSelector)
+						var vehicleTypeSelector = document["VehicleTypeSelector"];
+						FlatCarSelector2 selectedSelector = null;
+						if (vehicleTypeSelector is StringFieldValue2 typeSelector)
 						{
-							selectedFcs = fcs.Selectors
+							selectedSelector = selectorGroup.Selectors
 							                 .FirstOrDefault(s => s.Type == typeSelector.Value);
-							flatCarId = selectedFcs?.FlatCarId ?? 0;
+							flatCarId = selectedSelector?.FlatCarId ?? 0;
 						}
 
 						// A matching type selector wins; otherwise the first selector of the group
@@ -80,17 +80,17 @@ namespace MoDel.UI.DynamicControls
 						// the document has no usable "VehicleTypeSelector".
 						if (flatCarId <= 0)
 						{
-							selectedFcs = fcs.Selectors
+							selectedSelector = selectorGroup.Selectors
 							                 .First();
-							flatCarId = selectedFcs.FlatCarId;
+							flatCarId = selectedSelector.FlatCarId;
 						}
 
-						if (selectedFcs != null)
+						if (selectedSelector != null)
 						{
-							this._type = selectedFcs.Type;
-							this._flatCarDefinitionId = selectedFcs.FlatCarDefinitionId;
+							this._type = selectedSelector.Type;
+							this._flatCarDefinitionId = selectedSelector.FlatCarDefinitionId;
 						}
-						_flatCarSelector = selectedFcs;
+						_flatCarSelector = selectedSelector;
 					}
 				}
 			}
@@ -117,7 +117,7 @@ namespace MoDel.UI.DynamicControls
 			_currentFlatCarId = flatCarId;
 			// Left-hand drive vehicles are drawn mirrored; right-hand drive ones are not.
 			_shouldMirror = !_flatCarContext.IsRightSideDriverCar;
-			await UpdateVehicleType(results.VehicleType, dc);
+			await UpdateVehicleType(vehicle.VehicleType, dc);
 		}
 	}
 }
