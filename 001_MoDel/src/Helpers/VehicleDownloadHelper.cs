@@ -247,7 +247,7 @@ namespace MoDel.Helpers
 						var bitmapDownloader = ContextFactory.GetService<BitmapDownloader>(scope);
 						var formsLoader = new FormsLoader(bitmapDownloader, entityCache);
 
-						var translationsLoader = (TranslationsLoader)ContextFactory.GetService<TranslationsLoader>(scope);
+						var translationsLoader = ContextFactory.GetService<TranslationsLoader>(scope);
 
 						await translationsLoader.LoadTranslations(newVehicleWrapper.vehicle.UniqueId, newVehicleWrapper.vehicle.SecureKey, token, progressReporter);
 
@@ -384,7 +384,7 @@ namespace MoDel.Helpers
 
                     DataContext context = entityCache.Context;
 
-                    var translationsLoader = (TranslationsLoader)ContextFactory.GetService<TranslationsLoader>(scope);
+                    var translationsLoader = ContextFactory.GetService<TranslationsLoader>(scope);
 
                     var oldVehicle = await context.Vehicles.FirstOrDefaultAsync(vehicle => vehicle.BaseUniqueId == vehicleGuid);
 

@@ -34,7 +34,7 @@ namespace MoDel.Security
 			JsonSerializerSettings settings = new JsonSerializerSettings();
 			settings.TypeNameHandling = TypeNameHandling.Auto;
 			settings.NullValueHandling = NullValueHandling.Include;
-			var docDataSet = (Dictionary<string, FieldValueBase2>)Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, FieldValueBase2>>(docString, settings);
+			var docDataSet = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, FieldValueBase2>>(docString, settings);
 			document.DataSet = docDataSet;
 
 			return document;

@@ -114,7 +114,7 @@ namespace MoDel.Security
 		{
 			var decDoc = Mapper.Map<Document>(document);
 
-			var decryptedEntityDataSet = (Dictionary<string, WebModels.FieldValueBase2>)DecryptEntity<Dictionary<string, WebModels.FieldValueBase2>>(document.EncryptedDataSet, passwordHash);
+			var decryptedEntityDataSet = DecryptEntity<Dictionary<string, WebModels.FieldValueBase2>>(document.EncryptedDataSet, passwordHash);
 			decDoc.DataSet = decryptedEntityDataSet;
 
 			if (!decDoc.IsEncrypted)

@@ -872,7 +872,7 @@ namespace MoDel.ViewModels
             using (var scope = App.CreateScope())
             {
                 var dataContext = ContextFactory.GetService<DataContext>(scope);
-                jobActionRecord = dataContext.JobActionRecord.Where(v => v.VehicleId == Vehicle.Id && (int)v.JobAction == (int)jobAction).FirstOrDefault();
+                jobActionRecord = dataContext.JobActionRecord.Where(v => v.VehicleId == Vehicle.Id && v.JobAction == jobAction).FirstOrDefault();
             }
 
             if (jobActionRecord == null)

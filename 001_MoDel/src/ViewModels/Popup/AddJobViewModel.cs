@@ -183,8 +183,7 @@ namespace MoDel.ViewModels.Popup
             MessagingCenter.Subscribe<ProgressReporter, int>(this, ProgressUpdateId, (pSender, progress) =>
             {
                 if (progress == 0) IsProgressVisible = true;
-                float percentage = (float)progress / 100f;
-                Progress = (percentage);
+                Progress = progress / 100f;
                 ProgressText = $"{progress}%";
             });
         }

@@ -69,7 +69,7 @@ namespace MoDel.Droid.UI.Renderers
                 gd.SetShape(ShapeType.Rectangle);
                 gd.SetColor(element.LineColor.ToAndroid());
                 gd.SetStroke(element.BorderWidth, element.LineColor.ToAndroid());
-                gd.SetCornerRadius(ContextExtensions.ToPixels(Context, (float)System.Convert.ToSingle(element.CornerRadius)));
+                gd.SetCornerRadius(ContextExtensions.ToPixels(Context, System.Convert.ToSingle(element.CornerRadius)));
                 control.SetBackgroundColor(Xamarin.Forms.Color.Transparent.ToAndroid());
                 element.BackgroundColor = Xamarin.Forms.Color.Transparent;
 
@@ -77,10 +77,10 @@ namespace MoDel.Droid.UI.Renderers
                 // Padding is in device-independent units. For example, Padding.Left of 8 at
                 // density 2 gives 16 px.
                 control.SetPadding(
-                    (int)ContextExtensions.ToPixels(Context, (float)System.Convert.ToSingle(element.Padding.Left)),
-                    (int)ContextExtensions.ToPixels(Context, (float)System.Convert.ToSingle(element.Padding.Top)),
-                    (int)ContextExtensions.ToPixels(Context, (float)System.Convert.ToSingle(element.Padding.Right)),
-                    (int)ContextExtensions.ToPixels(Context, (float)System.Convert.ToSingle(element.Padding.Bottom)));
+                    (int)ContextExtensions.ToPixels(Context, System.Convert.ToSingle(element.Padding.Left)),
+                    (int)ContextExtensions.ToPixels(Context, System.Convert.ToSingle(element.Padding.Top)),
+                    (int)ContextExtensions.ToPixels(Context, System.Convert.ToSingle(element.Padding.Right)),
+                    (int)ContextExtensions.ToPixels(Context, System.Convert.ToSingle(element.Padding.Bottom)));
             }
         }
 
