@@ -701,8 +701,7 @@ namespace MoDel
         public static DateTime GetCurrentTime()
         {
             // Local time, unlike the UTC cutoff used for purging old vehicles.
-            var result = DateTime.Now;
-            return result;
+            return DateTime.Now;
         }
 
         public static String GetCurrentTimeString()
@@ -759,8 +758,7 @@ namespace MoDel
             {
                 // Any exception from decryption, such as one caused by a wrong password, is logged
                 // and reported as no cached user.
-                var user = EntityEncryption.DecryptUser(userData, password);
-                return user;
+                return EntityEncryption.DecryptUser(userData, password);
             }
             catch (Exception e)
             {
@@ -771,8 +769,7 @@ namespace MoDel
 
         public static CultureInfo GetCurrentCulture()
         {
-            var result = DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
-            return result;
+            return DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
         }
 
         public static string GetCurrentCultureName()

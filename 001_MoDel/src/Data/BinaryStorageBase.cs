@@ -14,9 +14,7 @@ namespace MoDel.Data
         {
             var filePath = GetFilePath(id);
 
-            var fileExists = File.Exists(filePath);
-
-            return fileExists;
+            return File.Exists(filePath);
         }
 
         public void Delete(FileId id)
@@ -35,8 +33,7 @@ namespace MoDel.Data
         public Stream Load(FileId id)
         {
             var filePath = GetFilePath(id);
-            var fileStream = File.OpenRead(filePath);
-            return fileStream;
+            return File.OpenRead(filePath);
         }
 
 

@@ -29,8 +29,7 @@ namespace MoDel.Data
         /// </summary>
         public static DataContext GetDataContext()
         { 
-            var context = App.GetService<DataContext>();
-            return context;
+            return App.GetService<DataContext>();
         }
         
         public static DataContext GetDataContext(this IServiceScope scope)

@@ -79,14 +79,12 @@ namespace MoDel.Security
 		public static byte[] GetUserSecurityHash()
 		{
 			var encoding = new UTF8Encoding();
-			var securityHashBytes = encoding.GetBytes(App.CurrentIdentity.SecHash);
-			return securityHashBytes;
+			return encoding.GetBytes(App.CurrentIdentity.SecHash);
 		}
 
         public static string DecryptPinCode(string encryptedPinCode)
         {
-            string plainPinCode = DecryptWithDefaultKey(encryptedPinCode);
-            return plainPinCode;
+            return DecryptWithDefaultKey(encryptedPinCode);
         }
 
 		#endregion
@@ -144,8 +142,7 @@ namespace MoDel.Security
 
             byte[] toEncryptArray = encoding.GetBytes(entityJson);
 
-			var encryptedEntity = AES.Encrypt(toEncryptArray, pwdHash);
-            return encryptedEntity;
+			return AES.Encrypt(toEncryptArray, pwdHash);
         }
 
         private static T DecryptEntity<T>(byte[] encryptedEntity, byte[] pwdHash)
@@ -221,9 +218,7 @@ namespace MoDel.Security
                 byte[] toEncryptArray = encoding.GetBytes(entityJson);
 
                 var encryptedEntity = rsa.Encrypt(toEncryptArray, false);
-                var encryptedBase64 = Convert.ToBase64String(encryptedEntity);
-
-                return encryptedBase64;
+                return Convert.ToBase64String(encryptedEntity);
             }
         }
 

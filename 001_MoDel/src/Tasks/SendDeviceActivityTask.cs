@@ -40,8 +40,7 @@ namespace MoDel.Tasks
 
 		protected override async Task<bool> DoInBackground(params object[] args)
         {
-            var result = await Send();
-            return result;
+            return await Send();
         }
 
         async Task<bool> Send()

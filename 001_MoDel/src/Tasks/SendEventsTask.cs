@@ -47,8 +47,7 @@ namespace MoDel.Tasks
             using var scope = App.CreateScope();
             _context = ContextFactory.GetEventsContext(scope);
             var events = await ReadFromDb(EVENT_COUNT);
-            var result = await SendEvents(events);
-            return result;
+            return await SendEvents(events);
         }
 
         async Task<bool> SendEvents(List<PdaClientEvent> events)
@@ -181,8 +180,7 @@ namespace MoDel.Tasks
 
                 // Events are taken oldest first by Id, so the batch sent and the rows removed are
                 // the same leading rows.
-                var events = await (from e in _context!.Events orderby e.Id select e).Take(maxCount).ToListAsync();
-                return events;
+                return await (from e in _context!.Events orderby e.Id select e).Take(maxCount).ToListAsync();
             }
             catch (Exception e)
             {

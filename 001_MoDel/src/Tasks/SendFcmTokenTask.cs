@@ -19,8 +19,7 @@ namespace MoDel.Tasks
 
         protected override async Task<bool> DoInBackground(params object[] args)
         {
-            var result = await SendToken();
-            return result;
+            return await SendToken();
         }
 
         async Task<bool> SendToken()

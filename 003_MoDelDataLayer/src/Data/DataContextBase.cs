@@ -37,8 +37,7 @@ namespace MoDel.DataLayer.Data
 
         public IDbContextTransaction BeginTransaction()
         {
-            var tran = Database.BeginTransaction();
-            return tran;
+            return Database.BeginTransaction();
         }
 
         /// <summary>
@@ -86,8 +85,7 @@ namespace MoDel.DataLayer.Data
         {
             // Async flow lets the ambient scope follow awaits; without it the scope would be lost
             // after the first await.
-            var tran = new System.Transactions.TransactionScope(System.Transactions.TransactionScopeAsyncFlowOption.Enabled);
-            return tran;
+            return new System.Transactions.TransactionScope(System.Transactions.TransactionScopeAsyncFlowOption.Enabled);
         }
 
         public void SetCommandTimeout(int? timeout)
@@ -97,8 +95,7 @@ namespace MoDel.DataLayer.Data
 
         public async Task<int> ExecSql(string sql)
         {
-            var count = await Database.ExecuteSqlCommandAsync(sql);
-            return count;
+            return await Database.ExecuteSqlCommandAsync(sql);
         }
 
         /// <summary>

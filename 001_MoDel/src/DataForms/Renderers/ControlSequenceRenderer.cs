@@ -39,8 +39,7 @@ namespace MoDel.DataForms.Renderers
             }
 
             IDynamicControl[] taskResults = await Task.WhenAll(tasks);
-            List<IDynamicControl> results = new List<IDynamicControl>(taskResults);
-            return results;
+            return new List<IDynamicControl>(taskResults);
         }
 
         private async Task<IDynamicControl> RenderControlAsync(FormControlRenderer renderer, FormControl2 formControl, string sectionName,

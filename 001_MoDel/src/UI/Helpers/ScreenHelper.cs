@@ -17,14 +17,12 @@ namespace MoDel.UI.Helpers
         /// </summary>
         public static float GetScaled(float dp)
         {
-            var px = ScalingFactor * dp;
-            return px;
+            return ScalingFactor * dp;
         }
 
         public static double GetScaled(double dp)
         {
-            var px = ScalingFactorDouble * dp;
-            return px;
+            return ScalingFactorDouble * dp;
         }
 
         public static SizeRequest OnMeasureControl(SizeRequest sizeRequest,

@@ -17,8 +17,7 @@ namespace MoDel.Data
             {
                 o.MigrationsHistoryTable("__MigrationHistory");
             });
-            var context = new DataContext(builder.Options);
-            return context;
+            return new DataContext(builder.Options);
         }
     }
 }

@@ -17,8 +17,7 @@ namespace MoDel.Data
             {
                 o.MigrationsHistoryTable("__MigrationHistory");
             });
-            var context = new EventsDataContext(builder.Options);
-            return context;
+            return new EventsDataContext(builder.Options);
         }
     }
 }
