@@ -207,7 +207,7 @@ namespace MoDel.UI.DynamicControls.ViewModels
             else if (!string.IsNullOrWhiteSpace(CustomerEmailCC))
                 ccemail = CustomerEmailCC;
             // Disabled is true for any answer other than Yes, including NotSelected.
-            return new EmailFieldValue2 { Email = CustomerEmail, EmailCC = ccemail, Disabled = ReceiveEmailAnswer != 0 };
+            return new EmailFieldValue2 { Email = CustomerEmail, EmailCC = ccemail, Disabled = ReceiveEmailAnswer != Answer.Yes };
         }
 
         public virtual void SetValue(FieldValueBase2 controlValue, bool fromDataset, ControlConfigurationBase configuration)
