@@ -1,4 +1,4 @@
-// Headless stand-in for the phone (MainActivity's part) on this machine: starts MoDel as 004_MoDelDroid's
+// Headless stand-in for the phone (MainActivity's part) on this machine: starts MoDel as MoDelDroid's
 // MainActivity.OnCreate does for the shared app (App's device fields and data folder, the package inits,
 // the Forms flags and Forms.Init through the headless platform, the platform services of 004, the message
 // subscriptions for the background task and location services, then LoadApplication), stands in for

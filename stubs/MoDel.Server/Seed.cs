@@ -1,5 +1,5 @@
 // Stand-in for the company server on this machine: reads seed.json into the server's state. Profiles, forms,
-// flat cars, selectors and damage trees are written in the seed in the shape of the 002_www data contracts
+// flat cars, selectors and damage trees are written in the seed in the shape of the www data contracts
 // (PascalCase members, enums by name, "$type" naming the derived contract of a control configuration or a
 // field value); users, vehicles, translations, ordering, messages and push requests have a small seed shape.
 using System;
