@@ -312,8 +312,9 @@ namespace MoDel.Geolocation
             }
 
             // The baseline only moves forward when a fix is kept, so a steady stream of fixes
-            // under 30 seconds apart still records one about every 30 seconds. On the first call the baseline is
-            // DateTimeOffset.MinValue, so the difference is huge and the fix is kept.
+            // under 30 seconds apart still records one about every 30 seconds. On the first call
+            // the baseline is DateTimeOffset.MinValue, so the difference is huge and the fix is
+            // kept.
             var lastTimestamp = _lastTimestamp;
             var lastUpdated = position.Timestamp;
             // Example: fixes at 10:00:00 and 10:00:20 differ by 20 seconds, under the 30-second
