@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Microsoft.Data.Sqlite;
 using MoDel.ApiClient;
 using MoDel.Headless;
@@ -32,6 +33,8 @@ namespace MoDel.Tests
             Preferences.Set("Endpoint", Server.BrokerUrl);
             XamarinBrokerServiceClient.ClearRoutes();
             App = HeadlessApp.Start(Folder, Output);
+            // The app sets its mappings up on a background thread at start, which a driver takes longer than to log in.
+            SpinWait.SpinUntil(() => { try { return AutoMapper.Mapper.Configuration != null; } catch (InvalidOperationException) { return false; } }, TimeSpan.FromSeconds(30));
         }
 
         public string Screen => App.Host.Screen.Render();
