@@ -106,8 +106,12 @@ namespace MoDel.Tests
             });
             // So is the network: the next session starts online.
             App.Commands.Execute("online");
+            // And the task queue: this session's retries must not run in the next one. A task already running
+            // waits for its first and last steps on this session's UI loop, so it may finish before the loop goes.
+            lock (Tasks)
+                Tasks.Clear();
+            App.Commands.Execute("wait 0.5");
             App.Dispose();
-            // And the task queue: this session's retries must not run in the next one.
             lock (Tasks)
                 Tasks.Clear();
             // So are the message subscriptions: view models of this session must not answer the next one's messages.
