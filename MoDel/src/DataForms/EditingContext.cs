@@ -187,7 +187,7 @@ namespace MoDel.DataForms
             }
             
             await _context.CallInTransaction(
-                ImmediatelySubmit(document));
+                () => ImmediatelySubmit(document));
 
         }
 
