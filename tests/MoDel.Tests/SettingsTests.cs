@@ -75,7 +75,7 @@ namespace MoDel.Tests
         }
 
         [Fact]
-        public void ProfileSaveRefusesABadEmailThenSavesTheFirstTwoWordsOfTheName()
+        public void ProfileSaveRefusesABadEmailThenSavesTheFirstWordAsTheFirstNameAndTheRestAsTheLastName()
         {
             Open("Driver profile");
             var screen = _s.Do("type 3 Daniel Driverson Extra", "type 5 driver@@x", "tap \"Save\"");
@@ -87,7 +87,7 @@ namespace MoDel.Tests
             Assert.Contains("~ clipboard: ", _s.Output.ToString());
             screen = _s.Do("type 5 dan@example.test", "tap \"Save\"", "wait 1");
             Assert.Contains("== MainPage", screen);
-            Assert.Contains("driver1      Daniel Driverson <dan@example.test>", _s.Server.Execute("users"));
+            Assert.Contains("driver1      Daniel Driverson Extra <dan@example.test>", _s.Server.Execute("users"));
         }
 
         [Fact]
@@ -119,7 +119,8 @@ namespace MoDel.Tests
             Assert.Contains("== DriverProfilePage", screen);
             Assert.NotEqual("", Preferences.Get("CachedUser_driver1", ""));
 
-            screen = _s.Do("tap \"Delete account\"", "type 1 driver1@example.test", "tap \"Yes\"", "wait 1");
+            // A username edited on screen and not saved does not keep the cached login.
+            screen = _s.Do("type 4 driverX", "tap \"Delete account\"", "type 1 driver1@example.test", "tap \"Yes\"", "wait 1");
             Assert.Contains("== LoginPage", screen);
             Assert.Equal("", Preferences.Get("LastUserToken", ""));
             Assert.Equal("", Preferences.Get("LastUserGuid", ""));

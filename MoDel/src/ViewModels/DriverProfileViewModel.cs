@@ -86,14 +86,14 @@ namespace MoDel.ViewModels
                     var pwdHash = identity.PasswordHash;
                     var mobileUser = Mapper.Map<MobileUserView>(identity);
 
-                    // Splitting on spaces keeps only the first two words: "Anna Maria Lopez" saves
-                    // FirstName "Anna" and LastName "Maria". With a single word, LastName is
-                    // empty.
+                    // The first word is the first name and the rest the last name: "Anna Maria Lopez"
+                    // saves FirstName "Anna" and LastName "Maria Lopez". With a single word, LastName
+                    // is empty.
                     var firstLastName = FirstLastname.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
                     mobileUser.Username = Username;
                     mobileUser.FirstName = firstLastName[0];
-                    mobileUser.LastName = firstLastName.Length > 1 ? firstLastName[1] : "";
+                    mobileUser.LastName = string.Join(" ", firstLastName.Skip(1));
                     mobileUser.Email = EmailAddress;
                     mobileUser.Telephone = MobileNumber;
 
@@ -232,10 +232,9 @@ namespace MoDel.ViewModels
                                 await PopupNavigation.Instance.RemovePageAsync(loadingPopup);
                                 loadingPopup = null;
                             }
-                            // The cached-user key is built from the Username property, which may
-                            // have been edited on screen and not saved; in that case it does not
-                            // match the key of the stored user.
-                            var userTokenPref = $"CachedUser_{Username}";
+                            // The cached-user key is built from the signed-in identity's username,
+                            // not the Username entry, which may have been edited on screen.
+                            var userTokenPref = $"CachedUser_{_identity.Username}";
                             
                             Preferences.Remove(userTokenPref);
                             Preferences.Remove("LastUserGuid");
