@@ -20,7 +20,7 @@ namespace MoDel.UI.Controls
         public static BindableProperty GradientCenterProperty =
             BindableProperty.Create("GradientCenter",
                 typeof(Point), typeof(GradientView),
-                new Point(-1, -1));
+                new Point(-1, -1), propertyChanged: OnGradientChanged);
 
         /// <summary>
         /// A negative radius means half the smaller canvas side.
@@ -28,12 +28,12 @@ namespace MoDel.UI.Controls
         public static BindableProperty GradientRadiusProperty =
             BindableProperty.Create("GradientRadius",
                 typeof(float), typeof(GradientView),
-                -1f);
+                -1f, propertyChanged: OnGradientChanged);
 
         public static BindableProperty GradientTypeProperty =
             BindableProperty.Create("GradientType",
                 typeof(GradientType), typeof(GradientView),
-                GradientType.Linear);
+                GradientType.Linear, propertyChanged: OnGradientChanged);
 
         /// <summary>
         /// Only affects radial gradients. It stretches the circle to the canvas aspect ratio.
@@ -41,7 +41,7 @@ namespace MoDel.UI.Controls
         public static BindableProperty EllipticGradientProperty =
             BindableProperty.Create("EllipticGradient",
                 typeof(bool), typeof(GradientView),
-                true);
+                true, propertyChanged: OnGradientChanged);
 
         /// <summary>
         /// Only affects linear gradients. When false the gradient runs top to bottom.
@@ -49,7 +49,7 @@ namespace MoDel.UI.Controls
         public static BindableProperty HorizontalProperty =
             BindableProperty.Create("Horizontal",
                 typeof(bool), typeof(GradientView),
-                false);
+                false, propertyChanged: OnGradientChanged);
 
         /// <summary>
         /// Both colours default to transparent, so nothing shows until at least one is set.
@@ -57,12 +57,20 @@ namespace MoDel.UI.Controls
         public static BindableProperty StartColorProperty =
             BindableProperty.Create("StartColor",
                 typeof(Color), typeof(GradientView),
-                Color.Transparent);
+                Color.Transparent, propertyChanged: OnGradientChanged);
 
         public static BindableProperty EndColorProperty =
             BindableProperty.Create("EndColor",
                 typeof(Color), typeof(GradientView),
-                Color.Transparent);
+                Color.Transparent, propertyChanged: OnGradientChanged);
+
+        /// <summary>
+        /// Any change of a gradient property, set in code, by a style or by a binding, redraws the canvas.
+        /// </summary>
+        static void OnGradientChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            (((GradientView)bindable).Content as SKCanvasView)?.InvalidateSurface();
+        }
 
         public Point GradientCenter
         {
